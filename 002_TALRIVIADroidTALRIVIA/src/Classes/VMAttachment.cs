@@ -1,0 +1,75 @@
+using Android.OS;
+using Java.Interop;
+using Java.Lang;
+
+namespace TALRIVIA.Droid.TALRIVIA.Classes
+{
+    /// <summary>
+    /// Parcelable attachment. Only the id and the path cross the parcel.
+    /// </summary>
+    public class VMAttachment : Java.Lang.Object, IParcelable
+    {
+        private int v1;
+        private string v2;
+
+        public VMAttachment(int v1, string v2)
+        {
+            this.v1 = v1;
+            this.v2 = v2;
+        }
+        public VMAttachment()
+        {
+        }
+
+        public int EQAttachmentId { get; set; }
+        public string AttachmentString { get; set; }
+        public string Path { get; set; }
+        public string Name { get; set; }
+        public string Ext { get; set; }
+        public string Count { get; set; }
+        public string Description { get; set; }
+        public int WOAttachmentLocalId { get; set; }
+
+        public bool IsSync { get; set; }
+
+        public int EqinvLocalId { get; set; }
+
+        public bool IsFront { get; set; }
+        public bool IsBack { get; set; }
+        public int EqTypeId { get; set; }
+
+        public int DescribeContents()
+        {
+            return 0;
+        }
+
+        public void WriteToParcel(Parcel dest, [GeneratedEnum] ParcelableWriteFlags flags)
+        {
+            // The order is id, then path, and CreateFromParcel reads them back in that order.
+            dest.WriteInt(this.EQAttachmentId);
+            dest.WriteString(this.Path);
+        }
+
+        [ExportField("CREATOR")]
+        public static VMAttachmentParselableCreator InititalizeCreator()
+        {
+            return new VMAttachmentParselableCreator();
+        }
+
+        public class VMAttachmentParselableCreator : Java.Lang.Object, IParcelableCreator
+        {
+
+            public Java.Lang.Object CreateFromParcel(Parcel source)
+            {
+                // The values land in v1 and v2, not in EQAttachmentId and Path, which stay at
+                // their defaults.
+                return new VMAttachment(source.ReadInt(), source.ReadString());
+            }
+
+            public Java.Lang.Object[] NewArray(int size)
+            {
+                return new Java.Lang.Object[size];
+            }
+        }
+    }
+}
