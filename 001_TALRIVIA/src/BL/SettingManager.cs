@@ -1,5 +1,4 @@
 using TALRIVIA.DAL;
-using TALRIVIA.Helpers;
 using TALRIVIA.Models;
 using TALRIVIA.ViewModel;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SQLite;
-using TALRIVIA.Services;
 using TALRIVIA.Models;
 using TALRIVIA.Common;
 

@@ -1,4 +1,3 @@
-using TALRIVIA.Repository;
 using Newtonsoft.Json;
 using SQLite;
 

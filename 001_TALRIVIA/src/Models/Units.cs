@@ -1,6 +1,5 @@
 using SQLite;
 using Newtonsoft.Json;
-using TALRIVIA.Repository;
 
 namespace TALRIVIA.Models
 {

@@ -1,10 +1,8 @@
 using TALRIVIA.Common;
 using TALRIVIA.Models;
 using TALRIVIA.DAL;
-using TALRIVIA.Logger;
 using TALRIVIA.DL;
 using TALRIVIA.BL;
-using TALRIVIA.Models.Constant;
 using TALRIVIA.ViewModel;
 using Newtonsoft.Json;
 using Plugin.Connectivity;
