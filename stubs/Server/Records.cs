@@ -335,8 +335,7 @@ namespace Server
             }
             if (list == "workordlist" && (int)row["wonumber"] <= 0)
             {
-                int corp = (int)row["corp_id"];
-                row["wonumber"] = lists[list].Select(r => r.Data).Where(w => (int)w["corp_id"] == corp).Max(w => (int)w["wonumber"]) + 1;
+                row["wonumber"] = lists[list].Max(r => (int)r.Data["wonumber"]) + 1;
             }
             Touch(row, list);
         }
