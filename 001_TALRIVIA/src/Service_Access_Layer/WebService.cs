@@ -120,7 +120,7 @@ namespace TALRIVIA.Service_Access_Layer
             var speeds = new List<long>();
 
             using (var client = new HttpClient())
-            using (var request = new HttpRequestMessage(HttpMethod.Get, "https://www.google.com"))
+            using (var request = new HttpRequestMessage(HttpMethod.Get, Constants.SpeedTestURL))
             using (var response = await client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(true))
             {
                 var bufferSize = 1024;
