@@ -9,7 +9,7 @@ namespace TALRIVIA.BL
     /// Business layer over SettingHelper for app settings, service areas, priorities, labels,
     /// roles, charts and the location lists.
     /// </summary>
-    public class SettingManager
+    public class SettingManager : ISettingManager
     {
         SettingHelper objSetting;
 
