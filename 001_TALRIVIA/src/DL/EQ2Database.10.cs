@@ -16,11 +16,6 @@ namespace TALRIVIA.DL
     partial class EQ2Database
     {
         /// <summary>
-        /// Rows per page of the searchable lookups; page 1 is the first.
-        /// </summary>
-        private const int EqPageSize = 100;
-
-        /// <summary>
         /// One VMEquipment per eqinv row, with the names of the rows its ids point at.
         /// </summary>
         private const string EquipmentSelect = "SELECT e.eqinv_local_id AS EQInvLocalId, e.eqinv_id AS EQInvId, e.controlno AS ControlId, e.assetno AS AssetId, e.eqserial AS SerialId, e.gs1_udi AS GS1_UDI, " +
@@ -377,14 +372,6 @@ namespace TALRIVIA.DL
         #region Equipment lookups
 
         /// <summary>
-        /// Offset of a 1-based page of the searchable lookups.
-        /// </summary>
-        private static int EqPageOffset(int pageIndex)
-        {
-            return Math.Max(pageIndex - 1, 0) * EqPageSize;
-        }
-
-        /// <summary>
         /// With an equipment id, the type of that equipment; with 0, every active type of the
         /// selected service area.
         /// </summary>
@@ -419,9 +406,7 @@ namespace TALRIVIA.DL
                 List<EquipmentType> lstType = null;
                 try
                 {
-                    search = search ?? string.Empty;
-                    lstType = connection.Query<EquipmentType>("SELECT * FROM eqtype WHERE active = 1 AND corp_id = ? AND (? = '' OR descr LIKE ?) ORDER BY descr LIMIT ? OFFSET ?",
-                        CorpId, search, "%" + search + "%", EqPageSize, EqPageOffset(pageIndex));
+                    lstType = GetLookupPage<EquipmentType>("SELECT * FROM eqtype WHERE corp_id = ? AND active = 1", "descr", "descr", pageIndex, search, CorpId);
                 }
                 catch (Exception ex)
                 {
@@ -482,9 +467,7 @@ namespace TALRIVIA.DL
                 List<EquipmentModel> lstModel = null;
                 try
                 {
-                    search = search ?? string.Empty;
-                    lstModel = connection.Query<EquipmentModel>("SELECT * FROM eqmodel WHERE active = 1 AND corp_id = ? AND (? = '' OR modelnum LIKE ? OR modelname LIKE ?) ORDER BY modelnum LIMIT ? OFFSET ?",
-                        CorpId, search, "%" + search + "%", "%" + search + "%", EqPageSize, EqPageOffset(pageIndex));
+                    lstModel = GetLookupPage<EquipmentModel>("SELECT * FROM eqmodel WHERE corp_id = ? AND active = 1", "modelnum", "modelnum", pageIndex, search, CorpId);
                 }
                 catch (Exception ex)
                 {
@@ -549,9 +532,7 @@ namespace TALRIVIA.DL
                 List<Vendors> lstVendor = null;
                 try
                 {
-                    search = search ?? string.Empty;
-                    lstVendor = connection.Query<Vendors>("SELECT * FROM vendors WHERE active = 1 AND corp_id = ? AND (? = '' OR vendname LIKE ?) ORDER BY vendname LIMIT ? OFFSET ?",
-                        CorpId, search, "%" + search + "%", EqPageSize, EqPageOffset(pageIndex));
+                    lstVendor = GetLookupPage<Vendors>("SELECT * FROM vendors WHERE corp_id = ? AND active = 1", "vendname", "vendname", pageIndex, search, CorpId);
                 }
                 catch (Exception ex)
                 {
@@ -613,9 +594,7 @@ namespace TALRIVIA.DL
                 List<EqDeviceInclusion> lstInclusion = null;
                 try
                 {
-                    search = search ?? string.Empty;
-                    lstInclusion = connection.Query<EqDeviceInclusion>("SELECT * FROM eqdi WHERE active = 1 AND corp_id = ? AND (? = '' OR descr LIKE ?) ORDER BY descr LIMIT ? OFFSET ?",
-                        CorpId, search, "%" + search + "%", EqPageSize, EqPageOffset(pageIndex));
+                    lstInclusion = GetLookupPage<EqDeviceInclusion>("SELECT * FROM eqdi WHERE corp_id = ? AND active = 1", "descr", "descr", pageIndex, search, CorpId);
                 }
                 catch (Exception ex)
                 {
@@ -632,9 +611,7 @@ namespace TALRIVIA.DL
                 List<OwnerShip> lstOwnerShip = null;
                 try
                 {
-                    search = search ?? string.Empty;
-                    lstOwnerShip = connection.Query<OwnerShip>("SELECT * FROM ownership WHERE active = 1 AND corp_id = ? AND (? = '' OR ownership_descr LIKE ?) ORDER BY ownership_descr LIMIT ? OFFSET ?",
-                        CorpId, search, "%" + search + "%", EqPageSize, EqPageOffset(pageIndex));
+                    lstOwnerShip = GetLookupPage<OwnerShip>("SELECT * FROM ownership WHERE corp_id = ? AND active = 1", "ownership_descr", "ownership_descr", pageIndex, search, CorpId);
                 }
                 catch (Exception ex)
                 {

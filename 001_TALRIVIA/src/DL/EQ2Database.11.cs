@@ -57,9 +57,7 @@ namespace TALRIVIA.DL
                 List<Parts> lstParts = null;
                 try
                 {
-                    search = search ?? string.Empty;
-                    lstParts = connection.Query<Parts>("SELECT * FROM parts WHERE active = 1 AND corp_id = ? AND (? = '' OR partnum LIKE ? OR partdescr LIKE ?) ORDER BY partnum LIMIT ? OFFSET ?",
-                        CorpId, search, "%" + search + "%", "%" + search + "%", EqPageSize, EqPageOffset(pageIndex));
+                    lstParts = GetLookupPage<Parts>("SELECT * FROM parts WHERE corp_id = ? AND active = 1", "partnum", "partnum", pageIndex, search, CorpId);
                 }
                 catch (Exception ex)
                 {
@@ -193,9 +191,7 @@ namespace TALRIVIA.DL
                 List<PartRequestType> lstType = null;
                 try
                 {
-                    searchText = searchText ?? string.Empty;
-                    lstType = connection.Query<PartRequestType>("SELECT * FROM ptreqtype WHERE active = 1 AND corp_id = ? AND (? = '' OR reqtype LIKE ?) ORDER BY reqtype LIMIT ? OFFSET ?",
-                        CorpId, searchText, "%" + searchText + "%", EqPageSize, EqPageOffset(index));
+                    lstType = GetLookupPage<PartRequestType>("SELECT * FROM ptreqtype WHERE corp_id = ? AND active = 1", "reqtype", "reqtype", index, searchText, CorpId);
                 }
                 catch (Exception ex)
                 {
