@@ -1,0 +1,282 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
+using SQLite;
+using TALRIVIA.BL;
+using TALRIVIA.Common;
+using TALRIVIA.Models;
+using TALRIVIA.ViewModel;
+using Xunit;
+
+namespace TALRIVIA.Tests
+{
+    /// <summary>
+    /// Work-order jobs through WorkOrderManager and GlobalManager, as the screens call them, on a
+    /// fresh database: employee 12 ("TECH") on device "dev1" with the id range -1001..-2000,
+    /// service area 1 selected (escalation on), statuses OPEN 1 / IN PROGRESS 2 / CLOSED 4,
+    /// priorities HIGH 1 (escalates after 4 h) / LOW 2, equipment 500 and 501, part 40.
+    /// </summary>
+    public class WorkOrderTests
+    {
+        readonly string path = TestDatabase.Create();
+        readonly WorkOrderManager manager = new WorkOrderManager();
+
+        public WorkOrderTests()
+        {
+            Seed(new Areas { Id = 1, AreaName = "North", IsSelected = true }, new Areas { Id = 2, AreaName = "South" }, new EmployeeInfo { Id = 12, UserName = "TECH", CorpId = 1 },
+                new Employee { EmployeeId = 12, EmployeeName = "Tess", ServiceAreaId = 1, IsActive = true },
+                new Features { CorpId = 1, EmployeeId = 12, LCallEscelation = true, EnableTotalHrCount = true, LEmpWorkingTime = 40 },
+                new WOStatus { WOStatusId = 1, StatusName = "OPEN", ServiceAreaId = 1, IsActive = true }, new WOStatus { WOStatusId = 2, StatusName = "IN PROGRESS", ServiceAreaId = 1, IsActive = true },
+                new WOStatus { WOStatusId = 14, StatusName = "CLOSED", LNotPending = true, ServiceAreaId = 2, IsActive = true }, new WOStatus { WOStatusId = 4, StatusName = "CLOSED", LNotPending = true, ServiceAreaId = 1, IsActive = true },
+                new WOPriority { WOPriorityId = 1, PriorityName = "HIGH", ResponseTime = 2, CloseTime = 24, EstimateTime = 4, Sequence = 1, ServiceAreaId = 1, IsActive = true },
+                new WOPriority { WOPriorityId = 2, PriorityName = "LOW", ResponseTime = 24, CloseTime = 72, EstimateTime = 48, Sequence = 2, ServiceAreaId = 1, IsActive = true },
+                new WOType { WOTypeId = 1, TypeName = "CORRECTIVE", WOTypeCategory = "R", ServiceAreaId = 1, IsActive = true },
+                new EquipmentInventory { EquipmentId = 500, ControlNumber = "C-500", ServiceAreaId = 1, IsActive = true },
+                new EquipmentInventory { EquipmentId = 501, ControlNumber = "C-501", ServiceAreaId = 1, IsActive = true },
+                new Parts { PartsId = 40, PartNumber = "P-40", ServiceAreaId = 1, IsActive = true },
+                new NewUserSetupResponse { UserName = "TECH", DeviceMac = "dev1", StartId = -1001, EndId = -2000, CurrentWoId = -1001, IsActive = true });
+        }
+
+        void Seed(params object[] rows)
+        {
+            using (var db = new SQLiteConnection(path))
+            {
+                foreach (var row in rows)
+                {
+                    db.Insert(row);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A downloaded work order with its group row (group id = -id).
+        /// </summary>
+        void SeedWorkOrder(int id, int equipment, int employee = 12, int status = 1, int priority = 2, bool accepted = false, int hoursAgo = 1, int area = 1)
+        {
+            Seed(new WorkOrder { WorkOrderId = id, WONumber = id, EmployeeId = employee, WOStatusId = status, WOPriorityId = priority, IsAccept = accepted, ServiceAreaId = area, WOIssueDate = DateTime.Now.AddHours(-hoursAgo) },
+                new GroupWorkOrder { GroupWorkOrderId = -id, WorkOrderId = id, EquipmentId = equipment, ServiceAreaId = area });
+        }
+
+        WorkOrderRequest Request(int woNo, int status, double hours, string action)
+        {
+            return new WorkOrderRequest { WoNo = woNo, ControlNo = 500, StatusId = status, PriorityNo = 1, WoTypeNo = 1, AssgnEngNo = 12, IntialsId = 12, IssueDate = DateTime.Now, StartDate = DateTime.Now,
+                Hours = hours, PartId = 40, Quantity = 2, ActionComment = action, LabourString = "WOCODE=1", DownTimeId = new List<int> { 2 } };
+        }
+
+        async Task<int> CreateWorkOrder()
+        {
+            int id = await manager.CreatWorkOrder(500, 1, 0, 12, "token", devMac: "dev1");
+            Assert.Equal("success", manager.CreateWorkOrder(Request(id, 1, 1.5, "Replaced fuse")));
+            return id;
+        }
+
+        [Fact]
+        public async Task CreatedWorkOrderTakesItsNumberFromTheUserRangeAndKeepsItsDetails()
+        {
+            int id = await CreateWorkOrder();
+            Assert.Equal(-1002, await manager.CreatWorkOrder(501, 1, 0, 12, "token", devMac: "dev1"));
+
+            var details = manager.GetWorkOrderDetails(id);
+            Assert.Equal(new object[] { -1001, 5400.0, "P-40", 2.0, "Replaced fuse", "HIGH", "OPEN", "C-500" },
+                new object[] { id, details.Hours, details.PartNum, details.Quantity, details.ActionComment, details.Priority, details.Status.StatusName, details.OthersWorkordersSummary.Single().ControlNo });
+            var stored = manager.GetWorkOrder(id).Single();
+            Assert.True(stored.IsLocallyCreated && stored.IsAccept && stored.WONumber == id && stored.IsSynchData == 1);
+        }
+
+        [Fact]
+        public async Task UpdateAddsLabourAndPartsAndChangesTheStatus()
+        {
+            int id = await CreateWorkOrder();
+            manager.UpdateWorkOrderDetails(Request(id, 2, 0.5, "Checked"), "Checked");
+            Assert.Equal("success", manager.AddMoreLabour(new VMAddMoreLabour { WorkOrderId = id, EmployeeId = 12, TotalTime = 3600, StartDate = DateTime.Now, ActionText = "More", LabourHistory = "WOCODE=2" }));
+
+            var details = manager.GetWorkOrderDetails(id);
+            Assert.Equal(new object[] { "IN PROGRESS", "Checked", 3600.0 }, new object[] { details.Status.StatusName, details.ActionComment, details.Hours });
+            var labour = manager.GetLabourHrsList(id);
+            Assert.Equal(new[] { "Replaced fuse", "Checked", "More" }, labour.Select(c => c.ActionText));
+            Assert.Equal(new[] { 1.5, 0.5, 1.0 }, labour.Select(c => c.TotalLabourHrs));
+        }
+
+        [Fact]
+        public void ListFiltersSortsAndPages()
+        {
+            SeedWorkOrder(10, 500, priority: 2);
+            SeedWorkOrder(11, 501, priority: 1);
+            SeedWorkOrder(12, 500, priority: 1, accepted: true);
+            SeedWorkOrder(13, 500, status: 4);
+            SeedWorkOrder(14, 500, employee: 99);
+
+            var firstPage = manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, SortedBy = SortBy.Completed, WoListCount = 2 });
+            Assert.Equal(new[] { 11, 12 }, firstPage.Select(c => c.WorkOrderId).OrderBy(c => c));
+            Assert.All(firstPage, c => Assert.Equal(3, c.ListCount));
+            Assert.Equal(10, manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, SortedBy = SortBy.Completed, WoListCount = 2, PageCount = 2 }).Single().WorkOrderId);
+            Assert.Equal(new[] { 10, 11 }, manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, SortedBy = SortBy.Assigned, SortingBy = 1 }).Select(c => c.WorkOrderId).OrderBy(c => c));
+            var found = manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, PatternBy = 2, SearchPattern = "501" }).Single();
+            Assert.Equal(new object[] { 11, "C-501", "HIGH", 1 }, new object[] { found.WorkOrderId, found.ControlNumber, found.Priority, found.ISEscalatedTime });
+            Assert.Equal(new[] { 13 }, manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, WoStatusId = 4 }).Select(c => c.WorkOrderId));
+        }
+
+        [Fact]
+        public void HomeStatisticsCountTheEngineersWorkOrders()
+        {
+            SeedWorkOrder(10, 500);
+            SeedWorkOrder(11, 501, accepted: true);
+            SeedWorkOrder(13, 500, status: 4);
+            SeedWorkOrder(14, 500, employee: 99);
+            Seed(new EmployeeWO { WorkOrderId = 11, EmployeeId = 12, StartDate = DateTime.Now, TotalTime = 7200, IsSync = true });
+
+            var tiles = manager.GetWorkOrderStatistics(12, 0);
+            Assert.Equal(new[] { "ASSIGNED (PENDING)", "ACCEPTED", "PENDING", "HOURS DOCUMENTED" }, tiles.Select(c => c.LabelName));
+            Assert.Equal(new[] { 1.0, 1.0, 2.0, 2.0 }, tiles.Select(c => c.LabelCount));
+            Assert.Equal(new[] { 2, 3, 3, 40 }, tiles.Select(c => c.LabelTotalCount));
+        }
+
+        [Fact]
+        public async Task AcceptAndDeclineOfflineAreKeptForUpload()
+        {
+            SeedWorkOrder(10, 500);
+            SeedWorkOrder(11, 501);
+            Constants.IDevice = new Reachability { Online = false };
+            var login = new LoginParameter { UserName = "TECH", DeviceMac = "dev1", EmployeeID = 12 };
+
+            var accepted = await manager.AcceptWorkorderAsync(12, -10, login);
+            var declined = await manager.DeclineWorkorderAsync(12, -11, 3, "Busy", login);
+
+            Assert.Equal(new object[] { "success", false, "success", false }, new object[] { accepted.Message, accepted.IsOnline, declined.Message, declined.IsAccepted });
+            var rows = manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12 }).OrderBy(c => c.WorkOrderId).ToList();
+            Assert.Equal(new object[] { 1, 0, true, 0, 1, "Busy" }, new object[] { rows[0].IsAccept, rows[0].IsDecline, rows[0].IsNetworkConnectivity, rows[1].IsAccept, rows[1].IsDecline, rows[1].DeclineText });
+            Assert.All(manager.GetWorkOrder(), c => Assert.Equal(1, c.IsSynchData));
+        }
+
+        [Fact]
+        public async Task SeveralPendingWorkOrdersCloseWithTheCurrentOne()
+        {
+            int id = await CreateWorkOrder();
+            SeedWorkOrder(10, 500, accepted: true);
+            SeedWorkOrder(11, 500, status: 4);
+            SeedWorkOrder(12, 501);
+            SeedWorkOrder(13, 500, employee: 99);
+
+            var pending = manager.GetMultipleWOCloseList(id, false, 12);
+            Assert.Equal(new[] { "10" }, pending.Select(c => c.WONumber));
+            var request = Request(id, manager.GetCloseStatus(), 0.25, "Done");
+            request.SignatureString = "SIG";
+            request.PendingWOList = pending.Select(c => c.WorkOrderId).ToList();
+            manager.UpdateWorkOrderDetails(request, "Done");
+
+            var closed = manager.GetWorkOrder(10).Single();
+            Assert.Equal(new object[] { 4, "SIG", 4 }, new object[] { closed.WOStatusId, closed.Signature, manager.GetWorkOrder(id).Single().WOStatusId });
+            Assert.Empty(manager.GetMultipleWOCloseList(id, false, 12));
+        }
+
+        [Fact]
+        public async Task UploadSendsTheChangedWorkOrderWithItsRecordsAndThenDropsTheLocalCopy()
+        {
+            int id = await CreateWorkOrder();
+            manager.AddMoreLabour(new VMAddMoreLabour { WorkOrderId = id, EmployeeId = 12, TotalTime = 900, StartDate = DateTime.Now, ActionText = "More", LabourHistory = "WOCODE=2" });
+            SeedWorkOrder(10, 501);
+            using (var server = new UploadCaptureServer())
+            {
+                Constants.IDevice = new Reachability { Online = true };
+                Constants.SpeedTestURL = server.Url + "/speed";
+                new GlobalManager().InsertOrUpdateWebServiceURL(new SettingsInfo { Id = 1, URL = server.Url, XMLUploadSize = 5 });
+                var result = await new GlobalManager().UploadData(new LoginParameter { UserName = "TECH", DeviceMac = "dev1", EmployeeID = 12, LoginToken = "token" });
+
+                Assert.Equal("success", result.uploadStatus);
+                var xml = server.Bodies.Single();
+                Assert.Contains("<workord_id>-1001</workord_id>", xml);
+                Assert.Equal(2, xml.Split(new[] { "<workord>" }, StringSplitOptions.None).Length);
+                Assert.Contains("<eqinv_id>500</eqinv_id>", xml);
+                Assert.Contains("<partnum>P-40</partnum>", xml);
+                Assert.Contains("<totaltime>900</totaltime>", xml);
+                Assert.Contains("<downcode_id>2</downcode_id>", xml);
+            }
+            Assert.Empty(manager.GetWorkOrder(id));
+            Assert.Single(manager.GetWorkOrder(10));
+        }
+
+        [Fact]
+        public void EscalationTimeOutFlagsOnlyUnansweredWorkOrdersPastTheirPriorityTime()
+        {
+            SeedWorkOrder(10, 500, priority: 1, hoursAgo: 5);
+            SeedWorkOrder(11, 500, priority: 1, hoursAgo: 3);
+            SeedWorkOrder(12, 500, priority: 1, hoursAgo: 5, accepted: true);
+            SeedWorkOrder(13, 500, priority: 1, hoursAgo: 5, status: 4);
+            SeedWorkOrder(14, 500, priority: 1, hoursAgo: 5, area: 2);
+            SeedWorkOrder(15, 500, priority: 1, hoursAgo: 5, employee: 99);
+
+            manager.CheckEscalationTimeOut(12);
+            Assert.Equal(new[] { 10 }, manager.GetWorkOrder().Where(c => c.IsEscalated).Select(c => c.WorkOrderId));
+            Assert.DoesNotContain(manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12 }), c => c.WorkOrderId == 10);
+            manager.EscalateWO(new List<int> { 1 });
+            Assert.Equal(new[] { 10, 15 }, manager.GetWorkOrder().Where(c => c.IsEscalated).Select(c => c.WorkOrderId).OrderBy(c => c));
+        }
+
+        [Fact]
+        public void CloseStatusAndRequiredFieldsAreThoseOfTheSelectedArea()
+        {
+            Seed(new RequiredSettings { WoRequiredId = 1, FieldName = "atext", FieldUseId = 1, IsOn = true, ServiceAreaId = 1 },
+                new RequiredSettings { WoRequiredId = 2, FieldName = "rtext", FieldUseId = 1, IsOn = true, ServiceAreaId = 2 },
+                new RequiredSettings { WoRequiredId = 3, FieldName = "signature", FieldUseId = 2, IsOn = true, ServiceAreaId = 1 });
+            Assert.Equal(4, manager.GetCloseStatus());
+            Assert.Equal(new[] { "atext" }, manager.GetRequiredFields(1).Select(c => c.FieldName));
+            new SettingManager().SetAreaSelected(new Areas { Id = 2, AreaName = "South", IsSelected = true });
+            Assert.Equal(14, manager.GetCloseStatus());
+            Assert.Equal(new[] { "rtext" }, manager.GetRequiredFields(1).Select(c => c.FieldName));
+        }
+    }
+
+    /// <summary>
+    /// Loopback server for the upload: the chunked speed page, and every other request answered
+    /// 200 with its body kept.
+    /// </summary>
+    internal sealed class UploadCaptureServer : IDisposable
+    {
+        private readonly HttpListener listener = new HttpListener();
+        public readonly string Url;
+        public readonly List<string> Bodies = new List<string>();
+
+        public UploadCaptureServer()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            listener.Prefixes.Add(Url + "/");
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = await listener.GetContextAsync(); } catch (Exception) { return; }
+                    if (context.Request.Url.AbsolutePath == "/speed")
+                    {
+                        context.Response.SendChunked = true;
+                        for (int i = 0; i < 20; i++)
+                        {
+                            context.Response.OutputStream.Write(new byte[1024], 0, 1024);
+                            context.Response.OutputStream.Flush();
+                            Thread.Sleep(3);
+                        }
+                    }
+                    else
+                    {
+                        Bodies.Add(new StreamReader(context.Request.InputStream).ReadToEnd());
+                    }
+                    context.Response.Close();
+                }
+            });
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+    }
+}
