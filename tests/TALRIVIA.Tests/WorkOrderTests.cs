@@ -175,11 +175,13 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public async Task UploadSendsTheChangedWorkOrderWithItsRecordsAndThenDropsTheLocalCopy()
+        public async Task UploadSendsTheChangedWorkOrdersWithTheirRecordsAndThenDropsTheLocalOnes()
         {
             int id = await CreateWorkOrder();
             manager.AddMoreLabour(new VMAddMoreLabour { WorkOrderId = id, EmployeeId = 12, TotalTime = 900, StartDate = DateTime.Now, ActionText = "More", LabourHistory = "WOCODE=2" });
             SeedWorkOrder(10, 501);
+            SeedWorkOrder(11, 501);
+            manager.UpdateWorkOrderDetails(Request(10, 2, 0.25, "Checked"), "Checked");
             using (var server = new UploadCaptureServer())
             {
                 Constants.IDevice = new Reachability { Online = true };
@@ -190,14 +192,15 @@ namespace TALRIVIA.Tests
                 Assert.Equal("success", result.uploadStatus);
                 var xml = server.Bodies.Single();
                 Assert.Contains("<workord_id>-1001</workord_id>", xml);
-                Assert.Equal(2, xml.Split(new[] { "<workord>" }, StringSplitOptions.None).Length);
+                Assert.Equal(3, xml.Split(new[] { "<workord>" }, StringSplitOptions.None).Length);
+                Assert.Contains("<workord_id>10</workord_id>\n    <mproc_id>", xml.Replace("\r", ""));
                 Assert.Contains("<eqinv_id>500</eqinv_id>", xml);
                 Assert.Contains("<partnum>P-40</partnum>", xml);
                 Assert.Contains("<totaltime>900</totaltime>", xml);
                 Assert.Contains("<downcode_id>2</downcode_id>", xml);
             }
             Assert.Empty(manager.GetWorkOrder(id));
-            Assert.Single(manager.GetWorkOrder(10));
+            Assert.Equal(2, manager.GetWorkOrder(10).Single().WOStatusId);
         }
 
         [Fact]
