@@ -102,7 +102,7 @@ namespace TALRIVIA.Tests
             using (var db = new SQLiteConnection(path))
             {
                 Assert.Equal(new[] { 802 }, db.Table<WorkOrder>().ToList().Select(c => c.WorkOrderId));
-                Assert.Empty(db.Table<EQImage>().ToList().Where(c => c.EquipmentId == id));
+                Assert.DoesNotContain(db.Table<EQImage>().ToList(), c => c.EquipmentId == id);
             }
         }
 
@@ -119,7 +119,7 @@ namespace TALRIVIA.Tests
                 AddPartList = new List<VMAddPart> { new VMAddPart { PartNo = 40, PartNumber = "P-40", Quantity = 2 } }
             };
             int requestId = partRequests.InsertPartRequestOrder(request);
-            Assert.True(requestId < 0);
+            Assert.True(requestId > 0);
 
             var stored = partRequests.GetPartRequestList(801, eq);
             Assert.Equal(new object[] { requestId, "Urgent", "Ann", "P-40", 2.0 }, new object[] { stored.PtRequestID, stored.RequestType, stored.RequesterName, stored.AddPartList.Single().PartNumber, stored.AddPartList.Single().Quantity });

@@ -8,9 +8,9 @@ using System.Linq;
 namespace TALRIVIA.DL
 {
     /// <summary>
-    /// Parts, parts on work orders, part requests and requisitions. A request, requisition or
-    /// requisition part made on the device takes a negative server id (one below the lowest
-    /// stored), which its child rows carry and the upload reads.
+    /// Parts, parts on work orders, part requests and requisitions. These requests, requisitions
+    /// and requisition parts are only made on the device and uploaded, never downloaded, so each
+    /// takes its local key as its server id, which its child rows carry and the upload reads.
     /// </summary>
     partial class EQ2Database
     {
@@ -202,7 +202,7 @@ namespace TALRIVIA.DL
         }
 
         /// <summary>
-        /// Stores the request header under the next negative ptreq_id and returns that id, or -1
+        /// Stores the request header under the local key as its ptreq_id and returns that id, or -1
         /// when the insert fails.
         /// </summary>
         internal int InsertPartRequestWO(PtRequest ptRequest, int assignID)
@@ -212,9 +212,9 @@ namespace TALRIVIA.DL
                 int result = -1;
                 try
                 {
-                    var lowestId = connection.ExecuteScalar<int>("SELECT IFNULL(MIN(ptreq_id), 0) FROM ptrequest");
-                    ptRequest.PtRequestID = Math.Min(lowestId, 0) - 1;
                     connection.Insert(ptRequest);
+                    ptRequest.PtRequestID = ptRequest.PtRequestLocalID;
+                    connection.Update(ptRequest);
                     result = ptRequest.PtRequestID;
                 }
                 catch (Exception ex)
@@ -360,7 +360,7 @@ namespace TALRIVIA.DL
         #region Requisitions
 
         /// <summary>
-        /// Stores the requisition header under the next negative ptrequi_id and returns that id,
+        /// Stores the requisition header under the local key as its ptrequi_id and returns that id,
         /// or -1 when the insert fails.
         /// </summary>
         internal int InsertPartRequisition(PartRequisition ptRequest)
@@ -370,13 +370,13 @@ namespace TALRIVIA.DL
                 int result = -1;
                 try
                 {
-                    var lowestId = connection.ExecuteScalar<int>("SELECT IFNULL(MIN(ptrequi_id), 0) FROM ptrequisition");
-                    ptRequest.PartRequisitionID = Math.Min(lowestId, 0) - 1;
                     if (ptRequest.ServiceAreaID == 0)
                     {
                         ptRequest.ServiceAreaID = CorpId;
                     }
                     connection.Insert(ptRequest);
+                    ptRequest.PartRequisitionID = ptRequest.PartRequisitionLocalID;
+                    connection.Update(ptRequest);
                     result = ptRequest.PartRequisitionID;
                 }
                 catch (Exception ex)
@@ -388,7 +388,7 @@ namespace TALRIVIA.DL
         }
 
         /// <summary>
-        /// Stores a requisition part under the next negative requipt_id and returns that id, or -1
+        /// Stores a requisition part under the local key as its requipt_id and returns that id, or -1
         /// when the insert fails.
         /// </summary>
         internal int InsertPtRequisitionParts(PtRequisitionParts ptRequestParts)
@@ -398,13 +398,13 @@ namespace TALRIVIA.DL
                 int result = -1;
                 try
                 {
-                    var lowestId = connection.ExecuteScalar<int>("SELECT IFNULL(MIN(requipt_id), 0) FROM ptrequisitionparts");
-                    ptRequestParts.RequisitionPartsID = Math.Min(lowestId, 0) - 1;
                     if (ptRequestParts.ServiceAreaID == 0)
                     {
                         ptRequestParts.ServiceAreaID = CorpId;
                     }
                     connection.Insert(ptRequestParts);
+                    ptRequestParts.RequisitionPartsID = ptRequestParts.RequisitionPartsLocalID;
+                    connection.Update(ptRequestParts);
                     result = ptRequestParts.RequisitionPartsID;
                 }
                 catch (Exception ex)
@@ -548,10 +548,8 @@ namespace TALRIVIA.DL
                                 }
                                 else
                                 {
-                                    var lowestId = connection.ExecuteScalar<int>("SELECT IFNULL(MIN(requipt_id), 0) FROM ptrequisitionparts");
-                                    connection.Insert(new PtRequisitionParts
+                                    var newPart = new PtRequisitionParts
                                     {
-                                        RequisitionPartsID = Math.Min(lowestId, 0) - 1,
                                         PTRequisitionID = requisition.PartRequisitionID,
                                         CatalogNumber = part.CatalogNumber,
                                         Quantity = part.Quantity,
@@ -559,7 +557,10 @@ namespace TALRIVIA.DL
                                         DiscountPercentage = part.DiscountPercentage,
                                         TaxPercentage = part.TaxPercentage,
                                         ServiceAreaID = requisition.ServiceAreaID
-                                    });
+                                    };
+                                    connection.Insert(newPart);
+                                    newPart.RequisitionPartsID = newPart.RequisitionPartsLocalID;
+                                    connection.Update(newPart);
                                 }
                             }
                         }
