@@ -81,6 +81,19 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void FieldLookupsFollowTheSelectedAreaAndTheEquipment()
+        {
+            int id = Add("C-100", "S-1");
+            Seed(new EquipmentType { EquipmentTypeId = 8, Description = "Pump south", ServiceAreaId = 2, IsActive = true });
+            Assert.Equal(new[] { 7 }, manager.GetEquipmentTypeList(1, "pump").Select(c => c.EquipmentTypeId));
+            Assert.Empty(manager.GetEquipmentTypeList(2, ""));
+            var reference = manager.GetModelReferenceById(9);
+            Assert.Equal(new object[] { "Infusion pump", 7, "Acme", 5 }, new object[] { reference.EQTypeName, reference.EQTypeId, reference.ManufaturerName, reference.ManufaturerId });
+            Assert.Equal("Infusion pump", new WorkOrderManager().GetEquipementType(id).Description);
+            Assert.Equal("Acme", manager.GetManufacturerList(5).Single().VendorName);
+        }
+
+        [Fact]
         public void BarcodeLookupOfAControlNumber()
         {
             Add("C-100", "S-1");
