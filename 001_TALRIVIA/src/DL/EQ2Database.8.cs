@@ -470,7 +470,7 @@ namespace TALRIVIA.DL
                         " wo.costcen_id AS DepartmentId, d.dptname AS Department, wo.locatio_id AS LocationId, l.descr AS Location, l.campus_descr AS Campus, l.building_descr AS Building, l.wing_descr AS Wings, l.floor_descr AS Floor, l.room_descr AS Room, l.space_descr AS Space, " +
                         " wo.mtspecl_id AS SpecialityId, s.mspeclty AS Speciality, wo.woprior_id AS PriorityId, p.prioname AS Priority, p.hexcode AS ColorPriority, p.sequence AS PrioritySequence, " +
                         " eq.vendm_id AS ManufacutrerId, v.vendname AS Manufacutrer, wo.rtext AS RequestText, wo.atext AS Action, wo.wostat_id AS StatusId, st.statname AS Status, st.lnotpending AS LNotPending, " +
-                        " wo.subcode_id AS FailureId, sc.scname AS Failure, wo.wotype_id AS WOTypeId, t.typename AS WOType, wo.wosdate AS IssueDate, wo.wocdate AS StatusDate, wo.duedate AS DueDate, " +
+                        " wo.subcode_id AS FailureId, sc.scname AS Failure, wo.wotype_id AS WOTypeId, t.typename AS WOType, (t.wotypecat = 'P') AS IsScheduledWorkOrder, wo.wosdate AS IssueDate, wo.wocdate AS StatusDate, wo.duedate AS DueDate, " +
                         " wo.corp_id AS SAId, a.AreaName AS SA, wo.isattachment AS IsAttachment, wo.islocallycreated AS IsLocallyCreated, wo.isaccept AS IsAccept, wo.isdecline AS IsDecline, " +
                         " wo.acceptedate AS AcceptedDate, wo.responded_in AS RespondedDate, wo.is_networkconnectivity AS IsNetworkConnectivity, wo.is_synched AS IsSynch, " +
                         " wo.category_id AS CategoryId, c.caption AS CategoryName, wo.ws_id AS SpecificId, sp.specifics AS SpecificName, wo.parentwo_id AS ParentWorkorderId, " +
@@ -489,7 +489,6 @@ namespace TALRIVIA.DL
                         var purchaseDate = purchaseDates.ContainsKey(item.ControlId) ? purchaseDates[item.ControlId] : DateTime.MinValue;
                         item.IsAgeOfDevice = purchaseDate != DateTime.MinValue;
                         item.AgeOfDevice = item.IsAgeOfDevice ? (int)((now - purchaseDate).TotalDays / 365.25) : 0;
-                        item.IsScheduledWorkOrder = filterBy.WorkOrderBy == 1;
                         var priority = priorities.FirstOrDefault(c => c.WOPriorityId == item.PriorityId);
                         double responseHours = priority == null ? 0 : (double)priority.ResponseTime;
                         double closeHours = priority == null ? 0 : (double)priority.CloseTime;
