@@ -929,7 +929,7 @@ namespace TALRIVIA.DL
 
         /// <summary>
         /// The first active work-order type of the selected area (any area when none matches it)
-        /// whose category is cat; 0 when there is none.
+        /// whose category is the given one; 0 when there is none.
         /// </summary>
         private int GetWOTypeIdByCategory(string category)
         {
