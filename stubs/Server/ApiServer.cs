@@ -139,6 +139,10 @@ namespace Server
                 case "/api/login":
                     return Login(request, query);
             }
+            if (!AuthorizedRoutes.Contains(route))
+            {
+                return new Reply { Status = 404, Reason = "Not Found", Body = JsonConvert.ToString("Not Found") };
+            }
             JObject employee = Authorized(request);
             if (employee == null)
             {
@@ -169,10 +173,16 @@ namespace Server
                 case "/api/gethe_updateemployee":
                     return UpdateEmployee(Envelope(body), employee);
                 case "/api/gethe_pendingwos":
+                default:
                     return Json(new JObject(new JProperty("workordlist", new JArray(records.PendingWorkOrders(IntOf(Elements(Envelope(body)), "Controlno", 0), employee)))));
             }
-            return new Reply { Status = 404, Reason = "Not Found", Body = JsonConvert.ToString("Not Found") };
         }
+
+        static readonly HashSet<string> AuthorizedRoutes = new HashSet<string>
+        {
+            "/api/heremotesync/postpartsdata", "/api/heremotesync/post", "/api/heremoteupload/post", "/api/heremoteupload/he_upload",
+            "/api/new_user_setup", "/api/heremotewoaccess/woaccess", "/api/gethe_updateemployee", "/api/gethe_pendingwos"
+        };
 
         static Reply Json(JToken value)
         {
