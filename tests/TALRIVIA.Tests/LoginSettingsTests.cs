@@ -100,7 +100,7 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public async Task SettingsProfileAndSelectedAreaRoundTrip()
+        public async Task SettingsChartsPrioritiesProfileAndAreaRoundTrip()
         {
             TestDatabase.Create();
             using (var server = new LoginTestServer(LoginData.Download()))
@@ -113,6 +113,14 @@ namespace TALRIVIA.Tests
             Assert.True(new GlobalManager().CheckDeviceShared());
             Assert.Equal(60, settingManager.GetAppSettingsDetails(12).CompressionPercentage);
             Assert.False(new GlobalManager().ISSessionTimeOut(2));
+            var charts = settingManager.GetConfigChartDetails();
+            charts[0].IsOn = false;
+            Assert.Equal("success", settingManager.SetConfigChart(charts));
+            Assert.False(settingManager.GetConfigChartDetails()[0].IsOn);
+            var priorities = new WorkOrderManager().GetPrioritiesFromServiceArea(2);
+            priorities[0].ResponseTime = 4;
+            Assert.Equal("success", new WorkOrderManager().SetPriorities(priorities, 12));
+            Assert.Equal(4, settingManager.GetPrioritySettings(priorities[0].WOPriorityId).ResponseTime);
 
             settingManager.SetAreaSelected(settingManager.GetAreas().Single(a => a.Id == 3));
             Assert.Equal(3, settingManager.GetSelectedArea().Id);
