@@ -774,6 +774,9 @@ namespace TALRIVIA.DL
             return result;
         }
 
+        /// <summary>
+        /// The default action texts of the work-order module for the selected service area.
+        /// </summary>
         internal List<DEFText> GetWODefaultText()
         {
             List<DEFText> result = null;
@@ -781,7 +784,7 @@ namespace TALRIVIA.DL
             {
                 try
                 {
-                    result = connection.Query<DEFText>("SELECT * FROM deftext WHERE corp_id = ? AND active = 1 ORDER BY textname", CorpId);
+                    result = connection.Query<DEFText>("SELECT * FROM deftext WHERE corp_id = ? AND active = 1 AND module = ? ORDER BY textname", CorpId, "WO");
                 }
                 catch (Exception ex)
                 {
