@@ -1,7 +1,9 @@
 // Stand-in for Android.Content.PM (Mono.Android): permission results, configuration-change
 // flags, and a PackageManager that reads the package's version from the app's AndroidManifest.xml.
 using System;
+using System.IO;
 using System.Xml.Linq;
+using Android.Host;
 
 namespace Android.Content.PM
 {
@@ -34,16 +36,12 @@ namespace Android.Content.PM
     public class PackageManager : Java.Lang.Object
     {
         static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
-        readonly string manifestPath;
 
-        public PackageManager(string manifestPath)
-        {
-            this.manifestPath = manifestPath;
-        }
+        internal static PackageManager Instance { get; } = new PackageManager();
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
         {
-            var manifest = XDocument.Load(manifestPath).Root;
+            var manifest = XDocument.Load(Path.Combine(AndroidSystem.AppDir, "Properties", "AndroidManifest.xml")).Root;
             if ((string)manifest.Attribute("package") != packageName)
             {
                 throw new NameNotFoundException(packageName);

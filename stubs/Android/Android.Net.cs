@@ -2,10 +2,11 @@
 // ConnectivityManager whose network is connected unless the Device turns it off.
 using System;
 using System.Linq;
+using Android.OS;
 
 namespace Android.Net
 {
-    public class Uri : Java.Lang.Object
+    public class Uri : Java.Lang.Object, IParcelable
     {
         readonly string text;
         readonly string encodedPath;
@@ -54,6 +55,16 @@ namespace Android.Net
         public static Uri FromFile(Java.IO.File file)
         {
             return new Uri("file://" + System.Uri.EscapeUriString(file.AbsolutePath).Replace("#", "%23").Replace("?", "%3F"));
+        }
+
+        public int DescribeContents()
+        {
+            return 0;
+        }
+
+        public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags)
+        {
+            dest.WriteString(text);
         }
 
         public override string ToString()

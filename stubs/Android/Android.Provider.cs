@@ -5,6 +5,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using Android.Content;
+using Android.Host;
 using Uri = Android.Net.Uri;
 
 namespace Android.Provider
@@ -24,10 +25,9 @@ namespace Android.Provider
                 {
                     return null;
                 }
-                string folder = System.IO.Path.GetFullPath(System.Environment.GetEnvironmentVariable("TALRIVIA_DEVICE_DIR") ?? "device");
                 using (var sha = SHA1.Create())
                 {
-                    return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(folder)).Take(8).Select(b => b.ToString("x2")));
+                    return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(AndroidSystem.DeviceDir)).Take(8).Select(b => b.ToString("x2")));
                 }
             }
         }

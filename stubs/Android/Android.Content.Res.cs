@@ -1,0 +1,42 @@
+// Stand-in for Android.Content.Res (Mono.Android): the app's resources (strings, string arrays
+// and colours from Resources/values beside the app assembly, read by Android.Runtime.AppResources)
+// and the configuration handed to OnConfigurationChanged.
+using Android.Runtime;
+
+namespace Android.Content.Res
+{
+    public enum Orientation
+    {
+        Undefined = 0,
+        Portrait = 1,
+        Landscape = 2
+    }
+
+    public sealed class Configuration : Java.Lang.Object
+    {
+        public Orientation Orientation { get; set; } = Orientation.Portrait;
+    }
+
+    public class Resources : Java.Lang.Object
+    {
+        internal static Resources System { get; } = new Resources();
+
+        public Configuration Configuration { get; } = new Configuration();
+
+        public string GetString(int id)
+        {
+            return AppResources.GetString(id);
+        }
+
+        public string[] GetStringArray(int id)
+        {
+            return AppResources.GetStringArray(id);
+        }
+
+        public Android.Graphics.Color GetColor(int id)
+        {
+            int argb = AppResources.GetColor(id);
+            return new Android.Graphics.Color((argb >> 16) & 255, (argb >> 8) & 255, argb & 255, (argb >> 24) & 255);
+        }
+    }
+}
