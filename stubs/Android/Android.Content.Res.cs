@@ -12,9 +12,19 @@ namespace Android.Content.Res
         Landscape = 2
     }
 
+    [System.Flags]
+    public enum ScreenLayout
+    {
+        SizeNormal = 2,
+        SizeLarge = 3,
+        SizeMask = 15
+    }
+
+    // A phone's: portrait, normal screen size.
     public sealed class Configuration : Java.Lang.Object
     {
         public Orientation Orientation { get; set; } = Orientation.Portrait;
+        public ScreenLayout ScreenLayout { get; set; } = ScreenLayout.SizeNormal;
     }
 
     public class Resources : Java.Lang.Object
