@@ -1,5 +1,5 @@
-// Stand-in for Android.Content.PM (Mono.Android): permission results, configuration-change
-// flags, and a PackageManager that reads the package's version from the app's AndroidManifest.xml.
+// Stand-in for Android.Content.PM (Mono.Android): permission results, activity attribute values
+// (configuration changes, orientation, launch mode), and a PackageManager that reads the package's version from the app's AndroidManifest.xml.
 using System;
 using System.IO;
 using System.Xml.Linq;
@@ -18,6 +18,21 @@ namespace Android.Content.PM
     {
         Orientation = 128,
         ScreenSize = 1024
+    }
+
+    public enum ScreenOrientation
+    {
+        Unspecified = -1,
+        Landscape = 0,
+        Portrait = 1
+    }
+
+    public enum LaunchMode
+    {
+        Multiple = 0,
+        SingleTop = 1,
+        SingleTask = 2,
+        SingleInstance = 3
     }
 
     [Flags]
