@@ -1,5 +1,6 @@
 // Stand-in for Android.Content.PM (Mono.Android): permission results, activity attribute values
-// (configuration changes, orientation, launch mode), and a PackageManager that reads the package's version from the app's AndroidManifest.xml.
+// (configuration changes, orientation, launch mode), and a PackageManager that reads the
+// package's version from the app's AndroidManifest.xml.
 using System;
 using System.IO;
 using System.Xml.Linq;
