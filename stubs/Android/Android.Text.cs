@@ -39,6 +39,32 @@ namespace Android.Text
         void OnTextChanged(ICharSequence s, int start, int before, int count);
     }
 
+    // The editable text a TextView hands to its watchers and filters.
+    public class SpannableStringBuilder : Java.Lang.Object, IEditable
+    {
+        readonly string text;
+
+        public SpannableStringBuilder(string text)
+        {
+            this.text = text ?? "";
+        }
+
+        public int Length()
+        {
+            return text.Length;
+        }
+
+        public char CharAt(int index)
+        {
+            return text[index];
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+    }
+
     public class TextChangedEventArgs : System.EventArgs
     {
         public IEnumerable<char> Text { get; }
