@@ -4,7 +4,6 @@ using Android.Views;
 using Android.Widget;
 using TALRIVIA.Common;
 using TALRIVIA.Droid.TALRIVIA.Fragments;
-using TALRIVIA.Droid.TALRIVIA.Helpers;
 using TALRIVIA.ViewModel;
 using Java.Lang;
 using System;

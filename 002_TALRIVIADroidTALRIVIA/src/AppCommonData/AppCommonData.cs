@@ -16,7 +16,6 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Validations;
     using WindowsAzure.Messaging;
 
     /// <summary>

@@ -2,7 +2,6 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using TALRIVIA.Models;
-using TALRIVIA.ViewModels;
 using Java.Interop;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 namespace TALRIVIA.Droid.TALRIVIA.Classes
 {
-    using global::TALRIVIA.ViewModels;
     using Java.Interop;
     using System;
     using Android.Content;

@@ -15,7 +15,6 @@ using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Classes;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using TALRIVIA.Models;
-using static TALRIVIA.Droid.TALRIVIA.AppCommonData.BarcodeScannerFragment;
 
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments

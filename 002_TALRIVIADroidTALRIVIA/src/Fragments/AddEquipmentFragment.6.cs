@@ -20,12 +20,9 @@ using Android.Widget;
 using Bumptech.Glide;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
-using TALRIVIA.Droid.TALRIVIA.AppCommonData.Controls;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
-using TALRIVIA.Droid.TALRIVIA.Popup;
 using TALRIVIA.Models;
 using Java.IO;
-using ModalAlert;
 using Newtonsoft.Json;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments

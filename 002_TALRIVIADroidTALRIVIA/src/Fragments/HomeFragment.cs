@@ -17,13 +17,10 @@ using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Classes;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using TALRIVIA.Models;
-using TALRIVIA.Models.SharedModels;
 using TALRIVIA.ViewModel;
 using Java.IO;
 using Java.Nio.Channels;
 using TALRIVIA.BL;
-using TALRIVIA.ViewModel.LoginViewModels;
-using TALRIVIA.ViewModel.ParameterModels;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments
 {

@@ -7,7 +7,6 @@ using TALRIVIA.Droid.TALRIVIA.Classes;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using System;
 using TALRIVIA.Common;
-using TALRIVIA.Droid.TALRIVIA.AppUtility;
 using TALRIVIA.Models;
 using System.Threading.Tasks;
 using TALRIVIA.BL;

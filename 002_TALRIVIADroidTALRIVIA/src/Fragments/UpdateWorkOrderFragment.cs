@@ -21,7 +21,6 @@ using Android.Content;
 using TALRIVIA.BL;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
 using TALRIVIA.Droid.TALRIVIA.Classes;
-using TALRIVIA.Intefaces;
 using TALRIVIA.Models;
 using TALRIVIA.Common;
 using System.Linq;
@@ -35,17 +34,14 @@ using TALRIVIA.ViewModel;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Android.Graphics.Drawables;
-using TALRIVIA.Common.Helpers;
 using Android.Runtime;
 using Permission = Android.Content.PM.Permission;
 using Android.Locations;
 using Java.Util.Regex;
-using TALRIVIA.Droid.TALRIVIA.Transactions;
 using static TALRIVIA.Common.Constants;
 
 using Task = System.Threading.Tasks.Task;
 using Environment = Android.OS.Environment;
-using TALRIVIA.Droid.TALRIVIA.Domain;
 using Android.Util;
 using System.Text;
 

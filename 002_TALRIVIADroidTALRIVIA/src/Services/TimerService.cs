@@ -9,7 +9,6 @@ using Android.Views;
 using Android.Widget;
 using TALRIVIA.Common;
 using TALRIVIA.Droid.TALRIVIA.Classes;
-using TALRIVIA.Droid.TALRIVIA.Database;
 using Java.Lang.Reflect;
 using Java.Util.Regex;
 using System;

@@ -23,7 +23,6 @@ using Android.Support.Design.Widget;
 using Android.Provider;
 using Android.Database;
 using Android.Graphics;
-using TALRIVIA.Droid.TALRIVIA.Tables;
 using Android.Content;
 using Android.App;
 using Android.Support.V7.Widget;

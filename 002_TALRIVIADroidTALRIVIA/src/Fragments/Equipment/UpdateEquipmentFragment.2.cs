@@ -17,12 +17,9 @@ using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Classes;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using TALRIVIA.BL;
-using TALRIVIA.Droid.TALRIVIA.Helpers;
 using TALRIVIA.ViewModel;
 using TALRIVIA.Models;
-using TALRIVIA.Dao;
 using Constants = TALRIVIA.Common.Constants;
-using MyHelper = TALRIVIA.Droid.TALRIVIA.Classes.Helper;
 using Com.Bumptech.Glide;
 using Android.Support.V4.Content;
 using Android.Graphics;
@@ -30,7 +27,6 @@ using Com.Refractored.FabLib;
 using SignaturePad;
 using Android.Database.Sqlite;
 using TALRIVIA.Common;
-using TALRIVIA.Dto;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 {

@@ -24,7 +24,6 @@ using Newtonsoft.Json;
 using Android.Net.Wifi;
 using System.Net.Http;
 using TALRIVIA.DL;
-using TALRIVIA.BL.API;
 using Android.Views.InputMethods;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 

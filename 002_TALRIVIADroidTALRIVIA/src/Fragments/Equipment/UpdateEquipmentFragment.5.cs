@@ -23,13 +23,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 	using System.Text;
 	using System;
 	using Java.Lang;
-	using global::TALRIVIA.Interfaces;
 	using global::TALRIVIA.BL;
 	using global::TALRIVIA.Droid.TALRIVIA.Interfaces;
 	using global::TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 	using global::TALRIVIA.ViewModel;
 	using global::TALRIVIA.Models;
-	using global::TALRIVIA.Droid.TALRIVIA.Adapter;
 	using global::TALRIVIA.Droid.TALRIVIA.Classes;
 	using global::TALRIVIA.Droid.TALRIVIA.AppCommonData;
 	using Newtonsoft.Json;

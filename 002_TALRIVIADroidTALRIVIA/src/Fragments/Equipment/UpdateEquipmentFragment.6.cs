@@ -24,7 +24,6 @@ using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Fragments;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
-using TALRIVIA.Droid.TALRIVIA.Models;
 using Java.Lang.Reflect;
 using Android.Support.V4.App;
 using Fragment = Android.App.Fragment;

@@ -12,8 +12,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
-using TALRIVIA.Droid.TALRIVIA.Fragments.Home;
-using TALRIVIA.Droid.TALRIVIA.Helpers;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using TALRIVIA.Models;
 using Newtonsoft.Json;

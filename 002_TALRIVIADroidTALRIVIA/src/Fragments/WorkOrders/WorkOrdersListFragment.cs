@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using TALRIVIA.BL;
-using TALRIVIA.droid;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Common;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
@@ -26,7 +25,6 @@ using System.Linq;
 using System.Threading;
 using TALRIVIA.Droid.TALRIVIA.Services;
 using TALRIVIA.ViewModel;
-using XmlEntities;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 {

@@ -7,7 +7,6 @@ using Android.Views.Animations;
 using Android.Widget;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
-using TALRIVIA.Droid.Resources.values;
 using Java.Nio.Channels;
 using static Android.Widget.AdapterView;
 using Environment = System.Environment;
