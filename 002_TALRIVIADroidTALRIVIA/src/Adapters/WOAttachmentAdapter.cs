@@ -68,7 +68,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                 // from the list.
                 if (lstAttachments[position].WOAttachmentLocalId > 0)
                 {
-                    var deleteAttachment = new WorkOrderManager().DeleteWOAttachment(lstAttachments[position]);
+                    new WorkOrderManager().DeleteWOAttachment(lstAttachments[position]);
                 }
                 lstAttachments.Remove(lstAttachments[position]);
                 // A full refresh rebinds every row so each close tag points at its shifted index.

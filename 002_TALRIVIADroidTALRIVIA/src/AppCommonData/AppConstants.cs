@@ -35,7 +35,7 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         public const string ACTION_UPDATE_FAILURE = "ACTION_UPDATE_FAILURE";
         public const string ADD_EQUIP_FRAG = "AddEquipmentFragment";
         public const string ADD_EQUIP_SEATCH = "ADD_EQUIP_SEATCH";
-        public const string ADD_EQUIPMENT = "ADD_EQUIPMENT";
+        public const string ADD_EQUIPMENT = "Add Equipment";
         public const string ADD_EQUIPMENT_SCAN_FRAGMENT = "ADD_EQUIPMENT_SCAN_FRAGMENT";
         public const string ADD_REQUEST = "ADD_REQUEST";
         public const string ADFS_URL = "ADFS_URL";
@@ -43,7 +43,7 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         public const string ARRAY_INT_SELECTED = "ARRAY_INT_SELECTED";
         public const string ASSET_WO = "Asset #";
         public const string ASSNG_ENG = "ASSNG_ENG";
-        public const string ATTACHMENT_UPLOAD = "Attachment Upload";
+        public const string ATTACHMENT_UPLOAD = "Upload Attachment";
         public const string ATTATCHMENT_ACTION = "ATTATCHMENT_ACTION";
         public const string ATTATCHMENT_INSPECTION_RESULT = "ATTATCHMENT_INSPECTION_RESULT";
         public const string Authenticating = "Authenticating...";
@@ -200,7 +200,7 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         public const string PART_REQUEST_TYPE = "PART_REQUEST_TYPE";
         public const string PASSWORD_ACTION = "PASSWORD_ACTION";
         public const string PATTERN_SELECTION = "PATTERN_SELECTION";
-        public const string PERMISSION = "Permission";
+        public const string PERMISSION = "Permission was not granted. Open settings to allow file storage and camera access.";
         public const string PERMISSION_ACTION = "PERMISSION_ACTION";
         public const string PHOTOS = "Photos";
         public const string PM_TASK_POPUP = "PM_TASK_POPUP";

@@ -1807,7 +1807,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         private void GetEQTypeInitial(EquipmentManager equipmentManager)
         {
-            var objEQType = equipmentManager.GetEquipementTypeList((int)eEqIsActive.Active, searchKey);
+            var objEQType = equipmentManager.GetEquipmentTypeList((int)eEqIsActive.Active, searchKey);
             tempEQType.AddRange(objEQType);
             foreach (var objOn in objEQType)
             {
@@ -2692,7 +2692,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         private void GetEQTypeData()
         {
             currentIndex = currentIndex + 1;
-            var objEQType = new EquipmentManager().GetEquipementTypeList(currentIndex, searchKey);
+            var objEQType = new EquipmentManager().GetEquipmentTypeList(currentIndex, searchKey);
             tempEQType.AddRange(objEQType);
             activity.RunOnUiThread(() =>
             {

@@ -1100,7 +1100,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         internal void GetControlIdHistory(int saID, string controlId)
         {
             SettingManager settingsManager = new SettingManager();
-            Employees details = settingsManager.GetEmployeeDetails();
+            EmployeeInfo details = settingsManager.GetEmployeeDetails();
 
             string url = details.WebReportURL + "?id=history&corp_id=" + saID.ToString() + "&CONTROLNO=" + controlId;
             if (url != null)
@@ -1114,7 +1114,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         internal void GetAgeOfDeviceHistory(int controlId)
         {
             SettingManager settingsManager = new SettingManager();
-            Employees details = settingsManager.GetEmployeeDetails();
+            EmployeeInfo details = settingsManager.GetEmployeeDetails();
 
             string url = details.WebReportURL + "?id=hr_age&eqinv_id=" + controlId;
 
@@ -1129,7 +1129,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         internal void GetAttachmentHistory(int WorkorderId, int controlId)
         {
             SettingManager settingsManager = new SettingManager();
-            Employees details = settingsManager.GetEmployeeDetails();
+            EmployeeInfo details = settingsManager.GetEmployeeDetails();
             string url = details.WebReportURL + "?id=hr_attachment&workord_id=" + WorkorderId + "&eqinv_id=" + controlId;
             if (url != null)
             {
