@@ -2335,6 +2335,1232 @@ namespace TALRIVIA.Droid
 			public const int wrap = 2131297418;
 			
 			public const int wrap_content = 2131297419;
+			
+			public const int AttachName = 2131297420;
+			
+			public const int ColorIndicator = 2131297421;
+			
+			public const int ControlNo = 2131297422;
+			
+			public const int EqType = 2131297423;
+			
+			public const int EquipSearchComponentId = 2131297424;
+			
+			public const int ImgCharCount = 2131297425;
+			
+			public const int LLParts = 2131297426;
+			
+			public const int Model = 2131297427;
+			
+			public const int PartDesc = 2131297428;
+			
+			public const int PartName = 2131297429;
+			
+			public const int ScrollView2 = 2131297430;
+			
+			public const int SerialNo = 2131297431;
+			
+			public const int SyncingImageView = 2131297432;
+			
+			public const int TxtItemTitle = 2131297433;
+			
+			public const int UpdatedAssetNoLayout = 2131297434;
+			
+			public const int UpdatedSerialNoLayout = 2131297435;
+			
+			public const int accept_wo = 2131297436;
+			
+			public const int actionLogout = 2131297437;
+			
+			public const int actionSync = 2131297438;
+			
+			public const int action_barcode = 2131297439;
+			
+			public const int action_equipment = 2131297440;
+			
+			public const int action_equipment_list = 2131297441;
+			
+			public const int action_filter = 2131297442;
+			
+			public const int action_refresh = 2131297443;
+			
+			public const int action_wo_inspection = 2131297444;
+			
+			public const int advance_sort = 2131297445;
+			
+			public const int advanced_search = 2131297446;
+			
+			public const int ageOfDevice = 2131297447;
+			
+			public const int alert_title = 2131297448;
+			
+			public const int assetNo = 2131297449;
+			
+			public const int bottomNavigation = 2131297450;
+			
+			public const int bottom_ToolBar = 2131297451;
+			
+			public const int bottom_nav = 2131297452;
+			
+			public const int bottom_navigation = 2131297453;
+			
+			public const int bottom_navigation_signature = 2131297454;
+			
+			public const int bottom_navigation_view = 2131297455;
+			
+			public const int botton_login = 2131297456;
+			
+			public const int btnBackPress = 2131297457;
+			
+			public const int btnCancelActioList = 2131297458;
+			
+			public const int btnCancelCloseWO = 2131297459;
+			
+			public const int btnCancelHourList = 2131297460;
+			
+			public const int btnCreateEquipment = 2131297461;
+			
+			public const int btnLabourStartDate = 2131297462;
+			
+			public const int btnLabourStartTime = 2131297463;
+			
+			public const int btnLogin = 2131297464;
+			
+			public const int btnReport = 2131297465;
+			
+			public const int btnSaveImg = 2131297466;
+			
+			public const int btnSaveWO = 2131297467;
+			
+			public const int btnSearcHistory = 2131297468;
+			
+			public const int btnStopTimer = 2131297469;
+			
+			public const int btn_CreateWorkOrder = 2131297470;
+			
+			public const int btn_Save_profile = 2131297471;
+			
+			public const int btn_cancel = 2131297472;
+			
+			public const int btn_draft_email = 2131297473;
+			
+			public const int btn_setting_cancel = 2131297474;
+			
+			public const int btn_store_restore = 2131297475;
+			
+			public const int btnbarcodeAssetNo = 2131297476;
+			
+			public const int btnbarcodeSerialNo = 2131297477;
+			
+			public const int btncancel = 2131297478;
+			
+			public const int btnok = 2131297479;
+			
+			public const int campustext = 2131297480;
+			
+			public const int cardView1 = 2131297481;
+			
+			public const int card_view = 2131297482;
+			
+			public const int cbWoCreate = 2131297483;
+			
+			public const int cb_assgined_engg = 2131297484;
+			
+			public const int cb_checkbox_compress = 2131297485;
+			
+			public const int cb_mark_shared_setting = 2131297486;
+			
+			public const int checkOldlocation = 2131297487;
+			
+			public const int chk_Accepted = 2131297488;
+			
+			public const int chk_Assigned = 2131297489;
+			
+			public const int chk_completed = 2131297490;
+			
+			public const int chk_hrhour = 2131297491;
+			
+			public const int color_indicator = 2131297492;
+			
+			public const int completion_timer = 2131297493;
+			
+			public const int completion_vale = 2131297494;
+			
+			public const int control = 2131297495;
+			
+			public const int control_value = 2131297496;
+			
+			public const int editRoomlbl = 2131297497;
+			
+			public const int ephi = 2131297498;
+			
+			public const int eqDelete = 2131297499;
+			
+			public const int escalation_label = 2131297500;
+			
+			public const int escalation_val = 2131297501;
+			
+			public const int etAsginEng = 2131297502;
+			
+			public const int etAssignedEng = 2131297503;
+			
+			public const int etAssignedEngg = 2131297504;
+			
+			public const int etBtnBackImgAttach = 2131297505;
+			
+			public const int etBtnFrontImgAttach = 2131297506;
+			
+			public const int etBtnInspResultAttach = 2131297507;
+			
+			public const int etEquipType = 2131297508;
+			
+			public const int etFailureCode = 2131297509;
+			
+			public const int etLaborEngg = 2131297510;
+			
+			public const int etLabourLum = 2131297511;
+			
+			public const int etPassword = 2131297512;
+			
+			public const int etProcedure = 2131297513;
+			
+			public const int etPurchasePrice = 2131297514;
+			
+			public const int etSearchBox = 2131297515;
+			
+			public const int etUpdateAsset = 2131297516;
+			
+			public const int etUpdateEqtype = 2131297517;
+			
+			public const int etUpdateManufacturer = 2131297518;
+			
+			public const int etUpdateModel = 2131297519;
+			
+			public const int etUpdateSerial = 2131297520;
+			
+			public const int etWOCode = 2131297521;
+			
+			public const int etWoActionText = 2131297522;
+			
+			public const int etWoIssueDate = 2131297523;
+			
+			public const int etWoIssueTime = 2131297524;
+			
+			public const int etWoLaborInitials = 2131297525;
+			
+			public const int etWoStatus = 2131297526;
+			
+			public const int etWoTotalTime = 2131297527;
+			
+			public const int etWoType = 2131297528;
+			
+			public const int et_SelectControl = 2131297529;
+			
+			public const int et_asset = 2131297530;
+			
+			public const int et_assignedeng = 2131297531;
+			
+			public const int et_btn_select_attachment = 2131297532;
+			
+			public const int et_btn_select_back_img = 2131297533;
+			
+			public const int et_btn_select_front_img = 2131297534;
+			
+			public const int et_btn_select_inspection_result = 2131297535;
+			
+			public const int et_control = 2131297536;
+			
+			public const int et_department = 2131297537;
+			
+			public const int et_device_inclusion = 2131297538;
+			
+			public const int et_email = 2131297539;
+			
+			public const int et_eq_type = 2131297540;
+			
+			public const int et_equipment_text = 2131297541;
+			
+			public const int et_location = 2131297542;
+			
+			public const int et_manufacturer = 2131297543;
+			
+			public const int et_model = 2131297544;
+			
+			public const int et_model_name = 2131297545;
+			
+			public const int et_ownership = 2131297546;
+			
+			public const int et_password = 2131297547;
+			
+			public const int et_po = 2131297548;
+			
+			public const int et_purchase_date = 2131297549;
+			
+			public const int et_purchaseprice = 2131297550;
+			
+			public const int et_revision = 2131297551;
+			
+			public const int et_schedule_date = 2131297552;
+			
+			public const int et_serial = 2131297553;
+			
+			public const int et_service_date = 2131297554;
+			
+			public const int et_start_date = 2131297555;
+			
+			public const int et_supplier = 2131297556;
+			
+			public const int et_udi = 2131297557;
+			
+			public const int et_username = 2131297558;
+			
+			public const int et_warranty_date = 2131297559;
+			
+			public const int et_wo_actiontext = 2131297560;
+			
+			public const int et_wo_issuedate = 2131297561;
+			
+			public const int et_wo_issuetime = 2131297562;
+			
+			public const int et_wo_laborinitials = 2131297563;
+			
+			public const int et_wo_notes = 2131297564;
+			
+			public const int et_wo_totaltime = 2131297565;
+			
+			public const int etfirstname = 2131297566;
+			
+			public const int etlastname = 2131297567;
+			
+			public const int fabBtnCancelEquipment = 2131297568;
+			
+			public const int fabBtnInspectionResult = 2131297569;
+			
+			public const int fabBtnSaveEquipment = 2131297570;
+			
+			public const int filter_Serial = 2131297571;
+			
+			public const int filter_action = 2131297572;
+			
+			public const int filter_asset_no = 2131297573;
+			
+			public const int filter_assgn_engg = 2131297574;
+			
+			public const int filter_category_name = 2131297575;
+			
+			public const int filter_custodian = 2131297576;
+			
+			public const int filter_dept = 2131297577;
+			
+			public const int filter_due_date = 2131297578;
+			
+			public const int filter_eqtype = 2131297579;
+			
+			public const int filter_issuedate = 2131297580;
+			
+			public const int filter_labor_eng = 2131297581;
+			
+			public const int filter_labor_start_date = 2131297582;
+			
+			public const int filter_last_inspection_date = 2131297583;
+			
+			public const int filter_location = 2131297584;
+			
+			public const int filter_manufacturer = 2131297585;
+			
+			public const int filter_model = 2131297586;
+			
+			public const int filter_model_name = 2131297587;
+			
+			public const int filter_ownership = 2131297588;
+			
+			public const int filter_priority = 2131297589;
+			
+			public const int filter_reqtext = 2131297590;
+			
+			public const int filter_sa = 2131297591;
+			
+			public const int filter_specific = 2131297592;
+			
+			public const int filter_status = 2131297593;
+			
+			public const int filter_status_date = 2131297594;
+			
+			public const int filter_wotype = 2131297595;
+			
+			public const int fragmentContainer = 2131297596;
+			
+			public const int highRisk = 2131297597;
+			
+			public const int image_btn_purchase_date = 2131297598;
+			
+			public const int image_btn_schedule_date = 2131297599;
+			
+			public const int image_btn_service_date = 2131297600;
+			
+			public const int image_btn_start_date = 2131297601;
+			
+			public const int image_btn_warranty_date = 2131297602;
+			
+			public const int image_btn_wo_issuedate = 2131297603;
+			
+			public const int image_btn_wo_issuetime = 2131297604;
+			
+			public const int imgBtnClose = 2131297605;
+			
+			public const int imgBtnPurchaseDate = 2131297606;
+			
+			public const int imgBtnScheduleDate = 2131297607;
+			
+			public const int imgBtnSearch = 2131297608;
+			
+			public const int imgBtnServiceDate = 2131297609;
+			
+			public const int imgBtnServiceStartDate = 2131297610;
+			
+			public const int imgBtnWOIssueDate = 2131297611;
+			
+			public const int imgBtnWOIssueTime = 2131297612;
+			
+			public const int imgBtnWarrantyDate = 2131297613;
+			
+			public const int imgClose = 2131297614;
+			
+			public const int imgLocation = 2131297615;
+			
+			public const int imgSyncOffline = 2131297616;
+			
+			public const int img_back_clear = 2131297617;
+			
+			public const int img_back_go_to_web_url_page = 2131297618;
+			
+			public const int img_front_clear = 2131297619;
+			
+			public const int img_go_to_weburl_page = 2131297620;
+			
+			public const int imgbtnCancel = 2131297621;
+			
+			public const int imgbtnSave = 2131297622;
+			
+			public const int imgbtnSaveInfo = 2131297623;
+			
+			public const int isscheduled = 2131297624;
+			
+			public const int ivResetBtnUpdateEquip = 2131297625;
+			
+			public const int ivSaveEquipment = 2131297626;
+			
+			public const int iv_barcode = 2131297627;
+			
+			public const int lblAction = 2131297628;
+			
+			public const int lblAction_Req = 2131297629;
+			
+			public const int lblAsset = 2131297630;
+			
+			public const int lblAssgn = 2131297631;
+			
+			public const int lblAssgn_Req = 2131297632;
+			
+			public const int lblAssign = 2131297633;
+			
+			public const int lblAssignEngg_Req = 2131297634;
+			
+			public const int lblCkAssign = 2131297635;
+			
+			public const int lblControl = 2131297636;
+			
+			public const int lblControl_Req = 2131297637;
+			
+			public const int lblCurrency = 2131297638;
+			
+			public const int lblDebiceInclusion = 2131297639;
+			
+			public const int lblDepartment = 2131297640;
+			
+			public const int lblDepartment_Req = 2131297641;
+			
+			public const int lblDepartnment = 2131297642;
+			
+			public const int lblDepartnment_Req = 2131297643;
+			
+			public const int lblDeviceInc_Req = 2131297644;
+			
+			public const int lblDueDate = 2131297645;
+			
+			public const int lblDueDate_Req = 2131297646;
+			
+			public const int lblEQNotes_Req = 2131297647;
+			
+			public const int lblEQText_Req = 2131297648;
+			
+			public const int lblEqType = 2131297649;
+			
+			public const int lblEqType_Req = 2131297650;
+			
+			public const int lblEqtype_Req = 2131297651;
+			
+			public const int lblEquipmentText = 2131297652;
+			
+			public const int lblFailure = 2131297653;
+			
+			public const int lblFailure_Req = 2131297654;
+			
+			public const int lblHour = 2131297655;
+			
+			public const int lblHour_Req = 2131297656;
+			
+			public const int lblIssueDate = 2131297657;
+			
+			public const int lblIssueDate_Req = 2131297658;
+			
+			public const int lblIssue_Date = 2131297659;
+			
+			public const int lblLabor = 2131297660;
+			
+			public const int lblLaborStartDate = 2131297661;
+			
+			public const int lblLaborStartDate_Req = 2131297662;
+			
+			public const int lblLabor_Req = 2131297663;
+			
+			public const int lblLocation_Req = 2131297664;
+			
+			public const int lblManufacture = 2131297665;
+			
+			public const int lblManufacturer_Req = 2131297666;
+			
+			public const int lblModel = 2131297667;
+			
+			public const int lblModelName = 2131297668;
+			
+			public const int lblModelName_Req = 2131297669;
+			
+			public const int lblModel_Req = 2131297670;
+			
+			public const int lblOldLocation = 2131297671;
+			
+			public const int lblOldLocation_Req = 2131297672;
+			
+			public const int lblOwner_Req = 2131297673;
+			
+			public const int lblOwnership = 2131297674;
+			
+			public const int lblOwnership_Req = 2131297675;
+			
+			public const int lblPO = 2131297676;
+			
+			public const int lblPO_Req = 2131297677;
+			
+			public const int lblPassword = 2131297678;
+			
+			public const int lblPriority = 2131297679;
+			
+			public const int lblPriority_Req = 2131297680;
+			
+			public const int lblProcedure = 2131297681;
+			
+			public const int lblProceudre = 2131297682;
+			
+			public const int lblProceudre_Req = 2131297683;
+			
+			public const int lblPurchase = 2131297684;
+			
+			public const int lblPurchasePrice = 2131297685;
+			
+			public const int lblPurchase_Req = 2131297686;
+			
+			public const int lblRequest = 2131297687;
+			
+			public const int lblRequest_Req = 2131297688;
+			
+			public const int lblRevision = 2131297689;
+			
+			public const int lblRevision_Req = 2131297690;
+			
+			public const int lblRevison_Req = 2131297691;
+			
+			public const int lblScduleOneDate_Req = 2131297692;
+			
+			public const int lblScheduleDate = 2131297693;
+			
+			public const int lblScheduleOneDate_Req = 2131297694;
+			
+			public const int lblSerial = 2131297695;
+			
+			public const int lblSerial_Req = 2131297696;
+			
+			public const int lblServiceArea = 2131297697;
+			
+			public const int lblServiceDate = 2131297698;
+			
+			public const int lblServiceStart_date_Req = 2131297699;
+			
+			public const int lblService_date_Req = 2131297700;
+			
+			public const int lblSheduleBy = 2131297701;
+			
+			public const int lblSpeciality = 2131297702;
+			
+			public const int lblSpeciality_Req = 2131297703;
+			
+			public const int lblStartDate = 2131297704;
+			
+			public const int lblStartDate_Req = 2131297705;
+			
+			public const int lblStart_date_Req = 2131297706;
+			
+			public const int lblStatus = 2131297707;
+			
+			public const int lblStatusDate = 2131297708;
+			
+			public const int lblStatusDate_Req = 2131297709;
+			
+			public const int lblStatus_Req = 2131297710;
+			
+			public const int lblSupplier = 2131297711;
+			
+			public const int lblSupplier_Req = 2131297712;
+			
+			public const int lblUDI_Req = 2131297713;
+			
+			public const int lblUdi = 2131297714;
+			
+			public const int lblWONotes = 2131297715;
+			
+			public const int lblWOType = 2131297716;
+			
+			public const int lblWOType_Req = 2131297717;
+			
+			public const int lblWarrently = 2131297718;
+			
+			public const int lblWarrenty_Req = 2131297719;
+			
+			public const int lblWoCode = 2131297720;
+			
+			public const int lblWoCode_Req = 2131297721;
+			
+			public const int lblWoType = 2131297722;
+			
+			public const int lblWoType_Req = 2131297723;
+			
+			public const int lbl_PO_layout = 2131297724;
+			
+			public const int lbl_Part_layout = 2131297725;
+			
+			public const int lbl_Quantity_layout = 2131297726;
+			
+			public const int lbl_WOCode_layout = 2131297727;
+			
+			public const int lbl_action_layout = 2131297728;
+			
+			public const int lbl_avg_layout = 2131297729;
+			
+			public const int lbl_billable_layout = 2131297730;
+			
+			public const int lbl_category_layout = 2131297731;
+			
+			public const int lbl_component_layout = 2131297732;
+			
+			public const int lbl_downtime_layout = 2131297733;
+			
+			public const int lbl_duedate_layout = 2131297734;
+			
+			public const int lbl_failuresub_layout = 2131297735;
+			
+			public const int lbl_labour_lumsum_layout = 2131297736;
+			
+			public const int lbl_partlumsum_layout = 2131297737;
+			
+			public const int lbl_premium_layout = 2131297738;
+			
+			public const int lbl_sepcific_layout = 2131297739;
+			
+			public const int lbl_status_layout = 2131297740;
+			
+			public const int lbl_storageloc_layout = 2131297741;
+			
+			public const int lblprogress1 = 2131297742;
+			
+			public const int lblprogress2 = 2131297743;
+			
+			public const int lblprogress3 = 2131297744;
+			
+			public const int lblprogress4 = 2131297745;
+			
+			public const int lblprogress5 = 2131297746;
+			
+			public const int linearWorkOrderSummaryPart = 2131297747;
+			
+			public const int llMain = 2131297748;
+			
+			public const int llUrl = 2131297749;
+			
+			public const int llWoCreate = 2131297750;
+			
+			public const int ll_Dropdown = 2131297751;
+			
+			public const int loadingbar = 2131297752;
+			
+			public const int location = 2131297753;
+			
+			public const int logout = 2131297754;
+			
+			public const int mRecyclerViewWOCloseList = 2131297755;
+			
+			public const int mRecyclerViewWOList = 2131297756;
+			
+			public const int menuSettings = 2131297757;
+			
+			public const int menu_equipment = 2131297758;
+			
+			public const int menu_workorder = 2131297759;
+			
+			public const int navigation = 2131297760;
+			
+			public const int navigation_workOrders = 2131297761;
+			
+			public const int network = 2131297762;
+			
+			public const int network_offline = 2131297763;
+			
+			public const int opt_four = 2131297764;
+			
+			public const int opt_one = 2131297765;
+			
+			public const int opt_three = 2131297766;
+			
+			public const int opt_two = 2131297767;
+			
+			public const int pagetitles = 2131297768;
+			
+			public const int pbLoader = 2131297769;
+			
+			public const int priority_complete_time = 2131297770;
+			
+			public const int priority_escalate_time = 2131297771;
+			
+			public const int priority_name = 2131297772;
+			
+			public const int priority_response_time = 2131297773;
+			
+			public const int profileFragment = 2131297774;
+			
+			public const int progressBar = 2131297775;
+			
+			public const int radioAccepted = 2131297776;
+			
+			public const int radioAll = 2131297777;
+			
+			public const int radioAllScheduleUnSchedule = 2131297778;
+			
+			public const int radioAssetNumber = 2131297779;
+			
+			public const int radioAssigned = 2131297780;
+			
+			public const int radioCompleted = 2131297781;
+			
+			public const int radioControl = 2131297782;
+			
+			public const int radioControlNumber = 2131297783;
+			
+			public const int radioGroup = 2131297784;
+			
+			public const int radioLetGroup = 2131297785;
+			
+			public const int radioPriority = 2131297786;
+			
+			public const int radioSchedule = 2131297787;
+			
+			public const int radioSerial = 2131297788;
+			
+			public const int radioUnSchedule = 2131297789;
+			
+			public const int radioWONumber = 2131297790;
+			
+			public const int radio_main = 2131297791;
+			
+			public const int radioascending = 2131297792;
+			
+			public const int radiodescending = 2131297793;
+			
+			public const int rbAssetNumber = 2131297794;
+			
+			public const int rdDepartment = 2131297795;
+			
+			public const int rdEQType = 2131297796;
+			
+			public const int rdEquipment = 2131297797;
+			
+			public const int rdFloat = 2131297798;
+			
+			public const int rdLocation = 2131297799;
+			
+			public const int rdModel = 2131297800;
+			
+			public const int rdNone = 2131297801;
+			
+			public const int rddepartment = 2131297802;
+			
+			public const int rdeqtype = 2131297803;
+			
+			public const int rdequipment = 2131297804;
+			
+			public const int rdfloat = 2131297805;
+			
+			public const int rdlocation = 2131297806;
+			
+			public const int rdmodel = 2131297807;
+			
+			public const int rdnone = 2131297808;
+			
+			public const int recyclerViewAttach = 2131297809;
+			
+			public const int recyclerViewEquipmentsList = 2131297810;
+			
+			public const int recyclerViewHourListBarcode = 2131297811;
+			
+			public const int recyclerViewList = 2131297812;
+			
+			public const int recycler_images = 2131297813;
+			
+			public const int recycler_inspection_result = 2131297814;
+			
+			public const int recycler_view = 2131297815;
+			
+			public const int recycler_view_MultiSelect = 2131297816;
+			
+			public const int reponse_label = 2131297817;
+			
+			public const int responder_val = 2131297818;
+			
+			public const int rl_main = 2131297819;
+			
+			public const int rvHrHoursRecyclerview = 2131297820;
+			
+			public const int rvImageAttachementList = 2131297821;
+			
+			public const int rvInspectionAttachement = 2131297822;
+			
+			public const int rvUpdateWoSummary = 2131297823;
+			
+			public const int search_due_end_date = 2131297824;
+			
+			public const int search_due_start_date = 2131297825;
+			
+			public const int search_issue_end_date = 2131297826;
+			
+			public const int search_issue_start_date = 2131297827;
+			
+			public const int search_refresh = 2131297828;
+			
+			public const int search_search = 2131297829;
+			
+			public const int search_search_cancel = 2131297830;
+			
+			public const int search_status_end_date = 2131297831;
+			
+			public const int search_status_start_date = 2131297832;
+			
+			public const int searchview = 2131297833;
+			
+			public const int serviceArea = 2131297834;
+			
+			public const int signaturePad = 2131297835;
+			
+			public const int spStoreRetentionDays = 2131297836;
+			
+			public const int spinnerDepartment = 2131297837;
+			
+			public const int spinnerPriority = 2131297838;
+			
+			public const int spinnerSearch = 2131297839;
+			
+			public const int spinnerServiceArea = 2131297840;
+			
+			public const int spinnerServiceAreaDG = 2131297841;
+			
+			public const int spinnerServiceAreas = 2131297842;
+			
+			public const int spinnerStatus = 2131297843;
+			
+			public const int spinner_compression = 2131297844;
+			
+			public const int spinner_dayofweek = 2131297845;
+			
+			public const int spinner_service_area = 2131297846;
+			
+			public const int spinner_service_areas = 2131297847;
+			
+			public const int spinner_time = 2131297848;
+			
+			public const int spinner_wolistcount = 2131297849;
+			
+			public const int storeMsg = 2131297850;
+			
+			public const int sync = 2131297851;
+			
+			public const int timerline = 2131297852;
+			
+			public const int toolbar = 2131297853;
+			
+			public const int tvActionText = 2131297854;
+			
+			public const int tvAppStorageData = 2131297855;
+			
+			public const int tvCopyRight = 2131297856;
+			
+			public const int tvCurrencyVal = 2131297857;
+			
+			public const int tvDateTimeVal = 2131297858;
+			
+			public const int tvDepartmentValue = 2131297859;
+			
+			public const int tvEmail = 2131297860;
+			
+			public const int tvFilter = 2131297861;
+			
+			public const int tvFirstName = 2131297862;
+			
+			public const int tvHelpCenter = 2131297863;
+			
+			public const int tvLastName = 2131297864;
+			
+			public const int tvSA = 2131297865;
+			
+			public const int tvServiceAreaValue = 2131297866;
+			
+			public const int tvSharedDevice = 2131297867;
+			
+			public const int tvTimer = 2131297868;
+			
+			public const int tvTitleToolbar = 2131297869;
+			
+			public const int tvToolbarServiceAreaName = 2131297870;
+			
+			public const int tvToolbarTitle = 2131297871;
+			
+			public const int tvVersionInfo = 2131297872;
+			
+			public const int tvWorkorder = 2131297873;
+			
+			public const int tv_BillingCode = 2131297874;
+			
+			public const int tv_Category = 2131297875;
+			
+			public const int tv_Compoment = 2131297876;
+			
+			public const int tv_DPC = 2131297877;
+			
+			public const int tv_Date = 2131297878;
+			
+			public const int tv_Downtime = 2131297879;
+			
+			public const int tv_DueDate = 2131297880;
+			
+			public const int tv_FailureSub = 2131297881;
+			
+			public const int tv_Laber_Hour = 2131297882;
+			
+			public const int tv_PO = 2131297883;
+			
+			public const int tv_Part = 2131297884;
+			
+			public const int tv_PartLumSum = 2131297885;
+			
+			public const int tv_Premium = 2131297886;
+			
+			public const int tv_Quantity = 2131297887;
+			
+			public const int tv_Serial = 2131297888;
+			
+			public const int tv_Specific = 2131297889;
+			
+			public const int tv_Status = 2131297890;
+			
+			public const int tv_StorageLoc = 2131297891;
+			
+			public const int tv_Tester = 2131297892;
+			
+			public const int tv_Title = 2131297893;
+			
+			public const int tv_WOCode = 2131297894;
+			
+			public const int tv_building = 2131297895;
+			
+			public const int tv_campus = 2131297896;
+			
+			public const int tv_childwo = 2131297897;
+			
+			public const int tv_ck_Billing = 2131297898;
+			
+			public const int tv_ck_avg = 2131297899;
+			
+			public const int tv_complete_action = 2131297900;
+			
+			public const int tv_controlno = 2131297901;
+			
+			public const int tv_copyright = 2131297902;
+			
+			public const int tv_equipmentType = 2131297903;
+			
+			public const int tv_floor = 2131297904;
+			
+			public const int tv_issuedate = 2131297905;
+			
+			public const int tv_labor_lumsum = 2131297906;
+			
+			public const int tv_lbl_BillingCode = 2131297907;
+			
+			public const int tv_lbl_DPC = 2131297908;
+			
+			public const int tv_lbl_StorageLoc = 2131297909;
+			
+			public const int tv_lbl_Tester = 2131297910;
+			
+			public const int tv_serviceArea = 2131297911;
+			
+			public const int tv_shift_hrs = 2131297912;
+			
+			public const int tv_space = 2131297913;
+			
+			public const int tv_wing = 2131297914;
+			
+			public const int txtAssetName = 2131297915;
+			
+			public const int txtAssetNoValue = 2131297916;
+			
+			public const int txtBtnGo = 2131297917;
+			
+			public const int txtControlValue = 2131297918;
+			
+			public const int txtDepartmentum = 2131297919;
+			
+			public const int txtDropdownView = 2131297920;
+			
+			public const int txtDueEnd = 2131297921;
+			
+			public const int txtDueStart = 2131297922;
+			
+			public const int txtEqType = 2131297923;
+			
+			public const int txtIssueDate = 2131297924;
+			
+			public const int txtIssueEnd = 2131297925;
+			
+			public const int txtIssueStart = 2131297926;
+			
+			public const int txtLastinspectionValue = 2131297927;
+			
+			public const int txtLoader = 2131297928;
+			
+			public const int txtLocation = 2131297929;
+			
+			public const int txtLos = 2131297930;
+			
+			public const int txtLosValue = 2131297931;
+			
+			public const int txtMechanic = 2131297932;
+			
+			public const int txtNotificationCount = 2131297933;
+			
+			public const int txtPriority = 2131297934;
+			
+			public const int txtPriorityval = 2131297935;
+			
+			public const int txtProcedure = 2131297936;
+			
+			public const int txtRequest = 2131297937;
+			
+			public const int txtSearch = 2131297938;
+			
+			public const int txtServiceAreaValue = 2131297939;
+			
+			public const int txtStatusEnd = 2131297940;
+			
+			public const int txtStatusStart = 2131297941;
+			
+			public const int txtStatusVal = 2131297942;
+			
+			public const int txtTitleMenu = 2131297943;
+			
+			public const int txtTitleToolbar = 2131297944;
+			
+			public const int txtWOTypeval = 2131297945;
+			
+			public const int txtWoNo = 2131297946;
+			
+			public const int txtWoNoLabel = 2131297947;
+			
+			public const int txtWorkOrderNoValue = 2131297948;
+			
+			public const int txtWorkorder = 2131297949;
+			
+			public const int txt_01 = 2131297950;
+			
+			public const int txt_02 = 2131297951;
+			
+			public const int txt_10 = 2131297952;
+			
+			public const int txt_100 = 2131297953;
+			
+			public const int txt_101 = 2131297954;
+			
+			public const int txt_11 = 2131297955;
+			
+			public const int txt_110 = 2131297956;
+			
+			public const int txt_111 = 2131297957;
+			
+			public const int txt_120 = 2131297958;
+			
+			public const int txt_121 = 2131297959;
+			
+			public const int txt_130 = 2131297960;
+			
+			public const int txt_131 = 2131297961;
+			
+			public const int txt_140 = 2131297962;
+			
+			public const int txt_141 = 2131297963;
+			
+			public const int txt_150 = 2131297964;
+			
+			public const int txt_151 = 2131297965;
+			
+			public const int txt_160 = 2131297966;
+			
+			public const int txt_161 = 2131297967;
+			
+			public const int txt_170 = 2131297968;
+			
+			public const int txt_171 = 2131297969;
+			
+			public const int txt_180 = 2131297970;
+			
+			public const int txt_181 = 2131297971;
+			
+			public const int txt_190 = 2131297972;
+			
+			public const int txt_191 = 2131297973;
+			
+			public const int txt_20 = 2131297974;
+			
+			public const int txt_200 = 2131297975;
+			
+			public const int txt_21 = 2131297976;
+			
+			public const int txt_210 = 2131297977;
+			
+			public const int txt_220 = 2131297978;
+			
+			public const int txt_230 = 2131297979;
+			
+			public const int txt_240 = 2131297980;
+			
+			public const int txt_241 = 2131297981;
+			
+			public const int txt_250 = 2131297982;
+			
+			public const int txt_251 = 2131297983;
+			
+			public const int txt_260 = 2131297984;
+			
+			public const int txt_261 = 2131297985;
+			
+			public const int txt_270 = 2131297986;
+			
+			public const int txt_271 = 2131297987;
+			
+			public const int txt_30 = 2131297988;
+			
+			public const int txt_31 = 2131297989;
+			
+			public const int txt_40 = 2131297990;
+			
+			public const int txt_41 = 2131297991;
+			
+			public const int txt_50 = 2131297992;
+			
+			public const int txt_51 = 2131297993;
+			
+			public const int txt_60 = 2131297994;
+			
+			public const int txt_61 = 2131297995;
+			
+			public const int txt_70 = 2131297996;
+			
+			public const int txt_71 = 2131297997;
+			
+			public const int txt_80 = 2131297998;
+			
+			public const int txt_81 = 2131297999;
+			
+			public const int txt_90 = 2131298000;
+			
+			public const int txt_91 = 2131298001;
+			
+			public const int txt_action_title = 2131298002;
+			
+			public const int txt_actiontext = 2131298003;
+			
+			public const int txt_back_img_name = 2131298004;
+			
+			public const int txt_front_img_name = 2131298005;
+			
+			public const int txt_id = 2131298006;
+			
+			public const int txt_name = 2131298007;
+			
+			public const int txt_priority = 2131298008;
+			
+			public const int txt_title = 2131298009;
+			
+			public const int txt_title_toolbar = 2131298010;
+			
+			public const int txt_toolbartitle = 2131298011;
+			
+			public const int txtbuilding = 2131298012;
+			
+			public const int txtfloor = 2131298013;
+			
+			public const int txtlocation = 2131298014;
+			
+			public const int txtroom = 2131298015;
+			
+			public const int username = 2131298016;
+			
+			public const int username1 = 2131298017;
+			
+			public const int v_workorder = 2131298018;
+			
+			public const int vender = 2131298019;
+			
+			public const int view_horizontal = 2131298020;
+			
+			public const int view_horizontal1 = 2131298021;
+			
+			public const int web_view_for_login_ggd = 2131298022;
+			
+			public const int webview = 2131298023;
+			
+			public const int wofailurecontrols_btncancle = 2131298024;
+			
+			public const int wofailurecontrols_recyclerView = 2131298025;
+			
+			public const int wofailurecontrols_tvParentId = 2131298026;
+			
+			public const int wofailurecontrols_tv_Control = 2131298027;
+			
+			public const int wofailurecontrols_tv_Task = 2131298028;
+			
+			public const int workOrders_container = 2131298029;
+			
+			public const int work_order_label = 2131298030;
+			
+			public const int workorder = 2131298031;
+			
+			public const int workorder_value = 2131298032;
 		}
 	}
 }

@@ -382,6 +382,120 @@ namespace TALRIVIA.Droid {
 			
 			public const int WOViewListAttchamentList = 2131427469;
 			
+			public const int CreateWorkOrders = 2131427470;
+			
+			public const int Location_DialogFragment = 2131427471;
+			
+			public const int WoListingLayout = 2131427472;
+			
+			public const int activity_adfs = 2131427473;
+			
+			public const int activity_config = 2131427474;
+			
+			public const int activity_login = 2131427475;
+			
+			public const int activity_main = 2131427476;
+			
+			public const int add_equipment_attachment_name = 2131427477;
+			
+			public const int alert_dialog_layout = 2131427478;
+			
+			public const int barcode_pending_WO_list = 2131427479;
+			
+			public const int close_control_dialog_layout = 2131427480;
+			
+			public const int custom_alert_edittext = 2131427481;
+			
+			public const int custom_progress_dialog_fragment = 2131427482;
+			
+			public const int default_action_text_dialog_layout = 2131427483;
+			
+			public const int dialog_search_controls = 2131427484;
+			
+			public const int equipment_list_layout = 2131427485;
+			
+			public const int fda_dialog_dropdown = 2131427486;
+			
+			public const int filer_options_grid_row = 2131427487;
+			
+			public const int fragment_add_equipment = 2131427488;
+			
+			public const int fragment_add_equipment_search = 2131427489;
+			
+			public const int fragment_control_scanner = 2131427490;
+			
+			public const int fragment_controls_filter = 2131427491;
+			
+			public const int fragment_edit_attachment = 2131427492;
+			
+			public const int fragment_hr_hours_recyclerview = 2131427493;
+			
+			public const int fragment_setting = 2131427494;
+			
+			public const int fragment_signature = 2131427495;
+			
+			public const int fragment_test = 2131427496;
+			
+			public const int fragment_update_equipment = 2131427497;
+			
+			public const int homeFragmentLayout = 2131427498;
+			
+			public const int hour_action_text_dialog_layout = 2131427499;
+			
+			public const int item_cardview_close_workorderlist = 2131427500;
+			
+			public const int item_cardview_update_wo = 2131427501;
+			
+			public const int layout_servicearea_spinner_item = 2131427502;
+			
+			public const int layout_updateAdditionalinformation = 2131427503;
+			
+			public const int list_adapter = 2131427504;
+			
+			public const int list_item_service_areas = 2131427505;
+			
+			public const int list_item_work_orders = 2131427506;
+			
+			public const int listview_equip_search = 2131427507;
+			
+			public const int location_scan = 2131427508;
+			
+			public const int pending_workorder_grid_row = 2131427509;
+			
+			public const int profile_info_fragment = 2131427510;
+			
+			public const int progress_item = 2131427511;
+			
+			public const int row_equipment = 2131427512;
+			
+			public const int row_failure_WOList = 2131427513;
+			
+			public const int row_hoursaction_detail = 2131427514;
+			
+			public const int row_hr_hours = 2131427515;
+			
+			public const int row_priority_settings = 2131427516;
+			
+			public const int row_string_view = 2131427517;
+			
+			public const int spinner_digital_service_area_item = 2131427518;
+			
+			public const int spinner_item = 2131427519;
+			
+			public const int store_restore_dialog = 2131427520;
+			
+			public const int testPopUp = 2131427521;
+			
+			public const int update_workorder = 2131427522;
+			
+			public const int view_attachment_fragment = 2131427523;
+			
+			public const int wo_list_sort_controls_dialog = 2131427524;
+			
+			public const int wolistfailurecontrolsdialogfragment = 2131427525;
+			
+			public const int workorder_attachments_list = 2131427526;
+			
 			/// <summary>
 			/// Runs once, before first non-const access; see Id.
 			/// </summary>
@@ -410,6 +524,18 @@ namespace TALRIVIA.Droid {
 			public const int toolbar_menu_profile = 2131492868;
 			
 			public const int toolbar_menu_work_orders = 2131492869;
+			
+			public const int bottom_navigation_add_equipment = 2131492870;
+			
+			public const int bottom_navigation_equipment = 2131492871;
+			
+			public const int menu_equipment = 2131492872;
+			
+			public const int menu_main = 2131492873;
+			
+			public const int search = 2131492874;
+			
+			public const int settings_home_profile_icon = 2131492875;
 			
 			static Menu() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -553,11 +553,78 @@ namespace TALRIVIA.Droid {
 			
 			public const int Vendor = 2131230995;
 			
+			public const int icon = 2131230996;
+			
+			public const int profile_default_attachment = 2131230997;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private Drawable() {
+			}
+		}
+		
+		/// <summary>
+		/// Style resource ids, using prefix 0x7F0F (2131689472).
+		/// </summary>
+		public class Style {
+			
+			public const int FragmentDialogTheme = 2131689472;
+			
+			public const int MyTheme = 2131689473;
+			
+			public const int PopUpThemeSignature = 2131689474;
+			
+			public const int dialog_theam = 2131689475;
+			
+			public const int down_up_anim = 2131689476;
+			
+			static Style() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Style() {
+			}
+		}
+		
+		/// <summary>
+		/// String array resource ids, using prefix 0x7F10 (2131755008).
+		/// </summary>
+		public class Array {
+			
+			public const int Search = 2131755008;
+			
+			public const int compression_array = 2131755009;
+			
+			public const int day_of_week_array = 2131755010;
+			
+			public const int retensiondays = 2131755011;
+			
+			public const int time_array = 2131755012;
+			
+			public const int wolistcount_array = 2131755013;
+			
+			static Array() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Array() {
+			}
+		}
+		
+		/// <summary>
+		/// Colour resource ids, using prefix 0x7F11 (2131820544).
+		/// </summary>
+		public class Color {
+			
+			public const int appColor = 2131820544;
+			
+			static Color() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color() {
 			}
 		}
 	}
