@@ -54,7 +54,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         {
             // The equipment menu entry is highlighted before the list is shown so the drawer
             // matches the screen the user returns to.
-            navigationView.Menu.FindItem(Resource.Id.menu_equipment).SetChecked(true);
+            navigationView.Menu.FindItem(Resource.Id.menu_add_equipment).SetChecked(true);
             var equList = new EquipmentsListFragment();
             (Activity as MainActivity).LoadFragmentManager(equList, false);
         }
@@ -110,7 +110,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             {
                 // The work-order menu entry is marked before switching screens so the drawer
                 // reflects the new screen.
-                navigationView.Menu.FindItem(Resource.Id.menu_workorder).SetChecked(true);
+                navigationView.Menu.FindItem(Resource.Id.menu_work_orders).SetChecked(true);
                 Bundle bundle = new Bundle();
                 bundle.PutString(AppConstants.KEY_BARCODE, etControl.Text);
                 bundle.PutString(AppConstants.KEY_INCOM_INSP, AppConstants.KEY_INCOM_INSP);

@@ -365,7 +365,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             cbAssignedEngg = view.FindViewById<CheckBox>(Resource.Id.cbAssignedEngg);
             recyclerViewAttachments = view.FindViewById<RecyclerView>(Resource.Id.rvImageAttachementList);
             txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txtTitleToolbar);
-            navigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation_signature);
+            navigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
             etBtnBackImg = view.FindViewById<EditText>(Resource.Id.etBtnBackImgAttach);
             etBtnFrontImg = view.FindViewById<EditText>(Resource.Id.etBtnFrontImgAttach);
             txtFrontImgName = view.FindViewById<TextView>(Resource.Id.txtFrontImgName);

@@ -167,7 +167,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             rlMain = view.FindViewById<RelativeLayout>(Resource.Id.rlMain);
             // Looked up on the hosting activity rather than on this fragment's view, so these
             // controls belong to the activity layout.
-            navigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation);
+            navigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
             txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.tvToolbarTitle);
         }
 

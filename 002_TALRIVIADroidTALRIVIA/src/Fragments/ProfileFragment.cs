@@ -102,7 +102,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             base.OnResume();
             // The bottom navigation view belongs to the activity, not this fragment, so it is
             // looked up again on every resume.
-            bottomNavigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation_view);
+            bottomNavigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
             bottomNavigationView.PerformClick();
         }
 

@@ -198,7 +198,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         /// </summary>
         void Navigate()
         {
-            navigationView.Menu.FindItem(Resource.Id.v_workorder).SetChecked(true);
+            navigationView.Menu.FindItem(Resource.Id.menu_work_orders).SetChecked(true);
 
             // The id stays 0 when no record matches the control number, and the work-order screen
             // receives 0.

@@ -84,7 +84,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             // runs.
             txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txt_title_toolbar);
 
-            navigationView = (Android.Support.Design.Widget.BottomNavigationView)Activity.FindViewById(Resource.Id.bottom_nav);
+            navigationView = (Android.Support.Design.Widget.BottomNavigationView)Activity.FindViewById(Resource.Id.bottom_navigation);
             etBtnBackImg = view.FindViewById<EditText>(Resource.Id.et_btn_select_back_img);
             etBtnFrontImg = view.FindViewById<EditText>(Resource.Id.et_btn_select_front_img);
             txtFrontImgName = view.FindViewById<TextView>(Resource.Id.txt_front_img_name);

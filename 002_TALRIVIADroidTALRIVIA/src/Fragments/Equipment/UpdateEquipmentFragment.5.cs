@@ -518,13 +518,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 			{
 				if (subAction == AppConstants.KEY_SAVE)
 				{
-					this.navigationView.Menu.FindItem(Resource.Id.action_equipment_list).SetChecked(true);
+					this.navigationView.Menu.FindItem(Resource.Id.menu_add_equipment).SetChecked(true);
 					EquipmentsListFragment equipmentList = new EquipmentsListFragment();
 					((MainActivity)this.Activity).LoadFragmentManager(equipmentList, false);
 				}
 				else if (subAction == AppConstants.KEY_INCOM_INSP)
 				{
-					this.navigationView.Menu.FindItem(Resource.Id.action_wo_inspection).SetChecked(true);
+					this.navigationView.Menu.FindItem(Resource.Id.menu_work_orders).SetChecked(true);
 
 					int equipID = 0;
 					var objEquip = new EquipmentManager().GetEquipmentByControlno(this.etControl.Text);

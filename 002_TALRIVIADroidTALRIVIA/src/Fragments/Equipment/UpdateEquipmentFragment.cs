@@ -432,7 +432,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         {
             // The bottom navigation is set back to the equipment tab so that it matches the list
             // fragment being loaded.
-            navigationView.Menu.FindItem(Resource.Id.action_equipment).SetChecked(true);
+            navigationView.Menu.FindItem(Resource.Id.menu_add_equipment).SetChecked(true);
             EquipmentsListFragment equipmentsListFragment = new EquipmentsListFragment();
             ((MainActivity)Activity).LoadFragmentManager(equipmentsListFragment, false);
         }

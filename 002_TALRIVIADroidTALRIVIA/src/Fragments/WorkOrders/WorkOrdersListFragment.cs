@@ -152,7 +152,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 workOrderList = new List<VMWorkOrderListing>();
                 workOrderManager = new WorkOrderManager();
                 vMFilterCriteria = new VMFilterCriteria();
-                navigationView.Menu.FindItem(Resource.Id.navigation_workOrders).SetChecked(true);
+                navigationView.Menu.FindItem(Resource.Id.menu_work_orders).SetChecked(true);
                 int EmpId = AppPreferences.getInstance().getInt(AppConstants.EMPLOYEE_ID);
                 var bundle = Arguments;
                 if (bundle != null)
