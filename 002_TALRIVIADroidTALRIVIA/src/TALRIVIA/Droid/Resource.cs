@@ -525,17 +525,13 @@ namespace TALRIVIA.Droid {
 			
 			public const int toolbar_menu_work_orders = 2131492869;
 			
-			public const int bottom_navigation_add_equipment = 2131492870;
+			public const int menu_equipment = 2131492870;
 			
-			public const int bottom_navigation_equipment = 2131492871;
+			public const int menu_main = 2131492871;
 			
-			public const int menu_equipment = 2131492872;
+			public const int search = 2131492872;
 			
-			public const int menu_main = 2131492873;
-			
-			public const int search = 2131492874;
-			
-			public const int settings_home_profile_icon = 2131492875;
+			public const int settings_home_profile_icon = 2131492873;
 			
 			static Menu() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues();
