@@ -14,12 +14,10 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
-using TALRIVIA.Model;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
 using AlertDialog = Android.App.AlertDialog;
 using SearchView = Android.Widget.SearchView;
 using Android.Views.Animations;
-using TALRIVIA.Droid.Interfaces;
 using Android.Runtime;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Models;
@@ -1809,7 +1807,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         private void GetEQTypeInitial(EquipmentManager equipmentManager)
         {
-            var objEQType = equipmentManager.GetEquipementTypeList((int)eEqIsActive.Active, searchKey);
+            var objEQType = equipmentManager.GetEquipmentTypeList((int)eEqIsActive.Active, searchKey);
             tempEQType.AddRange(objEQType);
             foreach (var objOn in objEQType)
             {
@@ -2694,7 +2692,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         private void GetEQTypeData()
         {
             currentIndex = currentIndex + 1;
-            var objEQType = new EquipmentManager().GetEquipementTypeList(currentIndex, searchKey);
+            var objEQType = new EquipmentManager().GetEquipmentTypeList(currentIndex, searchKey);
             tempEQType.AddRange(objEQType);
             activity.RunOnUiThread(() =>
             {

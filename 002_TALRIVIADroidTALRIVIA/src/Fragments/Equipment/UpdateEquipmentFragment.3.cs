@@ -24,7 +24,6 @@ using Newtonsoft.Json;
 using Android.Net.Wifi;
 using System.Net.Http;
 using TALRIVIA.DL;
-using TALRIVIA.BL.API;
 using Android.Views.InputMethods;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 
@@ -199,7 +198,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         /// </summary>
         void Navigate()
         {
-            navigationView.Menu.FindItem(Resource.Id.v_workorder).SetChecked(true);
+            navigationView.Menu.FindItem(Resource.Id.menu_work_orders).SetChecked(true);
 
             // The id stays 0 when no record matches the control number, and the work-order screen
             // receives 0.

@@ -12,7 +12,6 @@ using TALRIVIA.Common;
 using TALRIVIA.Droid.TALRIVIA.Classes;
 using Newtonsoft.Json;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
-using TALRIVIA.Droid.TALRIVIA.Fragments.Settings;
 using Android.Support.V7.Widget;
 using Android.Runtime;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
@@ -20,9 +19,7 @@ using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using Android.Content;
 using Com.Droidbyme.Dialoglib;
 using static Com.Droidbyme.Dialoglib.DroidDialog;
-using TALRIVIA.Droid.TALRIVIA.Authentication;
 using static Android.Content.ClipData;
-using TALRIVIA.Droid.TALRIVIA.Requester;
 using Android.Graphics;
 using Android.Provider;
 using Android.Net;
@@ -32,7 +29,6 @@ using Java.Util;
 using Java.Text;
 using System.Threading;
 using Android.Content.Res;
-using TALRIVIA.Droid.TALRIVIA.Fragments.Utilities;
 using Android.Support.Design.Widget;
 using Android.Text;
 using Android.Text.Style;
@@ -436,7 +432,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         {
             // The bottom navigation is set back to the equipment tab so that it matches the list
             // fragment being loaded.
-            navigationView.Menu.FindItem(Resource.Id.action_equipment).SetChecked(true);
+            navigationView.Menu.FindItem(Resource.Id.menu_add_equipment).SetChecked(true);
             EquipmentsListFragment equipmentsListFragment = new EquipmentsListFragment();
             ((MainActivity)Activity).LoadFragmentManager(equipmentsListFragment, false);
         }
