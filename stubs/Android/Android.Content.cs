@@ -25,7 +25,7 @@ namespace Android.Content
         public const string TelephonyService = "phone";
         public const string WindowService = "window";
 
-        static readonly Dictionary<string, object> services = new Dictionary<string, object>();
+        static readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object>();
 
         public virtual Context ApplicationContext => Application.Context;
         public virtual string PackageName => Application.Package;
@@ -38,7 +38,7 @@ namespace Android.Content
         public virtual Java.IO.File GetExternalFilesDir(string type) => new Java.IO.File(type == null ? AndroidSystem.DevicePath("sdcard", "Android", "data", PackageName, "files") : AndroidSystem.DevicePath("sdcard", "Android", "data", PackageName, "files", type));
         public virtual string GetString(int resId) => Android.Runtime.AppResources.GetString(resId);
 
-        public virtual object GetSystemService(string name)
+        public virtual Java.Lang.Object GetSystemService(string name)
         {
             if (name == LayoutInflaterService)
                 return LayoutInflater.From(this);

@@ -694,6 +694,7 @@ namespace Android.Widget
         public ExpandableListView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public ExpandableListView(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
         public ExpandableListView(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context) { }
+        protected ExpandableListView(IntPtr javaReference, JniHandleOwnership transfer) : base(Android.App.Application.Context) { }
     }
 
     public abstract class AbsSpinner : AdapterView<ISpinnerAdapter>
