@@ -334,6 +334,34 @@ namespace Android.App
         }
     }
 
+    internal static class AppReset
+    {
+        /// <summary>Ends the app as a restart does: every activity destroyed, dialogs gone, services stopped, receivers dropped, preferences read again.</summary>
+        internal static void Reset()
+        {
+            foreach (var a in AndroidSystem.Activities.AsEnumerable().Reverse().ToList())
+            {
+                a.IsFinishing = true;
+                AndroidSystem.Activities.Remove(a);
+                if (a.state >= 4)
+                    a.Pause();
+                if (a.state >= 3)
+                    a.Stop();
+                a.Destroy();
+            }
+            lock (AndroidSystem.Dialogs)
+                AndroidSystem.Dialogs.Clear();
+            List<Type> services;
+            lock (AndroidSystem.Services)
+                services = AndroidSystem.Services.Keys.ToList();
+            foreach (var s in services)
+                ServiceManager.Stop(s);
+            lock (AndroidSystem.Receivers)
+                AndroidSystem.Receivers.Clear();
+            SharedPreferences.Reload();
+        }
+    }
+
     /// <summary>The picture the camera answers with: a 1x1 JPEG.</summary>
     internal static class Camera
     {

@@ -218,6 +218,13 @@ namespace Android.Host
             }
         }
 
+        /// <summary>Ends the app (as a restart does) on the UI thread; the Device then starts it again.</summary>
+        public static void Reset()
+        {
+            Invoke(() => Android.App.AppReset.Reset());
+            WaitIdle();
+        }
+
         // ---- records ----
 
         public static void Record(List<string> list, string text)
