@@ -58,6 +58,29 @@ namespace Android.Support.V4.App
     }
 }
 
+namespace Android.Support.V7.App
+{
+    public class AppCompatActivity : Activity
+    {
+        public ActionBar SupportActionBar { get; private set; }
+        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) => SupportActionBar = new ActionBar(toolbar);
+    }
+
+    public class ActionBar : Java.Lang.Object
+    {
+        readonly Android.Support.V7.Widget.Toolbar toolbar;
+        internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar) { this.toolbar = toolbar; }
+        public string Title { get => toolbar?.Title; set { if (toolbar != null) toolbar.Title = value; } }
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) { }
+        public void SetDisplayShowTitleEnabled(bool showTitle) { }
+    }
+
+    public class AlertDialog : Android.App.AlertDialog
+    {
+        protected AlertDialog(Context context) : base(context) { }
+    }
+}
+
 namespace Android.Support.V7.Widget
 {
     public class RecyclerView : ViewGroup

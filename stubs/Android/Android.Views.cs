@@ -511,6 +511,17 @@ namespace Android.Views
         public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
     }
 
+    public interface ISurfaceHolder : IJavaObject { }
+
+    /// <summary>The camera preview's surface; nothing is drawn on this device.</summary>
+    public class SurfaceView : View
+    {
+        public SurfaceView(Context context) : base(context) { }
+        public SurfaceView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
+        public ISurfaceHolder Holder { get; } = new SurfaceHolder();
+        sealed class SurfaceHolder : Java.Lang.Object, ISurfaceHolder { }
+    }
+
     public interface IWindowManager : IJavaObject
     {
         Display DefaultDisplay { get; }
