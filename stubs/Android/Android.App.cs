@@ -292,7 +292,6 @@ namespace Android.App
         {
             lock (AndroidSystem.OutsideIntents)
                 AndroidSystem.OutsideIntents.Add(intent);
-            AndroidSystem.Record(new List<string>(), "started outside the app: " + intent);
             if (requestCode < 0 || caller == null)
                 return;
             var result = Result.Canceled;

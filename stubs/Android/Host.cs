@@ -158,8 +158,8 @@ namespace Android.Host
                 {
                     delayed.Remove(due);
                     timers.Remove(timer);
+                    Post(action);
                 }
-                Post(action);
             });
             lock (gate)
                 timers.Add(timer);
@@ -231,7 +231,6 @@ namespace Android.Host
         {
             lock (list)
                 list.Add(text);
-            Console.Error.WriteLine((list == Toasts ? "[toast] " : list == Notifications ? "[notification] " : "[record] ") + text);
         }
     }
 }

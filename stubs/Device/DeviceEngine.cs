@@ -26,7 +26,7 @@ namespace Device
         /// <summary>Loads the app assembly (TALRIVIA.Droid beside the Device unless given).</summary>
         public DeviceEngine(Assembly app = null)
         {
-            AndroidSystem.App = app ?? Assembly.Load("TALRIVIA.Droid");
+            AndroidSystem.App = app ?? Assembly.Load(Environment.GetEnvironmentVariable("DEVICE_APP") ?? "TALRIVIA.Droid");
             AndroidSystem.Start();
         }
 
@@ -433,7 +433,7 @@ namespace Device
         {
             if (view.Visibility != ViewStates.Visible || skip != null && skip.Contains(view))
                 return;
-            var name = view.Id == View.NoId ? null : AppResources.Name("Id", view.Id);
+            var name = view.Id == View.NoId || view.Id == Android.Resource.Id.Content ? null : AppResources.Name("Id", view.Id);
             var text = Describe(view);
             bool line = name != null || text != null;
             if (line)
