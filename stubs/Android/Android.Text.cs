@@ -1,5 +1,5 @@
-// Stand-in for Android.Text (Mono.Android): text watchers, input filters, input types and the
-// editable text that TextView hands to them.
+// Stand-in for Android.Text (Mono.Android): text watchers, input filters, input types, the
+// editable text interfaces and the TextChanged event's arguments.
 using System.Collections.Generic;
 using Java.Lang;
 
@@ -37,32 +37,6 @@ namespace Android.Text
         void BeforeTextChanged(ICharSequence s, int start, int count, int after);
 
         void OnTextChanged(ICharSequence s, int start, int before, int count);
-    }
-
-    // The editable text a TextView hands to its watchers and filters.
-    public class SpannableStringBuilder : Java.Lang.Object, IEditable
-    {
-        readonly string text;
-
-        public SpannableStringBuilder(string text)
-        {
-            this.text = text ?? "";
-        }
-
-        public int Length()
-        {
-            return text.Length;
-        }
-
-        public char CharAt(int index)
-        {
-            return text[index];
-        }
-
-        public override string ToString()
-        {
-            return text;
-        }
     }
 
     public class TextChangedEventArgs : System.EventArgs
