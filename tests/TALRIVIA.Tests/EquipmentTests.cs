@@ -81,6 +81,19 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void FieldLookupsFollowTheSelectedAreaAndTheEquipment()
+        {
+            int id = Add("C-100", "S-1");
+            Seed(new EquipmentType { EquipmentTypeId = 8, Description = "Pump south", ServiceAreaId = 2, IsActive = true });
+            Assert.Equal(new[] { 7 }, manager.GetEquipmentTypeList(1, "pump").Select(c => c.EquipmentTypeId));
+            Assert.Empty(manager.GetEquipmentTypeList(2, ""));
+            var reference = manager.GetModelReferenceById(9);
+            Assert.Equal(new object[] { "Infusion pump", 7, "Acme", 5 }, new object[] { reference.EQTypeName, reference.EQTypeId, reference.ManufaturerName, reference.ManufaturerId });
+            Assert.Equal("Infusion pump", new WorkOrderManager().GetEquipementType(id).Description);
+            Assert.Equal("Acme", manager.GetManufacturerList(5).Single().VendorName);
+        }
+
+        [Fact]
         public void BarcodeLookupOfAControlNumber()
         {
             Add("C-100", "S-1");
@@ -102,7 +115,7 @@ namespace TALRIVIA.Tests
             using (var db = new SQLiteConnection(path))
             {
                 Assert.Equal(new[] { 802 }, db.Table<WorkOrder>().ToList().Select(c => c.WorkOrderId));
-                Assert.Empty(db.Table<EQImage>().ToList().Where(c => c.EquipmentId == id));
+                Assert.DoesNotContain(db.Table<EQImage>().ToList(), c => c.EquipmentId == id);
             }
         }
 
@@ -119,7 +132,7 @@ namespace TALRIVIA.Tests
                 AddPartList = new List<VMAddPart> { new VMAddPart { PartNo = 40, PartNumber = "P-40", Quantity = 2 } }
             };
             int requestId = partRequests.InsertPartRequestOrder(request);
-            Assert.True(requestId < 0);
+            Assert.True(requestId > 0);
 
             var stored = partRequests.GetPartRequestList(801, eq);
             Assert.Equal(new object[] { requestId, "Urgent", "Ann", "P-40", 2.0 }, new object[] { stored.PtRequestID, stored.RequestType, stored.RequesterName, stored.AddPartList.Single().PartNumber, stored.AddPartList.Single().Quantity });
