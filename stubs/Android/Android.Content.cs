@@ -49,6 +49,8 @@ namespace Android.Content
                     switch (name)
                     {
                         case AlarmService: service = new AlarmManager(); break;
+                        case ConnectivityService: service = new Android.Net.ConnectivityManager(); break;
+                        case TelephonyService: service = new Android.Telephony.TelephonyManager(); break;
                         case InputMethodService: service = new Android.Views.InputMethods.InputMethodManager(); break;
                         case NotificationService: service = new NotificationManager(); break;
                         case WindowService: service = new WindowManager(); break;
