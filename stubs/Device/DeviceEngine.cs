@@ -374,6 +374,9 @@ namespace Device
                 var fragments = activity.FragmentManager.Fragments.Where(f => f.IsAdded && !(f is DialogFragment)).Select(f => f.GetType().Name).ToList();
                 sb.AppendLine("[" + activity.GetType().Name + "]" + (fragments.Count > 0 ? " fragments: " + string.Join(", ", fragments) : "")
                     + (Window(activity.Window) ? " (not taking touches)" : ""));
+                var menu = (activity.OptionsMenu as Android.Views.Menu)?.Items.Where(i => i.IsVisible).ToList();
+                if (menu != null && menu.Count > 0)
+                    sb.AppendLine("  menu: " + string.Join(" | ", menu.Select(i => (AppResources.Name("Id", i.ItemId) ?? i.ItemId.ToString()) + " " + Quote(i.TitleFormatted))));
                 Views(sb, activity.ContentView, 1, null);
             }
             List<Android.App.Dialog> dialogs;
@@ -435,7 +438,7 @@ namespace Device
                 return;
             var name = view.Id == View.NoId || view.Id == Android.Resource.Id.Content ? null : AppResources.Name("Id", view.Id);
             var text = Describe(view);
-            bool line = name != null || text != null;
+            bool line = text != null || name != null && (view is ViewGroup || view.HasOnClickListeners || view.LongClickable || view is EditText || view is CompoundButton);
             if (line)
                 sb.Append(new string(' ', depth * 2)).Append(name != null ? "#" + name + " " : "").Append(view.GetType().Name)
                     .Append(text != null ? " " + text : "").Append(view.Enabled ? "" : " (disabled)").AppendLine();
