@@ -185,6 +185,8 @@ namespace Device
                 {
                     var id = IdOf(Arg(1));
                     var activity = AndroidSystem.Top ?? throw new InvalidOperationException("no activity");
+                    if (TopDialog != null)
+                        return "a dialog is on top of the menu";
                     var item = activity.OptionsMenu.FindItem(id);
                     if (item != null)
                     {
@@ -482,6 +484,10 @@ namespace Device
                     return "(" + a.Count + " items)";
                 case WebView w:
                     return w.Url == null ? null : "url " + Quote(w.Url);
+                case DatePicker dp:
+                    return dp.DateTime.ToString("yyyy-MM-dd");
+                case TimePicker tp:
+                    return tp.Hour.ToString("00") + ":" + tp.Minute.ToString("00");
                 case ProgressBar p:
                     return p.Indeterminate ? "(busy)" : "(" + p.Progress + "/" + p.Max + ")";
                 case SearchView sv:
