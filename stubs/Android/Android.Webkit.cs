@@ -176,6 +176,8 @@ namespace Android.Webkit
         /// <summary>A navigation the page itself starts (a link or a submitted form): the client may take it over.</summary>
         public void Navigate(string url)
         {
+            if (Url != null)
+                url = new Uri(new Uri(Url), url).ToString();
             if (!client.ShouldOverrideUrlLoading(this, url))
                 LoadUrl(url);
         }

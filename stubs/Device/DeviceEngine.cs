@@ -483,7 +483,10 @@ namespace Device
                 case AdapterView a:
                     return "(" + a.Count + " items)";
                 case WebView w:
-                    return w.Url == null ? null : "url " + Quote(w.Url);
+                {
+                    var title = w.Html == null ? null : System.Text.RegularExpressions.Regex.Match(w.Html, "<title>(.*?)</title>", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value;
+                    return w.Url == null ? null : "url " + Quote(w.Url) + (string.IsNullOrEmpty(title) ? "" : " title " + Quote(title));
+                }
                 case DatePicker dp:
                     return dp.DateTime.ToString("yyyy-MM-dd");
                 case TimePicker tp:
