@@ -1,5 +1,5 @@
 // Stand-in for Android.Util (Mono.Android): logging (to System.Diagnostics.Trace), Base64,
-// text size units, attribute sets and the e-mail address pattern.
+// text size units, attribute sets, SparseArray and the e-mail address pattern.
 using System.Diagnostics;
 using Java.Util.Regex;
 
@@ -47,6 +47,27 @@ namespace Android.Util
 
     public interface IAttributeSet
     {
+    }
+
+    // Objects by int key, in key order.
+    public class SparseArray : Java.Lang.Object
+    {
+        readonly System.Collections.Generic.SortedList<int, Java.Lang.Object> items = new System.Collections.Generic.SortedList<int, Java.Lang.Object>();
+
+        public void Append(int key, Java.Lang.Object value)
+        {
+            items[key] = value;
+        }
+
+        public int Size()
+        {
+            return items.Count;
+        }
+
+        public Java.Lang.Object ValueAt(int index)
+        {
+            return items.Values[index];
+        }
     }
 
     public class Patterns
