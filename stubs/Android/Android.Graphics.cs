@@ -93,10 +93,9 @@ namespace Android.Graphics
             }
 
             public static CompressFormat Jpeg { get; } = new CompressFormat(ImageFormat.Jpeg);
-            public static CompressFormat Png { get; } = new CompressFormat(ImageFormat.Png);
         }
 
-        // Writes the image encoded in the given format (JPEG at the given quality).
+        // Writes the image encoded in the given format at the given quality.
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
             using (var image = System.Drawing.Image.FromStream(new MemoryStream(Bytes)))

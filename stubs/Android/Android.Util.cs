@@ -40,8 +40,6 @@ namespace Android.Util
 
     public enum ComplexUnitType
     {
-        Px = 0,
-        Dip = 1,
         Sp = 2
     }
 
