@@ -38,6 +38,7 @@ namespace Device
         {
             AndroidSystem.Post(() =>
             {
+                Firebase.FirebaseApp.InitializeApp(Application.Context);
                 var intent = new Intent(Application.Context, Launcher).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
                 Application.Context.StartActivity(intent);
             });
@@ -232,11 +233,17 @@ namespace Device
                         a.Item2.Send();
                     return due.Count == 0 ? "no alarms are set" : null;
                 }
+                case "push":
+                    Firebase.FirebaseApp.Deliver(Application.Context, "device", line(p), null);
+                    return null;
+                case "network":
+                    Android.Net.ConnectivityManager.Online = Arg(1) == "on";
+                    return null;
                 case "broadcast":
                     Application.Context.SendBroadcast(new Intent(Arg(1)));
                     return null;
                 default:
-                    return "unknown command: " + p[0] + " (screen, type, done, tap, longtap, check, select, item, menu, dialog, back, scan, web, scroll, alarms, broadcast, toasts, wait, restart)";
+                    return "unknown command: " + p[0] + " (screen, type, done, tap, longtap, check, select, item, menu, dialog, back, scan, web, scroll, alarms, push, network, broadcast, toasts, wait, restart)";
             }
         }
 
@@ -397,6 +404,9 @@ namespace Device
                 if (buttons.Count > 0)
                     sb.AppendLine("  buttons: " + string.Join(" | ", buttons.Select(b => b.ToString().ToLowerInvariant() + ": " + alert.GetButton((int)b).Text)));
             }
+            lock (Com.Tooltip.Tooltip.Showing)
+                foreach (var t in Com.Tooltip.Tooltip.Showing.Where(t => t.IsShowing))
+                    sb.AppendLine("tooltip: " + Quote(t.Text) + (t.Anchor?.Id > 0 ? " at #" + AppResources.Name("Id", t.Anchor.Id) : ""));
             sb.Append(New(AndroidSystem.Toasts, ref toastsSeen, "toast"));
             sb.Append(New(AndroidSystem.Notifications, ref notificationsSeen, "notification"));
             List<string> outside;
