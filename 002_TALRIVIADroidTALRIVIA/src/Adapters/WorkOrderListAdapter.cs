@@ -17,6 +17,7 @@ using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Classes;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 using TALRIVIA.ViewModel;
+using WorkOrder = TALRIVIA.Models.WorkOrder;
 using TALRIVIA.Droid.TALRIVIA.Fragments;
 using System.Threading.Tasks;
 using Android.Support.V4.App;

@@ -374,6 +374,39 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         {
         }
 
+        /// <summary>
+        /// A long press on a toolbar button names what it does.
+        /// </summary>
+        public bool OnLongClick(View v)
+        {
+            string text = null;
+            if (v == btnReset)
+            {
+                text = "Reset";
+            }
+            else if (v == btnIncomingInspection)
+            {
+                text = "Incoming Inspection";
+            }
+            else if (v == btnEquipmentCancel)
+            {
+                text = "Cancel";
+            }
+            else if (v == btnEquipmentSave)
+            {
+                text = "Save";
+            }
+            else if (v == btnEqSaveCopy)
+            {
+                text = "Copy & Save";
+            }
+            if (text != null)
+            {
+                Toast.MakeText(Activity, text, ToastLength.Short).Show();
+            }
+            return true;
+        }
+
         #endregion
     }
 }

@@ -18,6 +18,8 @@ using TALRIVIA.Droid.TALRIVIA.Classes;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using TALRIVIA.Models;
 using TALRIVIA.ViewModel;
+using SortBy = TALRIVIA.ViewModel.SortBy;
+using SearchBy = TALRIVIA.ViewModel.SearchBy;
 using Java.IO;
 using Java.Nio.Channels;
 using TALRIVIA.BL;

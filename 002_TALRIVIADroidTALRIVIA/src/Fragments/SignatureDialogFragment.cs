@@ -17,6 +17,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
     using Xamarin.Controls;
     using static global::TALRIVIA.Droid.TALRIVIA.AppCommonData.AppConstants;
     using global::TALRIVIA.Droid.TALRIVIA.Classes;
+    using WorkOrder = global::TALRIVIA.Models.WorkOrder;
 
     /// <summary>
     /// Captures a signature and sends it as a Base64 JPEG either to the target fragment or straight

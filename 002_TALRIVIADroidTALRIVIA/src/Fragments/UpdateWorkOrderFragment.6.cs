@@ -18,6 +18,7 @@ using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using TALRIVIA.Models;
 using TALRIVIA.ViewModel;
+using WorkOrder = TALRIVIA.Models.WorkOrder;
 using Java.IO;
 using Java.Util;
 using Newtonsoft.Json;

@@ -25,6 +25,8 @@ using System.Linq;
 using System.Threading;
 using TALRIVIA.Droid.TALRIVIA.Services;
 using TALRIVIA.ViewModel;
+using SortBy = TALRIVIA.ViewModel.SortBy;
+using SearchBy = TALRIVIA.ViewModel.SearchBy;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 {
