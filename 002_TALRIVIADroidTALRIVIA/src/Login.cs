@@ -233,7 +233,7 @@ namespace TALRIVIA.Droid.TALRIVIA
 
             // get package manager
             string appVersion = context.PackageManager.GetPackageInfo(context.PackageName, Android.Content.PM.PackageInfoFlags.MetaData).VersionName;
-            string[] words = appVersion.Split(".");
+            string[] words = appVersion.Split('.');
             System.Console.WriteLine(words[2]);
             Constants.VersionNumber = int.Parse(words[2]);
             string appVersionName = context.PackageManager.GetPackageInfo(context.PackageName, Android.Content.PM.PackageInfoFlags.MetaData).VersionCode.ToString();

@@ -779,7 +779,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Activities
         {
             var context = Android.App.Application.Context;
             string versionName = context.PackageManager.GetPackageInfo(context.PackageName, PackageInfoFlags.MetaData).VersionName;
-            string[] verEach = versionName.Split(".");
+            string[] verEach = versionName.Split('.');
             System.Console.WriteLine(verEach[2]);
             Constants.VersionNumber = int.Parse(verEach[2]);
             string versionCode = context.PackageManager.GetPackageInfo(context.PackageName, PackageInfoFlags.MetaData).VersionCode.ToString();

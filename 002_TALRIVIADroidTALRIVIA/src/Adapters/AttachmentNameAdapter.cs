@@ -87,7 +87,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                     // from the list only.
                     if (lstAttachments[position].EQImageLocalId > 0)
                     {
-                        var deleteAttachment = new EquipmentManager().DeleteEqAttachment(lstAttachments[position]);
+                        new EquipmentManager().DeleteEqAttachment(lstAttachments[position]);
                     }
                     // Removal shifts later indices down by one; NotifyDataSetChanged rebinds every
                     // row so each close tag gets its new position.

@@ -49,7 +49,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             // Drops the first character when the number contains a hyphen, e.g. "-5678" becomes
             // "5678". Convert.ToString turns a null number into an empty string, which shows as
             // empty.
-            string workOderNumberWithoutHyphen = System.Convert.ToString(workOderNumber).Contains('-') ?
+            string workOderNumberWithoutHyphen = System.Convert.ToString(workOderNumber).Contains("-") ?
                System.Convert.ToString(workOderNumber).Substring(1, System.Convert.ToString(workOderNumber).Length - 1) :
                System.Convert.ToString(workOderNumber);
 

@@ -62,7 +62,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             // example "-1234" shows as "1234". A null or empty number shows as empty.
             if (!string.IsNullOrEmpty(woNo))
             {
-                woNoWithoutHyphen = System.Convert.ToString(woNo).Contains('-') ?
+                woNoWithoutHyphen = System.Convert.ToString(woNo).Contains("-") ?
                     System.Convert.ToString(woNo).Substring(1, System.Convert.ToString(woNo).Length - 1) :
                     System.Convert.ToString(woNo);
             }

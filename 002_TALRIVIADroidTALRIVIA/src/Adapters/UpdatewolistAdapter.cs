@@ -79,7 +79,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             // or empty number shows as empty.
             if (!string.IsNullOrEmpty(woNo))
             {
-                woNoWithoutHyphen = System.Convert.ToString(woNo).Contains('-') ?
+                woNoWithoutHyphen = System.Convert.ToString(woNo).Contains("-") ?
                     System.Convert.ToString(woNo).Substring(1, System.Convert.ToString(woNo).Length - 1) :
                     System.Convert.ToString(woNo);
             }

@@ -839,7 +839,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                 var val = workOrderListings[position].WorkorderNumber.ToString();
                 // If the number contains '-', the first character is dropped before display. For
                 // example, "-123" becomes "123". Locally created orders carry negative numbers.
-                var wo_value = Convert.ToString(val).Contains('-') ? Convert.ToString(val).Substring(1, Convert.ToString(val).Length - 1) : Convert.ToString(val);
+                var wo_value = Convert.ToString(val).Contains("-") ? Convert.ToString(val).Substring(1, Convert.ToString(val).Length - 1) : Convert.ToString(val);
                 vh.WorkOrderNO.Text = wo_value.ToString();
                 vh.Txt10.Text = "Control #";
                 // A null ControlNumber passes through unchanged and leaves the view empty.

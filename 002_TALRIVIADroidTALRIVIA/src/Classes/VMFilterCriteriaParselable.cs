@@ -28,10 +28,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
         public int ServiceAreaId { get; set; }
         public int PriorityId { get; set; }
         public int WoStatusId { get; set; }
-        public SortBy SortedBy { get; set; }
+        public global::TALRIVIA.ViewModel.SortBy SortedBy { get; set; }
         public int PatternBy { get; set; }
         public string SearchByText { get; set; }
-        public SearchBy SearchBy { get; set; }
+        public global::TALRIVIA.ViewModel.SearchBy SearchBy { get; set; }
         /// <summary>
         /// Initializers run for every constructor, so a rebuilt copy starts at page 1, with an
         /// empty pattern and priority sort.

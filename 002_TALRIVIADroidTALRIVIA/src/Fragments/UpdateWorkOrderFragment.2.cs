@@ -590,7 +590,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     DisplayRecylerView();
                 });
-                PrintErrorMessage(ex);
+                Constants.PrintErrorMessage(ex);
             }
         }
         /// <summary>
