@@ -17,6 +17,7 @@ using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Classes;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 using TALRIVIA.ViewModel;
+using WorkOrder = TALRIVIA.Models.WorkOrder;
 using TALRIVIA.Droid.TALRIVIA.Fragments;
 using System.Threading.Tasks;
 using Android.Support.V4.App;
@@ -838,7 +839,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                 var val = workOrderListings[position].WorkorderNumber.ToString();
                 // If the number contains '-', the first character is dropped before display. For
                 // example, "-123" becomes "123". Locally created orders carry negative numbers.
-                var wo_value = Convert.ToString(val).Contains('-') ? Convert.ToString(val).Substring(1, Convert.ToString(val).Length - 1) : Convert.ToString(val);
+                var wo_value = Convert.ToString(val).Contains("-") ? Convert.ToString(val).Substring(1, Convert.ToString(val).Length - 1) : Convert.ToString(val);
                 vh.WorkOrderNO.Text = wo_value.ToString();
                 vh.Txt10.Text = "Control #";
                 // A null ControlNumber passes through unchanged and leaves the view empty.
