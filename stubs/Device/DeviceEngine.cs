@@ -26,7 +26,7 @@ namespace Device
         /// <summary>Loads the app assembly (TALRIVIA.Droid beside the Device unless given).</summary>
         public DeviceEngine(Assembly app = null)
         {
-            AndroidSystem.App = app ?? Assembly.Load(Environment.GetEnvironmentVariable("DEVICE_APP") ?? "TALRIVIA.Droid");
+            AndroidSystem.App = app ?? Assembly.Load("TALRIVIA.Droid");
             AndroidSystem.Start();
         }
 
