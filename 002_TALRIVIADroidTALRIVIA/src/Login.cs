@@ -12,7 +12,6 @@ namespace TALRIVIA.Droid.TALRIVIA
     using Android.Views.InputMethods;
     using Android.Widget;
     using Firebase.Iid;
-    using static Android.Provider.Settings;
     using Microsoft.AppCenter.Analytics;
     using System.IO;
     using Environment = Android.OS.Environment;
@@ -234,7 +233,7 @@ namespace TALRIVIA.Droid.TALRIVIA
 
             // get package manager
             string appVersion = context.PackageManager.GetPackageInfo(context.PackageName, Android.Content.PM.PackageInfoFlags.MetaData).VersionName;
-            string[] words = appVersion.Split(".");
+            string[] words = appVersion.Split('.');
             System.Console.WriteLine(words[2]);
             Constants.VersionNumber = int.Parse(words[2]);
             string appVersionName = context.PackageManager.GetPackageInfo(context.PackageName, Android.Content.PM.PackageInfoFlags.MetaData).VersionCode.ToString();

@@ -8,7 +8,6 @@ using Android.Provider;
 using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
-using ActivityTask;
 using Android;
 using Android.Content.PM;
 using Android.Hardware.Camera2;
@@ -19,11 +18,8 @@ using Android.Support.V4.Provider;
 using Android.Util;
 using TALRIVIA.BL;
 using TALRIVIA.Common;
-using TALRIVIA.Data.DataBase.LocalDataBase;
-using TALRIVIA.Data.DbModels;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Classes;
-using TALRIVIA.Droid.TALRIVIA.Classes.ListRecycluerAdapters;
 using TALRIVIA.Droid.TALRIVIA.Fragments.Equipment;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
@@ -58,7 +54,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         {
             // The equipment menu entry is highlighted before the list is shown so the drawer
             // matches the screen the user returns to.
-            navigationView.Menu.FindItem(Resource.Id.menu_equipment).SetChecked(true);
+            navigationView.Menu.FindItem(Resource.Id.menu_add_equipment).SetChecked(true);
             var equList = new EquipmentsListFragment();
             (Activity as MainActivity).LoadFragmentManager(equList, false);
         }
@@ -114,7 +110,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             {
                 // The work-order menu entry is marked before switching screens so the drawer
                 // reflects the new screen.
-                navigationView.Menu.FindItem(Resource.Id.menu_workorder).SetChecked(true);
+                navigationView.Menu.FindItem(Resource.Id.menu_work_orders).SetChecked(true);
                 Bundle bundle = new Bundle();
                 bundle.PutString(AppConstants.KEY_BARCODE, etControl.Text);
                 bundle.PutString(AppConstants.KEY_INCOM_INSP, AppConstants.KEY_INCOM_INSP);

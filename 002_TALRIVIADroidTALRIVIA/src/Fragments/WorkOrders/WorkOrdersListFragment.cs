@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using TALRIVIA.BL;
-using TALRIVIA.droid;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Common;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
@@ -26,7 +25,8 @@ using System.Linq;
 using System.Threading;
 using TALRIVIA.Droid.TALRIVIA.Services;
 using TALRIVIA.ViewModel;
-using XmlEntities;
+using SortBy = TALRIVIA.ViewModel.SortBy;
+using SearchBy = TALRIVIA.ViewModel.SearchBy;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 {
@@ -154,7 +154,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 workOrderList = new List<VMWorkOrderListing>();
                 workOrderManager = new WorkOrderManager();
                 vMFilterCriteria = new VMFilterCriteria();
-                navigationView.Menu.FindItem(Resource.Id.navigation_workOrders).SetChecked(true);
+                navigationView.Menu.FindItem(Resource.Id.menu_work_orders).SetChecked(true);
                 int EmpId = AppPreferences.getInstance().getInt(AppConstants.EMPLOYEE_ID);
                 var bundle = Arguments;
                 if (bundle != null)
@@ -1102,7 +1102,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         internal void GetControlIdHistory(int saID, string controlId)
         {
             SettingManager settingsManager = new SettingManager();
-            Employees details = settingsManager.GetEmployeeDetails();
+            EmployeeInfo details = settingsManager.GetEmployeeDetails();
 
             string url = details.WebReportURL + "?id=history&corp_id=" + saID.ToString() + "&CONTROLNO=" + controlId;
             if (url != null)
@@ -1116,7 +1116,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         internal void GetAgeOfDeviceHistory(int controlId)
         {
             SettingManager settingsManager = new SettingManager();
-            Employees details = settingsManager.GetEmployeeDetails();
+            EmployeeInfo details = settingsManager.GetEmployeeDetails();
 
             string url = details.WebReportURL + "?id=hr_age&eqinv_id=" + controlId;
 
@@ -1131,7 +1131,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         internal void GetAttachmentHistory(int WorkorderId, int controlId)
         {
             SettingManager settingsManager = new SettingManager();
-            Employees details = settingsManager.GetEmployeeDetails();
+            EmployeeInfo details = settingsManager.GetEmployeeDetails();
             string url = details.WebReportURL + "?id=hr_attachment&workord_id=" + WorkorderId + "&eqinv_id=" + controlId;
             if (url != null)
             {
