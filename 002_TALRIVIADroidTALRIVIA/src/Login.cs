@@ -12,7 +12,6 @@ namespace TALRIVIA.Droid.TALRIVIA
     using Android.Views.InputMethods;
     using Android.Widget;
     using Firebase.Iid;
-    using Microsoft.AppCenter.Analytics;
     using System.IO;
     using Environment = Android.OS.Environment;
     using System.IO.Compression;

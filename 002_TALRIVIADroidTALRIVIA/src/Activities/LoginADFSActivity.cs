@@ -14,7 +14,6 @@ using Android.Provider;
 using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Support.V4.Content;
-using Android.Telecom;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Webkit;

@@ -8,7 +8,6 @@ using Android.App;
 using TALRIVIA.Common;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 using Android.Net;
-using Microsoft.AppCenter.Crashes;
 
 namespace TALRIVIA.Droid.TALRIVIA.Adapters
 {

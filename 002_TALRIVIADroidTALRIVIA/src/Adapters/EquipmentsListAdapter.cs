@@ -8,7 +8,6 @@ using TALRIVIA.ViewModel;
 using TALRIVIA.Droid.TALRIVIA.Fragments.Equipment;
 using Android.OS;
 using Android.Net;
-using Microsoft.AppCenter.Crashes;
 
 namespace TALRIVIA.Droid.TALRIVIA.Adapters
 {

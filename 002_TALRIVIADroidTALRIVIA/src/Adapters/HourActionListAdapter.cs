@@ -7,7 +7,6 @@ using Android.App;
 using TALRIVIA.ViewModel;
 using TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders;
 using Android.Net;
-using Microsoft.AppCenter.Crashes;
 using TALRIVIA.Common;
 
 namespace TALRIVIA.Droid.TALRIVIA.Adapters

@@ -1,7 +1,6 @@
 using System;
 using Android.App;
 using Android.Support.V7.Widget;
-using Android.Text.Method;
 using Android.Views;
 using Android.Widget;
 using TALRIVIA.Common;

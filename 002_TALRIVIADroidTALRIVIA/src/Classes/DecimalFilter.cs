@@ -1,6 +1,5 @@
 using Android.Text;
 using Java.Lang;
-using SignaturePad;
 using System;
 using String = Java.Lang.String;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Android;
-using Android.Annotation;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -17,7 +16,6 @@ using Android.Text;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using Bumptech.Glide;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;

@@ -13,7 +13,6 @@ using Android.Content;
 
 using Android.Support.V7.Widget;
 using Android.Support.Design.Widget;
-using Microsoft.AppCenter.Analytics;
 
 using Android.Graphics;
 using Android.Graphics.Drawables;

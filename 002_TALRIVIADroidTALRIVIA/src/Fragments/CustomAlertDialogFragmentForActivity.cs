@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
-using Org.Json;
 using System;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments

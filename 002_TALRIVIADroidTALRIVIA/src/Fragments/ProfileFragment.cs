@@ -1,6 +1,5 @@
 namespace TALRIVIA.Droid.TALRIVIA.Fragments
 {
-    using Android.Animation;
     using Android.App;
     using Android.Content;
     using Android.Content.PM;

@@ -21,13 +21,11 @@ using Android.Net;
 using Android.Support.Design.Widget;
 using TALRIVIA.Droid.Resources.layout;
 using Android.Graphics;
-using Android.Animation;
 using Android.Views.Animations;
 using Android.Runtime;
 using System.IO;
 using System.IO.Compression;
 using Android.Support.V4.Content;
-using Java.Net;
 using System.Net;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments

@@ -11,7 +11,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 	using Android.OS;
 	using Android.Provider;
 	using Android.Support.V4.Content;
-	using Android.Support.V4.View;
 	using Android.Support.Design.Widget;
 	using Android.Views;
 	using Android.Views.Animations;

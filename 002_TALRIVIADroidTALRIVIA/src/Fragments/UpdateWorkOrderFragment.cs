@@ -8,7 +8,6 @@ using Android.Widget;
 using System.Threading;
 using System.Timers;
 using Android.Gms.Vision;
-using Android.Icu.Util;
 using Android.Net;
 using Android.OS;
 using Android.Provider;
@@ -36,7 +35,6 @@ using Newtonsoft.Json;
 using Android.Graphics.Drawables;
 using Android.Runtime;
 using Permission = Android.Content.PM.Permission;
-using Android.Locations;
 using Java.Util.Regex;
 using static TALRIVIA.Common.Constants;
 

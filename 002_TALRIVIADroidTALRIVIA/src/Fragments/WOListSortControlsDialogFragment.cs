@@ -12,7 +12,6 @@ using static Android.Widget.CompoundButton;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Droid.TALRIVIA.Classes;
 using Newtonsoft.Json;
-using Microsoft.AppCenter.Crashes;
 using TALRIVIA.Models;
 using TALRIVIA.BL;
 

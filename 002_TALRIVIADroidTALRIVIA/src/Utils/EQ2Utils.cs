@@ -6,7 +6,6 @@ using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
 using Com.Bumptech.Glide;
-using Com.Bumptech.Glide.Request;
 using TALRIVIA.Common;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
 using TALRIVIA.Models;

@@ -23,9 +23,6 @@ using Constants = TALRIVIA.Common.Constants;
 using Com.Bumptech.Glide;
 using Android.Support.V4.Content;
 using Android.Graphics;
-using Com.Refractored.FabLib;
-using SignaturePad;
-using Android.Database.Sqlite;
 using TALRIVIA.Common;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment

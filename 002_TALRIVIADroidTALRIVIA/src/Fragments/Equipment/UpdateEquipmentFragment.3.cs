@@ -21,7 +21,6 @@ using Android.Runtime;
 using Java.Util;
 using Android.Graphics;
 using Newtonsoft.Json;
-using Android.Net.Wifi;
 using System.Net.Http;
 using TALRIVIA.DL;
 using Android.Views.InputMethods;

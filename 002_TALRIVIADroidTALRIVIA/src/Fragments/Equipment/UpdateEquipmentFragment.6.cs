@@ -17,7 +17,6 @@ using Android;
 using Android.Content.PM;
 using Android.Support.Design.Widget;
 using Newtonsoft.Json;
-using Java.Text;
 using Java.Lang;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
@@ -30,15 +29,12 @@ using Fragment = Android.App.Fragment;
 using FragmentManager = Android.App.FragmentManager;
 using DialogFragment = Android.App.DialogFragment;
 using FragmentTransaction = Android.App.FragmentTransaction;
-using Android.Animation;
-using Android.Transitions;
 
 using AlertDialog = Android.App.AlertDialog;
 using static Android.Telephony.TelephonyManager;
 using Environment = Android.OS.Environment;
 using Com.Tooltip;
 using TALRIVIA.Droid.TALRIVIA.Classes;
-using Android.Support.V4.Graphics.Drawable;
 using Refractored.Fab;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment

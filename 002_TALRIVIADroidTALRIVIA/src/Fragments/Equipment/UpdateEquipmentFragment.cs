@@ -26,12 +26,10 @@ using Android.Net;
 using MoreLinq;
 using Newtonsoft.Json.Linq;
 using Java.Util;
-using Java.Text;
 using System.Threading;
 using Android.Content.Res;
 using Android.Support.Design.Widget;
 using Android.Text;
-using Android.Text.Style;
 using Android.Util;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment

@@ -7,7 +7,6 @@ using Android.Runtime;
 using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
-using Com.Google.Android.Gms.Vision.Barcodes;
 using TALRIVIA.BL;
 using TALRIVIA.Droid.TALRIVIA.Activities;
 using TALRIVIA.Droid.TALRIVIA.AppCommonData;
