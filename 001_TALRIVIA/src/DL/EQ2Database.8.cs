@@ -353,7 +353,8 @@ namespace TALRIVIA.DL
         /// declined, Completed = every open (pending) work order, All and Closed = no status
         /// limit. PatternBy: 1 WO number, 2 control number, 3 asset number, 0 any of them.
         /// WorkOrderBy: 1 scheduled (PM type), 2 unscheduled. SortingBy: 2 priority, 0 issue date
-        /// ascending, 1 descending. Escalated work orders have left the engineer's list.
+        /// ascending, 1 descending. Department "ALL" (the search dialog's first row) is any
+        /// department. Escalated work orders have left the engineer's list.
         /// </summary>
         internal List<VMWorkOrderListing> GetWorkOrderList(VMFilterCriteria filterBy)
         {
@@ -430,7 +431,7 @@ namespace TALRIVIA.DL
                             args.Add("%" + filterBy.SearchByText.Trim() + "%");
                         }
                     }
-                    if (!string.IsNullOrWhiteSpace(filterBy.Department))
+                    if (!string.IsNullOrWhiteSpace(filterBy.Department) && filterBy.Department != "ALL")
                     {
                         where += " AND d.dptname LIKE ?";
                         args.Add("%" + filterBy.Department.Trim() + "%");

@@ -166,7 +166,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                         SortByValue = Arguments.GetInt(AppConstants.SORT_BY_PRIORITY);
                         control_wo = Arguments.GetInt(AppConstants.PATTERN_SELECTION);
                         locationSearch_Key = Arguments.GetString(AppConstants.LOCATION_KEY);
-                        DepartmentSearch_Key = Arguments.GetString(AppConstants.DEPARTNMENT_KEY);
+                        DepartmentSearch_Key = Arguments.GetString(AppConstants.DEPARTMENT_NAME);
                         ActionSearch_Key = Arguments.GetString(AppConstants.ACTION_KEY);
                         SearchBy = Arguments.GetString(AppConstants.SEARCH_BY);
                         // Enum.Parse throws if the radio selection is null or is not a SortBy
