@@ -1,5 +1,5 @@
-// Stand-in for Android.Content.Res (Mono.Android): the app's resources (strings, string arrays
-// and colours from Resources/values beside the app assembly, read by Android.Runtime.AppResources)
+// Stand-in for Android.Content.Res (Mono.Android): the app's resources (string arrays and
+// colours from Resources/values beside the app assembly, read by Android.Runtime.AppResources)
 // and the configuration handed to OnConfigurationChanged.
 using Android.Runtime;
 
@@ -31,11 +31,6 @@ namespace Android.Content.Res
         internal static Resources System { get; } = new Resources();
 
         public Configuration Configuration { get; } = new Configuration();
-
-        public string GetString(int id)
-        {
-            return AppResources.GetString(id);
-        }
 
         public string[] GetStringArray(int id)
         {
