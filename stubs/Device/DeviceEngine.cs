@@ -26,7 +26,7 @@ namespace Device
         /// <summary>Loads the app assembly (TALRIVIA.Droid beside the Device unless given).</summary>
         public DeviceEngine(Assembly app = null)
         {
-            AndroidSystem.App = app ?? Assembly.Load(Environment.GetEnvironmentVariable("DEVICE_APP") ?? "TALRIVIA.Droid");
+            AndroidSystem.App = app ?? Assembly.Load("TALRIVIA.Droid");
             AndroidSystem.Start();
         }
 
@@ -38,6 +38,7 @@ namespace Device
         {
             AndroidSystem.Post(() =>
             {
+                Firebase.FirebaseApp.InitializeApp(Application.Context);
                 var intent = new Intent(Application.Context, Launcher).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
                 Application.Context.StartActivity(intent);
             });
@@ -185,6 +186,8 @@ namespace Device
                 {
                     var id = IdOf(Arg(1));
                     var activity = AndroidSystem.Top ?? throw new InvalidOperationException("no activity");
+                    if (TopDialog != null)
+                        return "a dialog is on top of the menu";
                     var item = activity.OptionsMenu.FindItem(id);
                     if (item != null)
                     {
@@ -230,11 +233,17 @@ namespace Device
                         a.Item2.Send();
                     return due.Count == 0 ? "no alarms are set" : null;
                 }
+                case "push":
+                    Firebase.FirebaseApp.Deliver(Application.Context, "device", line(p), null);
+                    return null;
+                case "network":
+                    Android.Net.ConnectivityManager.Online = Arg(1) == "on";
+                    return null;
                 case "broadcast":
                     Application.Context.SendBroadcast(new Intent(Arg(1)));
                     return null;
                 default:
-                    return "unknown command: " + p[0] + " (screen, type, done, tap, longtap, check, select, item, menu, dialog, back, scan, web, scroll, alarms, broadcast, toasts, wait, restart)";
+                    return "unknown command: " + p[0] + " (screen, type, done, tap, longtap, check, select, item, menu, dialog, back, scan, web, scroll, alarms, push, network, broadcast, toasts, wait, restart)";
             }
         }
 
@@ -395,6 +404,9 @@ namespace Device
                 if (buttons.Count > 0)
                     sb.AppendLine("  buttons: " + string.Join(" | ", buttons.Select(b => b.ToString().ToLowerInvariant() + ": " + alert.GetButton((int)b).Text)));
             }
+            lock (Com.Tooltip.Tooltip.Showing)
+                foreach (var t in Com.Tooltip.Tooltip.Showing.Where(t => t.IsShowing))
+                    sb.AppendLine("tooltip: " + Quote(t.Text) + (t.Anchor?.Id > 0 ? " at #" + AppResources.Name("Id", t.Anchor.Id) : ""));
             sb.Append(New(AndroidSystem.Toasts, ref toastsSeen, "toast"));
             sb.Append(New(AndroidSystem.Notifications, ref notificationsSeen, "notification"));
             List<string> outside;
@@ -481,7 +493,14 @@ namespace Device
                 case AdapterView a:
                     return "(" + a.Count + " items)";
                 case WebView w:
-                    return w.Url == null ? null : "url " + Quote(w.Url);
+                {
+                    var title = w.Html == null ? null : System.Text.RegularExpressions.Regex.Match(w.Html, "<title>(.*?)</title>", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value;
+                    return w.Url == null ? null : "url " + Quote(w.Url) + (string.IsNullOrEmpty(title) ? "" : " title " + Quote(title));
+                }
+                case DatePicker dp:
+                    return dp.DateTime.ToString("yyyy-MM-dd");
+                case TimePicker tp:
+                    return tp.Hour.ToString("00") + ":" + tp.Minute.ToString("00");
                 case ProgressBar p:
                     return p.Indeterminate ? "(busy)" : "(" + p.Progress + "/" + p.Max + ")";
                 case SearchView sv:
