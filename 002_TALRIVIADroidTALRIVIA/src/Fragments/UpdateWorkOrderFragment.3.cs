@@ -269,6 +269,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             // action and lblAction point to the same view, and the click handler is wired through
             // action.
             action = view.FindViewById<TextView>(Resource.Id.lblAction);
+            dpcLayout = view.FindViewById<RelativeLayout>(Resource.Id.dpcLayout);
+            testerControlLayout = view.FindViewById<RelativeLayout>(Resource.Id.testerControlLayout);
+            storageLocationLayout = view.FindViewById<RelativeLayout>(Resource.Id.storageLocationLayout);
+            billingcodeLayout = view.FindViewById<RelativeLayout>(Resource.Id.billingcodeLayout);
+            view.FindViewById<ImageButton>(Resource.Id.imgbtnAddLabour).Click += ImgbtnAddLabour_Click;
+            view.FindViewById<ImageButton>(Resource.Id.btnQuickClose).Click += (s, e) => new System.Threading.Thread(QuickClosewithAcceptAsync).Start();
+            view.FindViewById<ImageButton>(Resource.Id.imgbtnDailySignature).Click += ImgbtnDailySignature_Click;
+            view.FindViewById<ImageButton>(Resource.Id.imgbtnUpdateAddinfo).Click += (s, e) => UpdateAddinfo();
+            view.FindViewById<EditText>(Resource.Id.etBtnSelectAttachment).Click += BtnSelectAttachment_Click;
         }
 
         private void FnClickEvents()

@@ -3561,6 +3561,20 @@ namespace TALRIVIA.Droid
 			public const int workorder = 2131298031;
 			
 			public const int workorder_value = 2131298032;
+			
+			public const int billingcodeLayout = 2131298033;
+			
+			public const int dpcLayout = 2131298034;
+			
+			public const int imgbtnAddLabour = 2131298035;
+			
+			public const int imgbtnDailySignature = 2131298036;
+			
+			public const int imgbtnUpdateAddinfo = 2131298037;
+			
+			public const int storageLocationLayout = 2131298038;
+			
+			public const int testerControlLayout = 2131298039;
 		}
 	}
 }
