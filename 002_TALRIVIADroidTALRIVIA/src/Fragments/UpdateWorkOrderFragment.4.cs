@@ -582,6 +582,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     UpdateWorkOrder();
                 }
+                else
+                {
+                    Activity.RunOnUiThread(() => ShowProgressBar(false));
+                    GetWorkOrderAlreadyAccepted(vmAcceptWorkOrder.Data.ToString().Trim(), ActionType, EmpID, groupId, false);
+                }
             }
         }
         #endregion
