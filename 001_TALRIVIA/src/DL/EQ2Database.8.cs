@@ -467,12 +467,12 @@ namespace TALRIVIA.DL
 
                     lstWorkOrder = connection.Query<VMWorkOrderListing>("SELECT wo.workord_id AS WorkOrderId, wo.wonumber AS WorkorderNumber, gwo.groupwo_id AS GroupWoId, wo.employe_id AS AssignEngineerId, e.empname AS AssignEngineer, " +
                         " eq.eqinv_id AS ControlId, eq.controlno AS ControlNumber, eq.eqtype_id AS TypeId, et.descr AS Type, eq.eqmodel_id AS ModelId, em.modelname AS Model, em.modelnum AS ModelNumber, em.phi AS IsEPHI, eq.eqserial AS SerialNumber, eq.assetno AS Asset, " +
-                        " wo.last_synched AS lastSyncDate, eq.networkconectivity AS Is_NetworkConnectivity, eq.is_highrisk AS IsHighRisk, eq.is_vendor AS IsVendor, eq.rtls_tagno AS IsRTLS, o.ownership_descr AS Ownership, " +
+                        " wo.last_synched AS lastSyncDate, eq.networkconectivity AS Is_NetworkConnectivity, eq.is_highrisk AS IsHighRisk, (v.vendors_id IS NOT NULL) AS IsVendor, eq.rtls_tagno AS IsRTLS, o.ownership_descr AS Ownership, " +
                         " wo.costcen_id AS DepartmentId, d.dptname AS Department, wo.locatio_id AS LocationId, l.descr AS Location, l.campus_descr AS Campus, l.building_descr AS Building, l.wing_descr AS Wings, l.floor_descr AS Floor, l.room_descr AS Room, l.space_descr AS Space, " +
                         " wo.mtspecl_id AS SpecialityId, s.mspeclty AS Speciality, wo.woprior_id AS PriorityId, p.prioname AS Priority, p.hexcode AS ColorPriority, p.sequence AS PrioritySequence, " +
                         " eq.vendm_id AS ManufacutrerId, v.vendname AS Manufacutrer, wo.rtext AS RequestText, wo.atext AS Action, wo.wostat_id AS StatusId, st.statname AS Status, st.lnotpending AS LNotPending, " +
                         " wo.subcode_id AS FailureId, sc.scname AS Failure, wo.wotype_id AS WOTypeId, t.typename AS WOType, (t.wotypecat = 'P') AS IsScheduledWorkOrder, wo.wosdate AS IssueDate, wo.wocdate AS StatusDate, wo.duedate AS DueDate, " +
-                        " wo.corp_id AS SAId, a.AreaName AS SA, wo.isattachment AS IsAttachment, wo.islocallycreated AS IsLocallyCreated, wo.isaccept AS IsAccept, wo.isdecline AS IsDecline, " +
+                        " wo.corp_id AS SAId, a.AreaName AS SA, (wo.isattachment = 1 OR EXISTS (SELECT 1 FROM woimg wi WHERE wi.workord_id = wo.workord_id)) AS IsAttachment, wo.islocallycreated AS IsLocallyCreated, wo.isaccept AS IsAccept, wo.isdecline AS IsDecline, " +
                         " wo.acceptedate AS AcceptedDate, wo.responded_in AS RespondedDate, wo.is_networkconnectivity AS IsNetworkConnectivity, wo.is_synched AS IsSynch, " +
                         " wo.category_id AS CategoryId, c.caption AS CategoryName, wo.ws_id AS SpecificId, sp.specifics AS SpecificName, wo.parentwo_id AS ParentWorkorderId, " +
                         " wo.LaborEng AS LaborEng, wo.LaborStatDate AS laborStartDate, wo.LastInspectionDate AS lastInspectionDate, gwo.reason AS DeclineText " +

@@ -1322,12 +1322,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
 
         private void Attachment_Click(object sender, EventArgs e)
         {
-            var position = (int)((ImageView)sender).GetTag(Resource.Id.ageOfDevice);
+            var workOrderId = (int)((ImageView)sender).GetTag(Resource.Id.attachment);
+            var position = workOrderListings.FindIndex(c => c.WorkOrderId == workOrderId);
             if (workOrderListings != null)
             {
                 string ageOfDatemessage1 = new WorkOrderManager().GetAgeOfDeviceMessage(workOrderListings[position].ControlId);
                 int controlId = workOrderListings[position].ControlId;
-                int customerId = workOrderListings[position].ControlId;
+                int customerId = workOrderListings[position].WorkOrderId;
                 if (workOrderListings[position].IsDecline == 0)
                 {
                     WorkOrdersListFragment.GetAttachmentHistory(customerId, controlId);
