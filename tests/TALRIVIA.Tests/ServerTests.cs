@@ -28,12 +28,7 @@ namespace TALRIVIA.Tests
         public ServerTests()
         {
             TestDatabase.Create();
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            server = new ApiServer(url, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data")) { Log = null };
-            server.Start();
+            server = AppTestHost.StartServer(out url);
             Constants.IDevice = new Reachability { Online = true };
             Constants.SpeedTestURL = url + "/speedtest";
             new GlobalManager().InsertOrUpdateWebServiceURL(new SettingsInfo { Id = 1, URL = url });
