@@ -80,22 +80,40 @@ namespace TALRIVIA.Tests
             return screen;
         }
 
+        /// <summary>Runs a command, then waits (up to 60 s) until the app's busy overlay is gone.</summary>
+        public string RunAndSettle(string command)
+        {
+            var screen = Run(command);
+            for (var end = DateTime.Now.AddSeconds(60); screen.Contains("#progressBarHolder") && DateTime.Now < end; screen = Device.Execute("screen"))
+                System.Threading.Thread.Sleep(200);
+            return screen;
+        }
+
         /// <summary>Config (the stand-in's address) → Login as demo → Home after the download.</summary>
         public string LoginAsDemo()
         {
             Run("type etUrl " + Url);
-            Run("tap btnSave");
+            RunAndSettle("tap btnSave");
             Run("type et_username demo");
             Run("type et_password demo123");
-            Run("tap btnLogin");
-            return Run("wait #username TextView \"John\"");
+            return RunAndSettle("tap btnLogin");
+        }
+
+        bool serverStopped;
+
+        /// <summary>Takes the server away (the device's network stays on).</summary>
+        public void StopServer()
+        {
+            if (!serverStopped)
+                Server.Stop();
+            serverStopped = true;
         }
 
         public void Dispose()
         {
             Android.Host.AndroidSystem.Reset();
             Constants.CloseOpenConnection(false);
-            Server.Stop();
+            StopServer();
             try
             {
                 Directory.Delete(DeviceDir, true);
