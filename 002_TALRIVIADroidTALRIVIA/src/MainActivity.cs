@@ -191,13 +191,15 @@ namespace TALRIVIA.Droid
         #region Logout and sync
 
         /// <summary>
-        /// Ends the session: the user is marked inactive, so Login asks for the credentials again.
+        /// Ends the session: the user is marked inactive, so the login screen (the single sign-on
+        /// one when the stored settings say so) asks for the credentials again.
         /// </summary>
         public void LogoutUser()
         {
             new BL.LoginManager().SetActiveLogin(EmpId, false);
             AppPreferences.getInstance().RemoveActionString(AppConstants.LOGIN_TOKEN);
-            var intent = new Intent(this, typeof(TALRIVIA.Login));
+            Models.SettingsInfo settings = new BL.GlobalManager().GetWebURLObjFromDB();
+            var intent = new Intent(this, settings != null && settings.SingleSignOn ? typeof(TALRIVIA.Activities.LoginADFSActivity) : typeof(TALRIVIA.Login));
             intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
             StartActivity(intent);
             Finish();

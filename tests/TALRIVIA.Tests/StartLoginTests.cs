@@ -65,6 +65,7 @@ namespace TALRIVIA.Tests
             string signIn = app.Url + "/adfs/ls/?wa=wsignin1.0&wtrealm=https://www.eq2cloud.example&whr=https://www.cloud-service.example";
             Assert.Contains("#username TextView \"Kim\"", app.RunAndSettle("web web_view_for_login_ggd " + signIn + "&username=kim.lee&password=sso123"));
             Assert.Equal(21, new LoginManager().GetLoginUser().Id);
+            Assert.StartsWith("[LoginADFSActivity]", app.Run("menu actionLogout"));
         }
 
         [Fact]
@@ -99,7 +100,7 @@ namespace TALRIVIA.Tests
             Assert.StartsWith("[MainActivity] fragments: ProfileFragment", app.RunAndSettle("menu sync"));
             app.StopServer();
             app.Run("tap menu_home");
-            Assert.Contains("message: ", app.RunAndSettle("menu actionSync"));
+            Assert.Contains("message: No internet connection.", app.RunAndSettle("menu actionSync"));
         }
 
         [Fact]
