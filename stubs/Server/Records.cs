@@ -181,14 +181,15 @@ namespace Server
         }
 
         /// <summary>
-        /// Hours documented per day by the employee, summed from the labour rows.
+        /// Hours documented per day by the employee, summed from the labour rows (whose totaltime,
+        /// as the client keeps it, is in seconds).
         /// </summary>
         IEnumerable<JObject> HoursOf(int employeeId)
         {
             return lists["empwolist"].Select(r => r.Data).Where(r => (int)r["employe_id"] == employeeId && (string)r["startdate"] != NoDate)
                 .GroupBy(r => ((string)r["startdate"]).Substring(0, 10)).OrderBy(g => g.Key)
                 .Select(g => new JObject(new JProperty("ddate", g.Key + "T00:00:00"),
-                    new JProperty("totaltime", g.Sum(r => (decimal)r["totaltime"]).ToString("0.##", CultureInfo.InvariantCulture))));
+                    new JProperty("totaltime", (g.Sum(r => (decimal)r["totaltime"]) / 3600).ToString("0.##", CultureInfo.InvariantCulture))));
         }
 
         /// <summary>

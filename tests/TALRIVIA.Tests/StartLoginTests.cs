@@ -99,7 +99,7 @@ namespace TALRIVIA.Tests
             app.Run("tap menu_profile");
             Assert.StartsWith("[MainActivity] fragments: ProfileFragment", app.RunAndSettle("menu sync"));
             app.StopServer();
-            app.Run("tap menu_home");
+            Assert.Contains("#progressvalue5 TextView \"0.5\"", app.Run("tap menu_home"));
             Assert.Contains("message: No internet connection.", app.RunAndSettle("menu actionSync"));
         }
 
