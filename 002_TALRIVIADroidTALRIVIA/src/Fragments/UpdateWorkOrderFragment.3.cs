@@ -231,10 +231,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             btnStatusTime = view.FindViewById<ImageButton>(Resource.Id.btnStatusTime);
             btnStatusDate = view.FindViewById<ImageButton>(Resource.Id.btnStatusDate);
             llMain = view.FindViewById<LinearLayout>(Resource.Id.llMain);
-            dpcLayout = view.FindViewById<RelativeLayout>(Resource.Id.dpcLayout);
-            testerControlLayout = view.FindViewById<RelativeLayout>(Resource.Id.testerControlLayout);
-            storageLocationLayout = view.FindViewById<RelativeLayout>(Resource.Id.storageLocationLayout);
-            billingcodeLayout = view.FindViewById<RelativeLayout>(Resource.Id.billingcodeLayout);
 
             tvElapsedTimeValue = view.FindViewById<TextView>(Resource.Id.tvElapsedTimeValue);
             lblControl = view.FindViewById<TextView>(Resource.Id.lblControl);
