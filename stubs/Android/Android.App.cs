@@ -25,7 +25,6 @@ namespace Android.App
     public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
     [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
     public enum DialogButtonType { Positive = -1, Negative = -2, Neutral = -3 }
-    public enum DialogFragmentStyle { Normal = 0, NoTitle = 1, NoFrame = 2, NoInput = 3 }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute
@@ -60,14 +59,6 @@ namespace Android.App
         public string Name { get; set; }
         public bool Exported { get; set; }
         public bool Enabled { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ApplicationAttribute : Attribute
-    {
-        public string Label { get; set; }
-        public string Icon { get; set; }
-        public string Theme { get; set; }
     }
 
     /// <summary>The application: its context and its package name (from Properties/AndroidManifest.xml beside the app).</summary>
@@ -112,12 +103,9 @@ namespace Android.App
         public Intent Intent { get; set; }
         public Window Window { get; } = new Window();
         public bool IsFinishing { get; internal set; }
-        public bool IsDestroyed => state == 0 && IsFinishing;
-        public string Title { get; set; }
-        public FragmentManager FragmentManager => fragmentManager ?? (fragmentManager = new FragmentManager(this, null));
+        public FragmentManager FragmentManager => fragmentManager ?? (fragmentManager = new FragmentManager(this));
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
-        public Application Application => (Application)Application.Context;
         public override Context ApplicationContext => Application.Context;
         public View CurrentFocus => content?.FindFocus();
 
@@ -140,26 +128,20 @@ namespace Android.App
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
 
         public void RunOnUiThread(Action action) => AndroidSystem.RunOnUi(action);
-        public void RunOnUiThread(Java.Lang.IRunnable action) => AndroidSystem.RunOnUi(action.Run);
 
         protected virtual void OnCreate(Bundle savedInstanceState) => state = 1;
         protected virtual void OnStart() { }
-        protected virtual void OnRestart() { }
         protected virtual void OnResume() { }
-        protected virtual void OnPostResume() { }
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
-        protected virtual void OnNewIntent(Intent intent) { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
         protected virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Android.Content.PM.Permission[] grantResults) { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
-        public virtual void OnUserInteraction() { }
 
         public virtual void OnBackPressed()
         {
@@ -168,8 +150,6 @@ namespace Android.App
         }
 
         public virtual void Finish() => ActivityStack.Finish(this);
-        public void FinishAffinity() { foreach (var a in AndroidSystem.Activities.ToList()) a.Finish(); }
-        public bool MoveTaskToBack(bool nonRoot) { AndroidSystem.Record(AndroidSystem.Notifications, "(app moved to the background)"); return true; }
 
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
         public void SetResult(Result resultCode, Intent data)
@@ -180,7 +160,6 @@ namespace Android.App
 
         public override void StartActivity(Intent intent) => ActivityStack.Start(intent, this, null, -1);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => ActivityStack.Start(intent, this, null, requestCode);
-        public void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
 
         /// <summary>Every permission is granted: the result comes back on the UI thread.</summary>
         public void RequestPermissions(string[] permissions, int requestCode)
@@ -188,9 +167,7 @@ namespace Android.App
             AndroidSystem.Post(() => OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => Android.Content.PM.Permission.Granted).ToArray()));
         }
 
-        public bool ShouldShowRequestPermissionRationale(string permission) => false;
-
-        public void InvalidateOptionsMenu() => optionsMenu = null;
+        internal void InvalidateOptionsMenu() => optionsMenu = null;
 
         /// <summary>The options menu, built when first needed after it was invalidated.</summary>
         public IMenu OptionsMenu
@@ -201,9 +178,8 @@ namespace Android.App
                 {
                     optionsMenu = new Menu();
                     OnCreateOptionsMenu(optionsMenu);
-                    foreach (var f in FragmentManager.Active.Where(f => f.HasOptionsMenu && f.state >= 2 && !f.IsHidden))
+                    foreach (var f in FragmentManager.Active.Where(f => f.HasOptionsMenu && f.state >= 2))
                         f.OnCreateOptionsMenu(optionsMenu, MenuInflater);
-                    OnPrepareOptionsMenu(optionsMenu);
                 }
                 return optionsMenu;
             }
@@ -227,8 +203,7 @@ namespace Android.App
 
         internal void Create() { state = 1; OnCreate(null); state = 2; FragmentManager.MoveAll(); }
         internal void Start() { OnStart(); state = 3; FragmentManager.MoveAll(); }
-        internal void Restart() { OnRestart(); Start(); }
-        internal void Resume() { OnResume(); state = 4; FragmentManager.MoveAll(); OnPostResume(); optionsMenu = null; }
+        internal void Resume() { OnResume(); state = 4; FragmentManager.MoveAll(); optionsMenu = null; }
         internal void Pause() { state = 3; FragmentManager.MoveAll(); OnPause(); }
         internal void Stop() { state = 2; FragmentManager.MoveAll(); OnStop(); }
         internal void Destroy()
@@ -320,7 +295,7 @@ namespace Android.App
             if (wasTop && resumeNext && next != null)
             {
                 if (next.state < 3)
-                    next.Restart();
+                    next.Start();
                 if (activity.requestCode >= 0 && activity.caller == next)
                     next.Deliver(activity.requestCode, activity.resultCode, activity.resultData, activity.callerFragment);
                 next.Resume();
@@ -373,46 +348,22 @@ namespace Android.App
         internal int state;                  // 0 initial, 1 created, 2 view created, 3 started, 4 resumed
         internal int containerId;
         internal bool onBackStack;
-        Bundle arguments;
-
         public Fragment() { }
 
         public Activity Activity { get; internal set; }
         public Context Context => Activity;
         public FragmentManager FragmentManager { get; internal set; }
-        public FragmentManager ChildFragmentManager => childManager ?? (childManager = new FragmentManager(Activity, this));
-        FragmentManager childManager;
-        public Fragment ParentFragment { get; internal set; }
-        public Bundle Arguments
-        {
-            get => arguments;
-            set
-            {
-                if (state > 0)
-                    throw new Java.Lang.Exception("Fragment already active");
-                arguments = value;
-            }
-        }
+        public Bundle Arguments { get; set; }
         public Fragment TargetFragment { get; private set; }
-        public int TargetRequestCode { get; private set; }
         public bool RetainInstance { get; set; }
         public string Tag { get; internal set; }
-        public int Id => containerId;
         public View View { get; internal set; }
         public bool IsAdded => state > 0 && Activity != null;
-        public bool IsHidden { get; internal set; }
-        public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
-        public bool IsResumed => state == 4;
-        public bool IsDetached => state == 0;
-        public bool IsRemoving { get; internal set; }
+        public bool IsVisible => IsAdded && View != null && View.IsShown;
         public bool HasOptionsMenu { get; private set; }
-        public bool UserVisibleHint { get; set; } = true;
-        public Android.Content.Res.Resources Resources => Activity.Resources;
-        public LayoutInflater LayoutInflater => LayoutInflater.From(Activity);
 
-        public void SetTargetFragment(Fragment fragment, int requestCode) { TargetFragment = fragment; TargetRequestCode = requestCode; }
+        public void SetTargetFragment(Fragment fragment, int requestCode) => TargetFragment = fragment;
         public void SetHasOptionsMenu(bool hasMenu) { HasOptionsMenu = hasMenu; Activity?.InvalidateOptionsMenu(); }
-        public string GetString(int resId) => Activity.GetString(resId);
         public void StartActivity(Intent intent) => ActivityStack.Start(intent, Activity, null, -1);
         public void StartActivityForResult(Intent intent, int requestCode) => ActivityStack.Start(intent, Activity, this, requestCode);
 
@@ -421,8 +372,6 @@ namespace Android.App
         {
             AndroidSystem.Post(() => OnRequestPermissionsResult(requestCode, permissions, permissions.Select(p => Android.Content.PM.Permission.Granted).ToArray()));
         }
-
-        public bool ShouldShowRequestPermissionRationale(string permission) => false;
 
         public virtual void OnAttach(Context context) { if (context is Activity a) OnAttach(a); }
         public virtual void OnAttach(Activity activity) { }
@@ -438,13 +387,11 @@ namespace Android.App
         public virtual void OnDestroyView() { }
         public virtual void OnDestroy() { }
         public virtual void OnDetach() { }
-        public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Android.Content.PM.Permission[] grantResults) { }
         public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
-        public virtual void OnPrepareOptionsMenu(IMenu menu) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
         /// <summary>The inflater handed to OnCreateView; a dialog fragment makes its dialog here first.</summary>
@@ -461,51 +408,41 @@ namespace Android.App
             }
             if (state < 2 && target >= 2)
             {
-                var container = containerId == 0 ? null : (ParentFragment?.View ?? Activity.ContentView).FindViewById(containerId) as ViewGroup;
+                var container = containerId == 0 ? null : Activity.ContentView.FindViewById(containerId) as ViewGroup;
                 if (containerId != 0 && container == null)
                     throw new Java.Lang.Exception("No view found for id 0x" + containerId.ToString("x") + " (" + AppResources.Name("Id", containerId) + ") for fragment " + GetType().Name);
                 View = OnCreateView(ViewInflater(), container, null);
                 if (View != null && container != null)
-                {
                     container.AddView(View);
-                    if (IsHidden)
-                        View.Visibility = ViewStates.Gone;
-                }
                 if (View != null)
                     OnViewCreated(View, null);
                 OnActivityCreated(null);
                 OnViewStateRestored(null);
                 state = 2;
-                ChildFragmentManagerIfAny?.MoveAll();
             }
             if (state < 3 && target >= 3)
             {
                 OnStart();
                 state = 3;
-                ChildFragmentManagerIfAny?.MoveAll();
             }
             if (state < 4 && target >= 4)
             {
                 OnResume();
                 state = 4;
-                ChildFragmentManagerIfAny?.MoveAll();
             }
             if (state > 3 && target < 4)
             {
                 state = 3;
-                ChildFragmentManagerIfAny?.MoveAll();
                 OnPause();
             }
             if (state > 2 && target < 3)
             {
                 state = 2;
-                ChildFragmentManagerIfAny?.MoveAll();
                 OnStop();
             }
             if (state > 1 && target < 2)
             {
                 state = 1;
-                ChildFragmentManagerIfAny?.MoveAll();
                 OnDestroyView();
                 (View?.Parent as ViewGroup)?.RemoveView(View);
                 View = null;
@@ -513,47 +450,27 @@ namespace Android.App
             if (state > 0 && target < 1)
             {
                 state = 0;
-                ChildFragmentManagerIfAny?.MoveAll();
                 OnDestroy();
                 OnDetach();
             }
         }
-
-        FragmentManager ChildFragmentManagerIfAny => childManager;
-    }
-
-    public interface IBackStackEntry
-    {
-        string Name { get; }
-        int Id { get; }
     }
 
     public class FragmentManager : Java.Lang.Object
     {
         readonly Activity host;
-        readonly Fragment parent;
         internal readonly List<Fragment> Active = new List<Fragment>();
         readonly List<FragmentTransaction> backStack = new List<FragmentTransaction>();
-        int nextId = 1;
 
-        internal FragmentManager(Activity host, Fragment parent) { this.host = host; this.parent = parent; }
+        internal FragmentManager(Activity host) { this.host = host; }
 
         /// <summary>The state fragments follow: their host's.</summary>
-        int HostState => parent != null ? parent.state : host.state == 1 ? 2 : host.state;
+        int HostState => host.state == 1 ? 2 : host.state;
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public int BackStackEntryCount => backStack.Count;
-        public IBackStackEntry GetBackStackEntryAt(int index) => backStack[index];
         public IList<Fragment> Fragments => Active.ToList();
         public Fragment FindFragmentByTag(string tag) => Active.LastOrDefault(f => f.Tag == tag) ?? backStack.SelectMany(t => t.Removed).LastOrDefault(f => f.Tag == tag);
-        public Fragment FindFragmentById(int id) => Active.LastOrDefault(f => f.containerId == id);
-        public event EventHandler BackStackChanged;
-
-        public bool ExecutePendingTransactions()
-        {
-            AndroidSystem.WaitIdle(0, 0);
-            return false;
-        }
 
         public void PopBackStack() => AndroidSystem.Post(() => PopBackStackImmediate());
         public void PopBackStack(string name, PopBackStackFlags flags) => AndroidSystem.Post(() => PopBackStackImmediate(name, flags));
@@ -589,11 +506,8 @@ namespace Android.App
                     Remove(op.Item2, false);
                 else if (op.Item1 == "remove")
                     Add(op.Item2, op.Item2.containerId, op.Item2.Tag);
-                else if (op.Item1 == "hide" || op.Item1 == "show")
-                    SetHidden(op.Item2, op.Item1 == "show");
             }
             host.InvalidateOptionsMenu();
-            BackStackChanged?.Invoke(this, EventArgs.Empty);
         }
 
         internal void Execute(FragmentTransaction t)
@@ -620,18 +534,11 @@ namespace Android.App
                         Remove(f, t.AddedToBackStack);
                         t.Done.Add(Tuple.Create("remove", f));
                         break;
-                    case "hide":
-                    case "show":
-                        SetHidden(f, op.Item1 == "hide");
-                        t.Done.Add(Tuple.Create(op.Item1, f));
-                        break;
                 }
             }
             if (t.AddedToBackStack)
             {
-                t.Id = nextId++;
                 backStack.Add(t);
-                BackStackChanged?.Invoke(this, EventArgs.Empty);
             }
             host.InvalidateOptionsMenu();
         }
@@ -644,8 +551,6 @@ namespace Android.App
             f.Tag = tag ?? f.Tag;
             f.Activity = host;
             f.FragmentManager = this;
-            f.ParentFragment = parent;
-            f.IsRemoving = false;
             Active.Add(f);
             f.MoveTo(HostState);
         }
@@ -654,17 +559,7 @@ namespace Android.App
         {
             if (!Active.Remove(f))
                 return;
-            f.IsRemoving = true;
             f.MoveTo(keep ? 1 : 0);
-            f.IsRemoving = false;
-        }
-
-        void SetHidden(Fragment f, bool hidden)
-        {
-            f.IsHidden = hidden;
-            if (f.View != null)
-                f.View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
-            f.OnHiddenChanged(hidden);
         }
 
         /// <summary>Brings every fragment to the host's state.</summary>
@@ -677,7 +572,7 @@ namespace Android.App
         }
     }
 
-    public class FragmentTransaction : Java.Lang.Object, IBackStackEntry
+    public class FragmentTransaction : Java.Lang.Object
     {
         readonly FragmentManager manager;
         internal readonly List<Tuple<string, Fragment, int, string>> Ops = new List<Tuple<string, Fragment, int, string>>();
@@ -687,8 +582,7 @@ namespace Android.App
 
         internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
 
-        public string Name { get; private set; }
-        public int Id { get; internal set; }
+        internal string Name;
         internal IEnumerable<Fragment> Removed => Done.Where(d => d.Item1 == "remove").Select(d => d.Item2);
 
         FragmentTransaction Op(string op, Fragment f, int containerId = 0, string tag = null) { Ops.Add(Tuple.Create(op, f, containerId, tag)); return this; }
@@ -698,12 +592,7 @@ namespace Android.App
         public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Op("replace", fragment, containerViewId);
         public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Op("replace", fragment, containerViewId, tag);
         public FragmentTransaction Remove(Fragment fragment) => Op("remove", fragment);
-        public FragmentTransaction Hide(Fragment fragment) => Op("hide", fragment);
-        public FragmentTransaction Show(Fragment fragment) => Op("show", fragment);
         public FragmentTransaction AddToBackStack(string name) { AddedToBackStack = true; Name = name; return this; }
-        public FragmentTransaction SetTransition(int transit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
 
         /// <summary>Runs the transaction on the UI thread, after the current work, as Android does.</summary>
         public int Commit()
@@ -713,14 +602,6 @@ namespace Android.App
             committed = true;
             AndroidSystem.Post(() => manager.Execute(this));
             return AddedToBackStack ? 0 : -1;
-        }
-
-        public int CommitAllowingStateLoss() => Commit();
-
-        public void CommitNow()
-        {
-            committed = true;
-            AndroidSystem.Invoke(() => manager.Execute(this));
         }
     }
 
@@ -738,11 +619,6 @@ namespace Android.App
         public bool IsShowing { get; private set; }
         public bool Cancelable { get; private set; } = true;
         public string Title { get; private set; }
-        public Activity OwnerActivity { get; set; }
-        public LayoutInflater LayoutInflater => LayoutInflater.From(Context);
-        public event EventHandler DismissEvent;
-        public event EventHandler CancelEvent;
-        public event EventHandler ShowEvent;
 
         /// <summary>The root of the dialog's views.</summary>
         public virtual ViewGroup ContentView => content ?? (content = new FrameLayout(Context) { Id = Android.Resource.Id.Content });
@@ -750,7 +626,7 @@ namespace Android.App
         public void SetContentView(int layoutResID)
         {
             ContentView.RemoveAllViews();
-            LayoutInflater.Inflate(layoutResID, ContentView, true);
+            LayoutInflater.From(Context).Inflate(layoutResID, ContentView, true);
         }
 
         public void SetContentView(View view)
@@ -767,7 +643,6 @@ namespace Android.App
         public void SetCancelable(bool flag) => Cancelable = flag;
         public void SetCanceledOnTouchOutside(bool cancel) { }
         public void SetDismissMessage(Message msg) { }
-        public virtual void Create() { }
 
         public virtual void Show()
         {
@@ -779,7 +654,6 @@ namespace Android.App
                 AndroidSystem.Dialogs.Remove(this);
                 AndroidSystem.Dialogs.Add(this);
             }
-            ShowEvent?.Invoke(this, EventArgs.Empty);
         }
 
         public void Hide()
@@ -797,13 +671,11 @@ namespace Android.App
             if (!was && !IsShowing)
                 return;
             IsShowing = false;
-            DismissEvent?.Invoke(this, EventArgs.Empty);
             owner?.OnDismiss(this);
         }
 
         public void Cancel()
         {
-            CancelEvent?.Invoke(this, EventArgs.Empty);
             owner?.OnCancel(this);
             Dismiss();
         }
@@ -868,7 +740,6 @@ namespace Android.App
         public void SetButton(DialogButtonType whichButton, string text, EventHandler<DialogClickEventArgs> handler) => SetButton((int)whichButton, text, handler);
         public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => SetButton((int)DialogButtonType.Positive, text, handler);
         public void SetButton2(string text, EventHandler<DialogClickEventArgs> handler) => SetButton((int)DialogButtonType.Negative, text, handler);
-        public void SetButton3(string text, EventHandler<DialogClickEventArgs> handler) => SetButton((int)DialogButtonType.Neutral, text, handler);
 
         internal void SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
         {
@@ -887,19 +758,11 @@ namespace Android.App
             readonly List<Action<AlertDialog>> steps = new List<Action<AlertDialog>>();
             public Builder(Context context) { this.context = context; }
             public Builder(Context context, int themeResId) : this(context) { }
-            public Context Context => context;
             Builder Step(Action<AlertDialog> step) { steps.Add(step); return this; }
             public Builder SetTitle(string title) => Step(d => d.SetTitle(title));
-            public Builder SetTitle(int titleId) => Step(d => d.SetTitle(titleId));
             public Builder SetMessage(string message) => Step(d => d.SetMessage(message));
-            public Builder SetMessage(int messageId) => Step(d => d.SetMessage(context.GetString(messageId)));
-            public Builder SetIcon(int iconId) => this;
             public Builder SetView(View view) => Step(d => d.SetView(view));
-            public Builder SetView(int layoutResId) => Step(d => d.SetView(LayoutInflater.From(context).Inflate(layoutResId, null)));
-            public Builder SetCancelable(bool cancelable) => Step(d => d.SetCancelable(cancelable));
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Positive, text, handler));
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Negative, text, handler));
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Neutral, text, handler));
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetItems(items, handler));
 
             public AlertDialog Create()
@@ -927,10 +790,8 @@ namespace Android.App
         public Dialog Dialog { get; private set; }
         public bool ShowsDialog { get; set; } = true;
         public bool Cancelable { get; set; } = true;
-        public int Theme { get; private set; }
 
-        public void SetStyle(DialogFragmentStyle style, int theme) => Theme = theme;
-        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity, Theme);
+        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(Activity);
         public virtual void OnDismiss(IDialogInterface dialog) { if (!dismissed) Remove(); }
         public virtual void OnCancel(IDialogInterface dialog) { }
 
@@ -955,7 +816,6 @@ namespace Android.App
             Remove();
         }
 
-        public void DismissAllowingStateLoss() => Dismiss();
         void IDialogInterface.Cancel() => Dialog?.Cancel();
 
         void Remove()
@@ -981,8 +841,6 @@ namespace Android.App
         {
             if (ShowsDialog && Dialog != null && View != null)
                 Dialog.SetContentView(View);
-            if (Dialog != null)
-                Dialog.OwnerActivity = Activity;
         }
 
         public override void OnStart()
@@ -1148,7 +1006,6 @@ namespace Android.App
             public Builder SetAutoCancel(bool autoCancel) => this;
             public Builder SetOngoing(bool ongoing) => this;
             public Builder SetCategory(string category) { n.Category = category; return this; }
-            public Builder SetChannelId(string channelId) => this;
             public Builder SetContentIntent(PendingIntent intent) { n.ContentIntent = intent; return this; }
             public Notification Build() => n;
         }
@@ -1159,7 +1016,6 @@ namespace Android.App
         public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; }
         public string Id { get; }
         public string Name { get; }
-        public string Description { get; set; }
     }
 
     /// <summary>Posted notifications are recorded for the Device to show.</summary>
@@ -1169,9 +1025,6 @@ namespace Android.App
         public static NotificationManager FromContext(Context context) => (NotificationManager)context.GetSystemService(Context.NotificationService);
         public void CreateNotificationChannel(NotificationChannel channel) { }
         public void Notify(int id, Notification notification) => Post(id, notification);
-        public void Notify(string tag, int id, Notification notification) => Post(id, notification);
-        public void Cancel(int id) { }
-        public void CancelAll() { }
         internal static void Post(int id, Notification notification) => AndroidSystem.Record(AndroidSystem.Notifications, "#" + id + " " + notification);
     }
 
@@ -1184,16 +1037,13 @@ namespace Android.App
         public Intent Intent { get; }
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, "activity", intent);
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, "broadcast", intent);
-        public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, "service", intent);
 
-        /// <summary>Performs the intent: starts the activity or service, or sends the broadcast.</summary>
+        /// <summary>Performs the intent: starts the activity or sends the broadcast.</summary>
         public void Send()
         {
             var c = context ?? Application.Context;
             if (kind == "activity")
                 c.StartActivity(Intent);
-            else if (kind == "service")
-                c.StartService(Intent);
             else
                 c.SendBroadcast(Intent);
         }
@@ -1205,20 +1055,10 @@ namespace Android.App
     public class AlarmManager : Java.Lang.Object
     {
         internal AlarmManager() { }
-        void Add(long triggerAtMillis, PendingIntent operation)
+        public void SetExactAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation)
         {
             lock (AndroidSystem.Alarms)
                 AndroidSystem.Alarms.Add(Tuple.Create(triggerAtMillis, operation));
-        }
-        public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(triggerAtMillis, operation);
-        public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(triggerAtMillis, operation);
-        public void SetExactAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Add(triggerAtMillis, operation);
-        public void SetRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Add(triggerAtMillis, operation);
-        public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Add(triggerAtMillis, operation);
-        public void Cancel(PendingIntent operation)
-        {
-            lock (AndroidSystem.Alarms)
-                AndroidSystem.Alarms.RemoveAll(a => a.Item2 == operation || a.Item2.Intent.ComponentType != null && a.Item2.Intent.ComponentType == operation.Intent.ComponentType);
         }
     }
 }

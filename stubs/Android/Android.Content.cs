@@ -33,7 +33,6 @@ namespace Android.Content
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
         public virtual Android.Content.PM.PackageManager PackageManager => Android.Content.PM.PackageManager.Instance;
         public virtual Java.IO.File FilesDir => new Java.IO.File(AndroidSystem.DevicePath("data", "files"));
-        public virtual Java.IO.File CacheDir => new Java.IO.File(AndroidSystem.DevicePath("data", "cache"));
         public virtual Java.IO.File GetDatabasePath(string name) => new Java.IO.File(Path.Combine(AndroidSystem.DevicePath("data", "databases"), name));
         public virtual Java.IO.File GetExternalFilesDir(string type) => new Java.IO.File(type == null ? AndroidSystem.DevicePath("sdcard", "Android", "data", PackageName, "files") : AndroidSystem.DevicePath("sdcard", "Android", "data", PackageName, "files", type));
         public virtual string GetString(int resId) => Android.Runtime.AppResources.GetString(resId);
@@ -67,7 +66,6 @@ namespace Android.Content
         public virtual Android.Content.PM.Permission CheckSelfPermission(string permission) => Android.Content.PM.Permission.Granted;
 
         public virtual void StartActivity(Intent intent) => ActivityStack.Start(intent, null, null, -1);
-        public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
 
         public virtual ComponentName StartService(Intent service)
         {
@@ -145,14 +143,11 @@ namespace Android.Content
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionScreenOff = "android.intent.action.SCREEN_OFF";
         public const string ActionScreenOn = "android.intent.action.SCREEN_ON";
-        public const string ActionSend = "android.intent.action.SEND";
         public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionChooser = "android.intent.action.CHOOSER";
-        public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
         public const string CategoryHome = "android.intent.category.HOME";
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
-        public const string CategoryOpenable = "android.intent.category.OPENABLE";
         public const string ExtraAllowMultiple = "android.intent.extra.ALLOW_MULTIPLE";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraIntent = "android.intent.extra.INTENT";
@@ -182,7 +177,6 @@ namespace Android.Content
         public ActivityFlags Flags { get; set; }
         public ClipData ClipData { get; set; }
         public string Package { get; set; }
-        public ICollection<string> Categories => categories;
         public Bundle Extras => extras.Size() == 0 ? null : extras;
 
         public static Intent CreateChooser(Intent target, string title)
@@ -195,7 +189,6 @@ namespace Android.Content
 
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetType(string type) { Type = type; return this; }
-        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
@@ -207,22 +200,12 @@ namespace Android.Content
         public Intent PutExtra(string name, string[] value) { extras.PutStringArray(name, value); return this; }
         public Intent PutExtra(string name, bool value) { extras.PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, int value) { extras.PutInt(name, value); return this; }
-        public Intent PutExtra(string name, long value) { extras.PutLong(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { extras.PutParcelable(name, value); return this; }
-        public Intent PutExtra(string name, Bundle value) { extras.PutBundle(name, value); return this; }
-        public Intent PutExtras(Bundle value) { extras.PutAll(value); return this; }
         public Intent PutParcelableArrayListExtra(string name, IList<IParcelable> value) { extras.PutParcelableArrayList(name, value); return this; }
-        public Intent PutStringArrayListExtra(string name, IList<string> value) { extras.PutStringArrayList(name, value); return this; }
 
         public string GetStringExtra(string name) => extras.GetString(name);
-        public string[] GetStringArrayExtra(string name) => extras.GetStringArray(name);
         public bool GetBooleanExtra(string name, bool defaultValue) => extras.GetBoolean(name, defaultValue);
-        public int GetIntExtra(string name, int defaultValue) => extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => extras.ContainsKey(name) ? extras.GetLong(name) : defaultValue;
         public Java.Lang.Object GetParcelableExtra(string name) => extras.GetParcelable(name);
-        public IList<IParcelable> GetParcelableArrayListExtra(string name) => extras.GetParcelableArrayList(name);
-        public Bundle GetBundleExtra(string name) => extras.GetBundle(name);
-        public bool HasExtra(string name) => extras.ContainsKey(name);
 
         public int DescribeContents() => 0;
         public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) { }
@@ -237,7 +220,6 @@ namespace Android.Content
     public class IntentFilter : Java.Lang.Object
     {
         readonly List<string> actions = new List<string>();
-        public IntentFilter() { }
         public IntentFilter(string action) { actions.Add(action); }
         public void AddAction(string action) => actions.Add(action);
         public bool HasAction(string action) => actions.Contains(action);
@@ -253,7 +235,6 @@ namespace Android.Content
     {
         public bool Enabled { get; set; }
         public bool Exported { get; set; }
-        public string Name { get; set; }
     }
 
     public class ActivityNotFoundException : Java.Lang.RuntimeException
@@ -265,7 +246,6 @@ namespace Android.Content
     {
         readonly List<Item> items = new List<Item>();
         public ClipData(Item item) { items.Add(item); }
-        public void AddItem(Item item) => items.Add(item);
         public int ItemCount => items.Count;
         public Item GetItemAt(int index) => items[index];
 
@@ -282,7 +262,6 @@ namespace Android.Content
         internal static readonly ContentResolver Instance = new FileContentResolver();
         class FileContentResolver : ContentResolver { }
         public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(uri.Path);
-        public Stream OpenOutputStream(Android.Net.Uri uri) => File.Create(uri.Path);
         public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder) => null;
     }
 
@@ -295,11 +274,6 @@ namespace Android.Content
     {
         void Dismiss();
         void Cancel();
-    }
-
-    public interface IDialogInterfaceOnClickListener : IJavaObject
-    {
-        void OnClick(IDialogInterface dialog, int which);
     }
 
     public class DialogClickEventArgs : EventArgs

@@ -14,18 +14,14 @@ namespace Android.OS
         internal readonly Dictionary<string, object> map = new Dictionary<string, object>();
         T Get<T>(string key, T defaultValue) => key != null && map.TryGetValue(key, out var v) && v is T t ? t : defaultValue;
         public bool ContainsKey(string key) => map.ContainsKey(key);
-        public void Remove(string key) => map.Remove(key);
         public ICollection<string> KeySet() => map.Keys;
         public int Size() => map.Count;
-        public bool IsEmpty => map.Count == 0;
         public void PutString(string key, string value) => map[key] = value;
         public string GetString(string key) => Get<string>(key, null);
         public string GetString(string key, string defaultValue) => Get(key, defaultValue);
         public void PutInt(string key, int value) => map[key] = value;
         public int GetInt(string key) => Get(key, 0);
         public int GetInt(string key, int defaultValue) => Get(key, defaultValue);
-        public void PutLong(string key, long value) => map[key] = value;
-        public long GetLong(string key) => Get(key, 0L);
         public void PutBoolean(string key, bool value) => map[key] = value;
         public bool GetBoolean(string key) => Get(key, false);
         public bool GetBoolean(string key, bool defaultValue) => Get(key, defaultValue);
@@ -43,11 +39,8 @@ namespace Android.OS
         public void PutParcelable(string key, IParcelable value) => map[key] = value;
         public Java.Lang.Object GetParcelable(string key) => key != null && map.TryGetValue(key, out var v) ? v as Java.Lang.Object : null;
         public void PutParcelableArrayList(string key, IList<IParcelable> value) => map[key] = value;
-        public IList<IParcelable> GetParcelableArrayList(string key) => key != null && map.TryGetValue(key, out var v) ? v as IList<IParcelable> : null;
         public void PutStringArrayList(string key, IList<string> value) => map[key] = value;
         public IList<string> GetStringArrayList(string key) => key != null && map.TryGetValue(key, out var v) ? v as IList<string> : null;
-        public void PutBundle(string key, Bundle value) => map[key] = value;
-        public Bundle GetBundle(string key) => key != null && map.TryGetValue(key, out var v) ? v as Bundle : null;
         public int DescribeContents() => 0;
         public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) { }
     }
@@ -71,14 +64,10 @@ namespace Android.OS
     {
         readonly List<object> values = new List<object>();
         int next;
-        public static Parcel Obtain() => new Parcel();
         public void WriteInt(int value) => values.Add(value);
-        public void WriteLong(long value) => values.Add(value);
         public void WriteString(string value) => values.Add(value);
         public int ReadInt() => (int)values[next++];
-        public long ReadLong() => (long)values[next++];
         public string ReadString() => (string)values[next++];
-        public void Recycle() { }
     }
 
     public enum BuildVersionCodes { Kitkat = 19, Lollipop = 21, M = 23, N = 24, O = 26, P = 28 }
@@ -101,32 +90,12 @@ namespace Android.OS
         }
     }
 
-    public sealed class Looper : Java.Lang.Object
-    {
-        public static Looper MainLooper { get; } = new Looper();
-        public static Looper MyLooper() => AndroidSystem.IsUiThread ? MainLooper : null;
-    }
-
-    public sealed class Message : Java.Lang.Object
-    {
-        public int What;
-        public Java.Lang.Object Obj;
-    }
+    public sealed class Message : Java.Lang.Object { }
 
     /// <summary>Posts work to the UI thread's queue.</summary>
     public class Handler : Java.Lang.Object
     {
-        readonly Action<Message> handle;
-        public Handler() { }
-        public Handler(Looper looper) { }
-        public Handler(Action<Message> handler) { handle = handler; }
-        public bool Post(Action action) { AndroidSystem.Post(action); return true; }
-        public bool Post(Java.Lang.IRunnable r) => Post(r.Run);
         public bool PostDelayed(Action action, long delayMillis) { AndroidSystem.PostDelayed(action, delayMillis); return true; }
-        public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) => PostDelayed(r.Run, delayMillis);
-        public bool SendMessage(Message msg) => Post(() => HandleMessage(msg));
-        public virtual void HandleMessage(Message msg) => handle?.Invoke(msg);
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) { }
     }
 
     /// <summary>Ticks on the UI thread every interval until the time is up, then finishes.</summary>
@@ -180,20 +149,14 @@ namespace Android.OS
     public sealed class SystemClock
     {
         public static long ElapsedRealtime() => (long)(DateTime.Now - AndroidSystem.BootTime).TotalMilliseconds;
-        public static long UptimeMillis() => ElapsedRealtime();
     }
 
     /// <summary>Storage folders, mapped to folders under the device folder.</summary>
     public class Environment
     {
         public const string DirectoryPictures = "Pictures";
-        public const string DirectoryDownloads = "Download";
-        public const string DirectoryDocuments = "Documents";
-        public const string MediaMounted = "mounted";
+
         public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(AndroidSystem.DevicePath("sdcard"));
-        public static Java.IO.File DataDirectory => new Java.IO.File(AndroidSystem.DevicePath("data"));
-        public static string ExternalStorageState => MediaMounted;
-        public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(AndroidSystem.DevicePath("sdcard", type));
     }
 
     public sealed class FileUtils { }
@@ -207,8 +170,6 @@ namespace Android.OS
             public sealed class Builder
             {
                 public Builder() { }
-                public Builder DetectAll() => this;
-                public Builder PenaltyLog() => this;
                 public VmPolicy Build() => new VmPolicy();
             }
         }

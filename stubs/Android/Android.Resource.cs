@@ -21,18 +21,14 @@ namespace Android
         public sealed class Id
         {
             public const int Content = 16908290;
-            public const int Home = 16908332;
             public const int Progress = 16908301;
             public const int Text1 = 16908308;
-            public const int Text2 = 16908309;
         }
 
         public sealed class Layout
         {
-            public const int SimpleListItem1 = 17367043;
             public const int SimpleSpinnerItem = 17367048;
             public const int SimpleSpinnerDropDownItem = 17367049;
-            public const int SimpleDropDownItem1Line = 17367050;
             public const int SelectDialogItem = 17367057;
         }
     }
@@ -42,10 +38,8 @@ namespace Android
         public sealed class Permission
         {
             public const string Camera = "android.permission.CAMERA";
-            public const string Internet = "android.permission.INTERNET";
             public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
             public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-            public const string ReadPhoneState = "android.permission.READ_PHONE_STATE";
         }
     }
 }

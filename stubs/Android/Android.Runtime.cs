@@ -13,14 +13,6 @@ namespace Android.Runtime
 
     public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
 
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class RegisterAttribute : Attribute
-    {
-        public RegisterAttribute(string name) { Name = name; }
-        public string Name { get; }
-        public bool DoNotGenerateAcw { get; set; }
-    }
-
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
     public sealed class GeneratedEnumAttribute : Attribute { }
 
@@ -58,8 +50,6 @@ namespace Android.Runtime
 
     public class JavaList<T> : JavaList, IList<T>
     {
-        public JavaList() { }
-        public JavaList(IEnumerable<T> items) { foreach (var i in items) Add(i); }
         public T this[int index] { get => (T)items[index]; set => items[index] = value; }
         public void Add(T item) => items.Add(item);
         public void Insert(int index, T item) => items.Insert(index, item);

@@ -20,7 +20,6 @@ namespace Android.Support.V4.Content
     {
         /// <summary>Every permission is granted on this device.</summary>
         public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
-        public static Android.Graphics.Color GetColor(Context context, int id) => context.Resources.GetColor(id);
     }
 
     /// <summary>Hands out file:// uris, which every part of this device can open by path.</summary>
@@ -35,7 +34,6 @@ namespace Android.Support.V4.App
     public class ActivityCompat : Android.Support.V4.Content.ContextCompat
     {
         public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;
     }
 
     public class NotificationCompat : Java.Lang.Object
@@ -43,16 +41,10 @@ namespace Android.Support.V4.App
         public class Builder : Java.Lang.Object
         {
             readonly Notification.Builder builder;
-            public Builder(Context context) { builder = new Notification.Builder(context); }
             public Builder(Context context, string channelId) { builder = new Notification.Builder(context, channelId); }
             public Builder SetContentTitle(string title) { builder.SetContentTitle(title); return this; }
-            public Builder SetContentText(string text) { builder.SetContentText(text); return this; }
-            public Builder SetSmallIcon(int icon) => this;
-            public Builder SetAutoCancel(bool autoCancel) => this;
             public Builder SetOngoing(bool ongoing) => this;
-            public Builder SetPriority(int priority) => this;
             public Builder SetCategory(string category) { builder.SetCategory(category); return this; }
-            public Builder SetContentIntent(PendingIntent intent) { builder.SetContentIntent(intent); return this; }
             public Notification Build() => builder.Build();
         }
     }
@@ -60,19 +52,10 @@ namespace Android.Support.V4.App
 
 namespace Android.Support.V7.App
 {
+    /// <summary>The toolbar set as action bar shows the options menu, which every activity here has.</summary>
     public class AppCompatActivity : Activity
     {
-        public ActionBar SupportActionBar { get; private set; }
-        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) => SupportActionBar = new ActionBar(toolbar);
-    }
-
-    public class ActionBar : Java.Lang.Object
-    {
-        readonly Android.Support.V7.Widget.Toolbar toolbar;
-        internal ActionBar(Android.Support.V7.Widget.Toolbar toolbar) { this.toolbar = toolbar; }
-        public string Title { get => toolbar?.Title; set { if (toolbar != null) toolbar.Title = value; } }
-        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) { }
-        public void SetDisplayShowTitleEnabled(bool showTitle) { }
+        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { }
     }
 
     public class AlertDialog : Android.App.AlertDialog
@@ -114,17 +97,12 @@ namespace Android.Support.V7.Widget
                 layout.recyclerView = this;
         }
 
-        public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
         public void SetItemAnimator(ItemAnimator animator) { }
         public void AddItemDecoration(ItemDecoration decor) { }
         public void SetItemViewCacheSize(int size) { }
         public void AddOnScrollListener(OnScrollListener listener) => scrollListeners.Add(listener);
-        public void RemoveOnScrollListener(OnScrollListener listener) => scrollListeners.Remove(listener);
-        public void ClearOnScrollListeners() => scrollListeners.Clear();
         public void SmoothScrollToPosition(int position) { }
-        public void ScrollToPosition(int position) { }
         public int GetChildAdapterPosition(View child) => holders.FindIndex(h => h.ItemView == child);
-        public ViewHolder FindViewHolderForAdapterPosition(int position) => holders.ElementAtOrDefault(position);
 
         /// <summary>Scrolls the list: every item is laid out already, so only the scroll listeners hear of it.</summary>
         public void ScrollBy(int x, int y)
@@ -144,7 +122,6 @@ namespace Android.Support.V7.Widget
             {
                 int type = adapter.GetItemViewType(p);
                 var holder = adapter.OnCreateViewHolder(this, type);
-                holder.ItemViewType = type;
                 holder.Position = p;
                 holders.Add(holder);
                 adapter.OnBindViewHolder(holder, p);
@@ -161,28 +138,21 @@ namespace Android.Support.V7.Widget
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public virtual int GetItemViewType(int position) => 0;
-            public virtual long GetItemId(int position) => -1;
-            public bool HasStableIds { get; set; }
             void Rebind() { foreach (var r in attached.ToList()) r.Bind(); }
             public void NotifyDataSetChanged() => Rebind();
             public void NotifyItemChanged(int position) => Rebind();
             public void NotifyItemInserted(int position) => Rebind();
             public void NotifyItemRemoved(int position) => Rebind();
             public void NotifyItemRangeChanged(int positionStart, int itemCount) => Rebind();
-            public void NotifyItemRangeInserted(int positionStart, int itemCount) => Rebind();
-            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => Rebind();
         }
 
         public abstract class ViewHolder : Java.Lang.Object
         {
             protected ViewHolder(View itemView) { ItemView = itemView ?? throw new ArgumentNullException(nameof(itemView)); }
             public View ItemView { get; }
-            public int ItemViewType { get; internal set; }
             public int Position { get; internal set; }
             public int AdapterPosition => Position;
             public int LayoutPosition => Position;
-            public bool IsRecyclable { get; private set; } = true;
-            public void SetIsRecyclable(bool recyclable) => IsRecyclable = recyclable;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -198,29 +168,19 @@ namespace Android.Support.V7.Widget
         public abstract class OnScrollListener : Java.Lang.Object
         {
             public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
-            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
         }
     }
 
     /// <summary>Lays out every item, so all of them count as visible.</summary>
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        public const int Horizontal = 0;
-        public const int Vertical = 1;
         public LinearLayoutManager(Context context) { }
-        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
-        public int Orientation { get; set; } = Vertical;
         public int FindFirstVisibleItemPosition() => ItemCount > 0 ? 0 : -1;
-        public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
-        public int FindLastVisibleItemPosition() => ItemCount - 1;
-        public int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
-        public void ScrollToPositionWithOffset(int position, int offset) { }
     }
 
     public class GridLayoutManager : LinearLayoutManager
     {
-        public GridLayoutManager(Context context, int spanCount) : base(context) { SpanCount = spanCount; }
-        public int SpanCount { get; set; }
+        public GridLayoutManager(Context context, int spanCount) : base(context) { }
     }
 
     public abstract class SimpleItemAnimator : RecyclerView.ItemAnimator { }
@@ -232,7 +192,6 @@ namespace Android.Support.V7.Widget
 
     public class DividerItemDecoration : RecyclerView.ItemDecoration
     {
-        public const int Horizontal = 0;
         public const int Vertical = 1;
         public DividerItemDecoration(Context context, int orientation) { }
     }
@@ -241,14 +200,12 @@ namespace Android.Support.V7.Widget
     {
         public CardView(Context context) : base(context) { }
         public CardView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-        public void SetCardBackgroundColor(Android.Graphics.Color color) => SetBackgroundColor(color);
     }
 
     public class Toolbar : ViewGroup
     {
         public Toolbar(Context context) : base(context) { }
         public Toolbar(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-        public string Title { get; set; }
     }
 }
 
@@ -270,12 +227,6 @@ namespace Android.Support.Design.Widget
 
         public IMenu Menu => menu;
         public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
-
-        public int SelectedItemId
-        {
-            get => menu.Items.FirstOrDefault(i => i.IsChecked)?.ItemId ?? 0;
-            set { var item = menu.FindItem(value); if (item != null) Select(item); }
-        }
 
         public void InflateMenu(int resId)
         {
@@ -317,7 +268,6 @@ namespace Android.Support.Design.Widget
     {
         public int Duration { get; set; }
         public abstract void Show();
-        public void Dismiss() { }
     }
 
     /// <summary>Shown snackbars are recorded with the toasts.</summary>
@@ -325,18 +275,11 @@ namespace Android.Support.Design.Widget
     {
         public const int LengthIndefinite = -2;
         public const int LengthShort = -1;
-        public const int LengthLong = 0;
         string text, action;
-        Action<View> onAction;
-        View view;
 
-        public static Snackbar Make(View view, string text, int duration) => new Snackbar { view = view, text = text, Duration = duration };
-        public static Snackbar Make(View view, int resId, int duration) => Make(view, view.Context.GetString(resId), duration);
-        public Snackbar SetAction(string text, Action<View> listener) { action = text; onAction = listener; return this; }
+        public static Snackbar Make(View view, string text, int duration) => new Snackbar { text = text, Duration = duration };
+        public Snackbar SetAction(string text, Action<View> listener) { action = text; return this; }
         public override void Show() => AndroidSystem.Record(AndroidSystem.Toasts, text + (action == null ? "" : " [" + action + "]"));
-
-        /// <summary>Presses the snackbar's action button.</summary>
-        public void PerformAction() => onAction?.Invoke(view);
     }
 }
 

@@ -48,7 +48,6 @@ namespace Android.Views
     {
         public const int NoId = -1;
         Dictionary<int, Java.Lang.Object> keyedTags;
-        IOnClickListener clickListener;
         IOnLongClickListener longClickListener;
         ViewStates visibility;
 
@@ -66,11 +65,7 @@ namespace Android.Views
         public bool Enabled { get; set; } = true;
         public bool Clickable { get; set; }
         public bool LongClickable { get; set; }
-        public bool Focusable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
         public bool Selected { get; set; }
-        public bool Activated { get; set; }
-        public float Alpha { get; set; } = 1;
         public Java.Lang.Object Tag { get; set; }
         public string ContentDescription { get; set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
@@ -86,38 +81,23 @@ namespace Android.Views
         public int Height => MeasuredHeight;
         public IBinder WindowToken => new Android.OS.Binder();
         public bool IsShown { get { for (View v = this; v != null; v = v.Parent as View) if (v.Visibility != ViewStates.Visible) return false; return true; } }
-        public bool HasOnClickListeners => Click != null || clickListener != null;
+        public bool HasOnClickListeners => Click != null;
 
         public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 
         public Java.Lang.Object GetTag(int key) => keyedTags != null && keyedTags.TryGetValue(key, out var v) ? v : null;
         public void SetTag(int key, Java.Lang.Object tag) => (keyedTags ?? (keyedTags = new Dictionary<int, Java.Lang.Object>()))[key] = tag;
-        public void SetOnClickListener(IOnClickListener l) { clickListener = l; Clickable = true; }
         public void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
 
         public virtual bool PerformClick()
         {
             bool handled = HasOnClickListeners;
             Click?.Invoke(this, EventArgs.Empty);
-            clickListener?.OnClick(this);
             return handled;
         }
 
-        public bool PerformLongClick()
-        {
-            bool handled = false;
-            if (LongClick != null)
-            {
-                var e = new LongClickEventArgs(true);
-                LongClick(this, e);
-                handled = e.Handled;
-            }
-            if (longClickListener != null)
-                handled |= longClickListener.OnLongClick(this);
-            return handled;
-        }
+        public bool PerformLongClick() => longClickListener != null && longClickListener.OnLongClick(this);
 
         // focus: one focused view per window root
         static readonly Dictionary<View, View> focused = new Dictionary<View, View>();
@@ -152,7 +132,6 @@ namespace Android.Views
 
         public virtual View FindViewById(int id) => id == Id && id != NoId ? this : null;
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
-        public View FindViewWithTag(Java.Lang.Object tag) => All().FirstOrDefault(v => Equals(v.Tag, tag));
 
         /// <summary>This view and every view below it, depth first.</summary>
         public IEnumerable<View> All()
@@ -164,19 +143,12 @@ namespace Android.Views
                         yield return v;
         }
 
-        public bool Post(Action action) { AndroidSystem.Post(action); return true; }
-        public bool Post(Java.Lang.IRunnable action) => Post(action.Run);
-        public bool PostDelayed(Action action, long delayMillis) { AndroidSystem.PostDelayed(action, delayMillis); return true; }
         public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
         public void SetBackgroundColor(Android.Graphics.Color color) => Background = new Android.Graphics.Drawables.ColorDrawable(color);
         public void SetBackgroundResource(int resid) { }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) => Background = d;
         public void SetWillNotCacheDrawing(bool willNotCacheDrawing) { }
-        public void StartAnimation(Android.Views.Animations.Animation animation) => Animation = animation;
-        public void ClearAnimation() => Animation = null;
         public void RequestLayout() { }
-        public void Invalidate() { }
-        public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
         protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) => SetMeasuredDimension(MeasureSpec.GetSize(widthMeasureSpec), MeasureSpec.GetSize(heightMeasureSpec));
         protected void SetMeasuredDimension(int measuredWidth, int measuredHeight) { MeasuredWidth = measuredWidth; MeasuredHeight = measuredHeight; }
 
@@ -203,14 +175,7 @@ namespace Android.Views
                 ContentDescription = AppResources.ResolveText(description);
         }
 
-        public interface IOnClickListener : IJavaObject { void OnClick(View v); }
         public interface IOnLongClickListener : IJavaObject { bool OnLongClick(View v); }
-
-        public class LongClickEventArgs : EventArgs
-        {
-            public LongClickEventArgs(bool handled) { Handled = handled; }
-            public bool Handled { get; set; }
-        }
 
         public class FocusChangeEventArgs : EventArgs
         {
@@ -236,11 +201,8 @@ namespace Android.Views
         public IReadOnlyList<View> Children => children;
         public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-        public int IndexOfChild(View child) => children.IndexOf(child);
 
         public virtual void AddView(View child) => AddView(child, -1);
-        public virtual void AddView(View child, ViewGroup.LayoutParams @params) { child.LayoutParameters = @params; AddView(child, -1); }
-        public virtual void AddView(View child, int index, ViewGroup.LayoutParams @params) { child.LayoutParameters = @params; AddView(child, index); }
         public virtual void AddView(View child, int index)
         {
             if (child.Parent != null)
@@ -257,8 +219,6 @@ namespace Android.Views
             if (children.Remove(child))
                 child.Parent = null;
         }
-
-        public void RemoveViewAt(int index) => RemoveView(children[index]);
 
         public virtual void RemoveAllViews()
         {
@@ -285,10 +245,8 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
-            public LayoutParams(LayoutParams source) : this(source.Width, source.Height) { }
             public int Width { get; set; }
             public int Height { get; set; }
         }
@@ -296,7 +254,6 @@ namespace Android.Views
         public class MarginLayoutParams : LayoutParams
         {
             public MarginLayoutParams(int width, int height) : base(width, height) { }
-            public MarginLayoutParams(LayoutParams source) : base(source) { }
             public int LeftMargin { get; set; }
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
@@ -417,37 +374,29 @@ namespace Android.Views
     public interface IMenuItem : IJavaObject
     {
         int ItemId { get; }
-        int GroupId { get; }
         bool IsChecked { get; }
         bool IsVisible { get; }
-        bool IsEnabled { get; }
         string TitleFormatted { get; }
         IMenuItem SetChecked(bool @checked);
         IMenuItem SetVisible(bool visible);
-        IMenuItem SetEnabled(bool enabled);
         IMenuItem SetTitle(string title);
-        IMenuItem SetIcon(int iconRes);
     }
 
     public interface IMenu : IJavaObject
     {
-        IMenuItem Add(string title);
         IMenuItem Add(int groupId, int itemId, int order, string title);
         IMenuItem FindItem(int id);
         IMenuItem GetItem(int index);
         int Size();
         void Clear();
-        void RemoveItem(int id);
-        void SetGroupVisible(int group, bool visible);
     }
 
     public class Menu : Java.Lang.Object, IMenu
     {
         public readonly List<MenuItem> Items = new List<MenuItem>();
-        public IMenuItem Add(string title) => Add(0, 0, 0, title);
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
-            var item = new MenuItem(itemId, groupId, title);
+            var item = new MenuItem(itemId, title);
             Items.Add(item);
             return item;
         }
@@ -455,24 +404,18 @@ namespace Android.Views
         public IMenuItem GetItem(int index) => Items[index];
         public int Size() => Items.Count;
         public void Clear() => Items.Clear();
-        public void RemoveItem(int id) => Items.RemoveAll(i => i.ItemId == id);
-        public void SetGroupVisible(int group, bool visible) { foreach (var i in Items.Where(i => i.GroupId == group)) i.SetVisible(visible); }
     }
 
     public class MenuItem : Java.Lang.Object, IMenuItem
     {
-        public MenuItem(int id, int groupId, string title) { ItemId = id; GroupId = groupId; TitleFormatted = title; }
+        public MenuItem(int id, string title) { ItemId = id; TitleFormatted = title; }
         public int ItemId { get; }
-        public int GroupId { get; }
         public bool IsChecked { get; private set; }
         public bool IsVisible { get; private set; } = true;
-        public bool IsEnabled { get; private set; } = true;
         public string TitleFormatted { get; private set; }
         public IMenuItem SetChecked(bool @checked) { IsChecked = @checked; return this; }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
-        public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
         public IMenuItem SetTitle(string title) { TitleFormatted = title; return this; }
-        public IMenuItem SetIcon(int iconRes) => this;
         public override string ToString() => TitleFormatted;
     }
 
@@ -499,7 +442,6 @@ namespace Android.Views
     {
         internal Window() { }
         public WindowManagerFlags Flags { get; private set; }
-        public SoftInput SoftInputMode { get; private set; }
         public bool NoTitle { get; private set; }
         public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
         public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
@@ -508,7 +450,6 @@ namespace Android.Views
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) { }
         public void SetLayout(int width, int height) { }
         public void SetGravity(GravityFlags gravity) { }
-        public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
     }
 
     public interface ISurfaceHolder : IJavaObject { }
@@ -545,14 +486,9 @@ namespace Android.Views.InputMethods
     [Flags]
     public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
 
-    [Flags]
-    public enum ShowFlags { Implicit = 1, Forced = 2 }
-
     /// <summary>There is no soft keyboard on this device: showing and hiding it answer without effect.</summary>
     public sealed class InputMethodManager : Java.Lang.Object
     {
         public bool HideSoftInputFromWindow(Android.OS.IBinder windowToken, HideSoftInputFlags flags) => true;
-        public bool ShowSoftInput(View view, ShowFlags flags) => true;
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) { }
     }
 }

@@ -22,16 +22,12 @@ namespace Android.Webkit
     public interface IWebResourceRequest : IJavaObject
     {
         Android.Net.Uri Url { get; }
-        string Method { get; }
-        bool IsForMainFrame { get; }
     }
 
     sealed class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
     {
         public WebResourceRequest(string url) { Url = Android.Net.Uri.Parse(url); }
         public Android.Net.Uri Url { get; }
-        public string Method => "GET";
-        public bool IsForMainFrame => true;
     }
 
     public abstract class WebResourceError : Java.Lang.Object
@@ -60,15 +56,12 @@ namespace Android.Webkit
 
     public class JsResult : Java.Lang.Object
     {
-        public bool Confirmed { get; private set; }
-        public void Confirm() => Confirmed = true;
-        public void Cancel() => Confirmed = false;
+        public void Confirm() { }
     }
 
     public abstract class WebSettings : Java.Lang.Object
     {
         public bool JavaScriptEnabled { get; set; }
-        public bool DomStorageEnabled { get; set; }
     }
 
     sealed class Settings : WebSettings { }
@@ -94,7 +87,6 @@ namespace Android.Webkit
     public class WebChromeClient : Java.Lang.Object
     {
         public virtual bool OnJsAlert(WebView view, string url, string message, JsResult result) => false;
-        public virtual void OnProgressChanged(WebView view, int newProgress) { }
     }
 
     public class WebView : ViewGroup
@@ -103,7 +95,6 @@ namespace Android.Webkit
         static readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = true });
         readonly List<string> history = new List<string>();
         WebViewClient client = new WebViewClient();
-        WebChromeClient chromeClient = new WebChromeClient();
         int loads;
 
         public WebView(Context context) : base(context) { }
@@ -116,7 +107,6 @@ namespace Android.Webkit
         public string Html { get; private set; }
 
         public void SetWebViewClient(WebViewClient client) => this.client = client ?? new WebViewClient();
-        public void SetWebChromeClient(WebChromeClient client) => chromeClient = client ?? new WebChromeClient();
         public bool CanGoBack() => history.Count > 1;
 
         public void GoBack()
@@ -129,8 +119,6 @@ namespace Android.Webkit
             LoadUrl(url);
         }
 
-        public void Reload() { if (Url != null) LoadUrl(Url); }
-        public void StopLoading() => loads++;
 
         /// <summary>Fetches the page off the UI thread; the client hears of the result on the UI thread.</summary>
         public void LoadUrl(string url)

@@ -16,7 +16,6 @@ using Android.Views;
 namespace Android.Widget
 {
     public enum ToastLength { Short = 0, Long = 1 }
-    public enum Orientation { Horizontal = 0, Vertical = 1 }
     public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15 }
 
     public class Toast : Java.Lang.Object
@@ -27,10 +26,7 @@ namespace Android.Widget
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context) { Text = text, Duration = duration };
         public static Toast MakeText(Context context, int resId, ToastLength duration) => MakeText(context, context.GetString(resId), duration);
         public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => MakeText(context, text?.ToString(), duration);
-        public void SetText(string text) => Text = text;
-        public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) { }
         public void Show() => AndroidSystem.Record(AndroidSystem.Toasts, Text);
-        public void Cancel() { }
     }
 
     /// <summary>The text a TextView hands to watchers and filters.</summary>
@@ -38,8 +34,6 @@ namespace Android.Widget
     {
         readonly string text;
         public Editable(string text) { this.text = text ?? ""; }
-        public int Length() => text.Length;
-        public char CharAt(int index) => text[index];
         public override string ToString() => text;
     }
 
@@ -54,7 +48,6 @@ namespace Android.Widget
         public TextView(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
 
         public event EventHandler<Android.Text.TextChangedEventArgs> TextChanged;
-        public event EventHandler<Android.Text.TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
 
         public string Text
@@ -64,7 +57,6 @@ namespace Android.Widget
             {
                 var old = text;
                 var now = value ?? "";
-                BeforeTextChanged?.Invoke(this, new Android.Text.TextChangedEventArgs(old, 0, old.Length, now.Length));
                 foreach (var w in watchers.ToList())
                     w.BeforeTextChanged(new Java.Lang.String(old), 0, old.Length, now.Length);
                 text = now;
@@ -76,7 +68,6 @@ namespace Android.Widget
             }
         }
 
-        public Java.Lang.ICharSequence TextFormatted { get => new Java.Lang.String(Text); set => Text = value?.ToString(); }
         public string Hint { get; set; }
         public string Error { get; set; }
         public Android.Graphics.Color CurrentTextColor { get; private set; }
@@ -84,24 +75,12 @@ namespace Android.Widget
         public Android.Graphics.Typeface Typeface { get; private set; }
         public Android.Text.InputTypes InputType { get; set; }
         public Android.Graphics.PaintFlags PaintFlags { get; set; }
-        public GravityFlags Gravity { get; set; }
-        public Android.Views.InputMethods.ImeAction ImeOptions { get; set; }
-        public int Length() => text.Length;
-        public void SetText(string value, BufferType type) => Text = value;
-        public void SetText(int resid) => Text = Context.GetString(resid);
-        public void Append(string value) => Text = text + value;
-        public void SetHint(int resid) => Hint = Context.GetString(resid);
-        public void SetError(string error, Android.Graphics.Drawables.Drawable icon) => Error = error;
+
         public void SetTextColor(Android.Graphics.Color color) => CurrentTextColor = color;
         public void SetTextSize(Android.Util.ComplexUnitType unit, float size) => TextSize = size;
         public void SetTypeface(Android.Graphics.Typeface tf, Android.Graphics.TypefaceStyle style) => Typeface = tf;
-        public void SetSingleLine(bool singleLine) { }
-        public void SetMaxLines(int maxLines) { }
-        public void SetLines(int lines) { }
         public void AddTextChangedListener(Android.Text.ITextWatcher watcher) => watchers.Add(watcher);
-        public void RemoveTextChangedListener(Android.Text.ITextWatcher watcher) => watchers.Remove(watcher);
         public void SetFilters(Android.Text.IInputFilter[] filters) => this.filters = filters ?? new Android.Text.IInputFilter[0];
-        public Android.Text.IInputFilter[] GetFilters() => filters;
 
         /// <summary>Types one character at the end, through the input filters, as a keyboard does.</summary>
         public void TypeChar(char c)
@@ -109,11 +88,11 @@ namespace Android.Widget
             Java.Lang.ICharSequence source = new Java.Lang.String(c.ToString());
             foreach (var f in filters)
             {
-                var filtered = f.FilterFormatted(source, 0, source.Length(), new Editable(text), text.Length, text.Length);
+                var filtered = f.FilterFormatted(source, 0, source.ToString().Length, new Editable(text), text.Length, text.Length);
                 if (filtered != null)
                     source = filtered;
             }
-            if (source.Length() > 0)
+            if (source.ToString().Length > 0)
                 Text = text + source;
         }
 
@@ -134,49 +113,21 @@ namespace Android.Widget
             Hint = AppResources.ResolveText(AppResources.Attr(e, "hint"));
         }
 
-        public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
-
         public class EditorActionEventArgs : EventArgs
         {
             public EditorActionEventArgs(Android.Views.InputMethods.ImeAction actionId, bool handled) { ActionId = actionId; Handled = handled; }
             public Android.Views.InputMethods.ImeAction ActionId { get; }
             public bool Handled { get; set; }
-            public KeyEvent Event => null;
         }
     }
-
-    public class KeyEvent : Java.Lang.Object { }
 
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context) { Focusable = true; }
-        public EditText(Context context, Android.Util.IAttributeSet attrs) : base(context) { Focusable = true; }
+        public EditText(Context context) : base(context) { }
+        public EditText(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public void SetSelection(int index) { }
-        public void SelectAll() { }
     }
 
-    public class AutoCompleteTextView : EditText
-    {
-        readonly AdapterBinding binding;
-        public AutoCompleteTextView(Context context) : base(context) { binding = new AdapterBinding(this); }
-        public AutoCompleteTextView(Context context, Android.Util.IAttributeSet attrs) : this(context) { }
-        public IListAdapter Adapter { get => (IListAdapter)binding.Adapter; set => binding.Adapter = value; }
-        public void SetAdapter<T>(T adapter) where T : IListAdapter => Adapter = adapter;
-        public int Threshold { get; set; } = 2;
-        public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
-        public void ShowDropDown() { }
-        public void DismissDropDown() { }
-
-        /// <summary>Picks a suggestion: its text goes into the field and ItemClick is raised.</summary>
-        public void PerformItemClick(int position)
-        {
-            Text = binding.Adapter.GetItem(position)?.ToString();
-            ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(null, binding.Views.ElementAtOrDefault(position), position, binding.Adapter.GetItemId(position)));
-        }
-
-        /// <summary>The bound suggestion views.</summary>
-        public IReadOnlyList<View> Items => binding.Views;
-    }
 
     public class Button : TextView
     {
@@ -232,17 +183,7 @@ namespace Android.Widget
         public CheckBox(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
     }
 
-    public class Switch : CompoundButton
-    {
-        public Switch(Context context) : base(context) { }
-        public Switch(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-    }
 
-    public class ToggleButton : CompoundButton
-    {
-        public ToggleButton(Context context) : base(context) { }
-        public ToggleButton(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-    }
 
     public class RadioButton : CompoundButton
     {
@@ -255,13 +196,11 @@ namespace Android.Widget
     {
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-        public Orientation Orientation { get; set; }
 
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public float Weight { get; set; }
             public GravityFlags Gravity { get; set; }
         }
@@ -299,7 +238,6 @@ namespace Android.Widget
         {
             readonly List<LayoutRules> rules = new List<LayoutRules>();
             public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public void AddRule(LayoutRules verb) => rules.Add(verb);
             public void AddRule(LayoutRules verb, int subject) => rules.Add(verb);
         }
@@ -318,38 +256,16 @@ namespace Android.Widget
         }
     }
 
-    public class TableLayout : LinearLayout
-    {
-        public TableLayout(Context context) : base(context) { }
-        public TableLayout(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-    }
 
-    public class TableRow : LinearLayout
-    {
-        public TableRow(Context context) : base(context) { }
-        public TableRow(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-    }
 
-    public class GridLayout : ViewGroup
-    {
-        public GridLayout(Context context) : base(context) { }
-        public GridLayout(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-    }
 
     public class ScrollView : FrameLayout
     {
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public bool FullScroll(FocusSearchDirection direction) => true;
-        public void ScrollTo(int x, int y) { }
-        public void SmoothScrollTo(int x, int y) { }
     }
 
-    public class HorizontalScrollView : FrameLayout
-    {
-        public HorizontalScrollView(Context context) : base(context) { }
-        public HorizontalScrollView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-    }
 
     public class ImageView : View
     {
@@ -358,11 +274,9 @@ namespace Android.Widget
         public int ImageResource { get; private set; }
         public Android.Graphics.Bitmap ImageBitmap { get; private set; }
         public Android.Net.Uri ImageUri { get; private set; }
-        public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
         public void SetImageResource(int resId) => ImageResource = resId;
         public void SetImageBitmap(Android.Graphics.Bitmap bm) => ImageBitmap = bm;
         public void SetImageURI(Android.Net.Uri uri) => ImageUri = uri;
-        public void SetImageDrawable(Android.Graphics.Drawables.Drawable drawable) => Drawable = drawable;
         public void SetAdjustViewBounds(bool adjustViewBounds) { }
     }
 
@@ -380,7 +294,6 @@ namespace Android.Widget
         public int Max { get; set; } = 100;
         public int Progress { get; set; }
         public int SecondaryProgress { get; set; }
-        public bool Indeterminate { get; set; }
     }
 
     public class TimePicker : FrameLayout
@@ -409,18 +322,13 @@ namespace Android.Widget
         public SearchView(Context context) : base(context) { }
         public SearchView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public string Query { get; private set; } = "";
-        public string QueryHint { get; set; }
-        public bool Iconified { get; set; }
         public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
-        public event EventHandler<QueryTextSubmitEventArgs> QueryTextSubmit;
-        public void SetIconifiedByDefault(bool iconified) => Iconified = iconified;
+        public void SetIconifiedByDefault(bool iconified) { }
 
         public void SetQuery(string query, bool submit)
         {
             Query = query ?? "";
             QueryTextChange?.Invoke(this, new QueryTextChangeEventArgs(true, Query));
-            if (submit)
-                QueryTextSubmit?.Invoke(this, new QueryTextSubmitEventArgs(true, Query));
         }
 
         public class QueryTextChangeEventArgs : EventArgs
@@ -430,12 +338,6 @@ namespace Android.Widget
             public string NewText { get; }
         }
 
-        public class QueryTextSubmitEventArgs : EventArgs
-        {
-            public QueryTextSubmitEventArgs(bool handled, string query) { Handled = handled; Query = query; }
-            public bool Handled { get; set; }
-            public string Query { get; }
-        }
     }
 
     // ---- adapters ----
@@ -455,8 +357,6 @@ namespace Android.Widget
         View GetDropDownView(int position, View convertView, ViewGroup parent);
     }
 
-    public interface IFilterable : IJavaObject { }
-
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
         internal event Action Changed;
@@ -465,19 +365,10 @@ namespace Android.Widget
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        public virtual bool HasStableIds => false;
-        public bool IsEmpty => Count == 0;
         public virtual void NotifyDataSetChanged() => Changed?.Invoke();
-        public virtual void NotifyDataSetInvalidated() => Changed?.Invoke();
     }
 
-    public abstract class BaseAdapter<T> : BaseAdapter
-    {
-        public abstract T this[int position] { get; }
-        public override Java.Lang.Object GetItem(int position) => Java.Lang.Object.Box(this[position]);
-    }
-
-    public class ArrayAdapter : BaseAdapter, IFilterable
+    public class ArrayAdapter : BaseAdapter
     {
         protected internal readonly List<object> items = new List<object>();
         readonly Context context;
@@ -489,7 +380,6 @@ namespace Android.Widget
         public ArrayAdapter(Context context, int resource, IList objects) : this(context, resource, 0, objects) { }
         public ArrayAdapter(Context context, int resource, int textViewResourceId, IList objects) : this(context, resource, textViewResourceId) { foreach (var o in objects) items.Add(o); }
 
-        public Context Context => context;
         public static ArrayAdapter CreateFromResource(Context context, int textArrayResId, int textViewResId) => new ArrayAdapter(context, textViewResId, context.Resources.GetStringArray(textArrayResId));
 
         public override int Count => items.Count;
@@ -497,9 +387,6 @@ namespace Android.Widget
         public override long GetItemId(int position) => position;
         public int GetPosition(Java.Lang.Object item) => items.FindIndex(i => Equals(Java.Lang.Object.Box(i), item));
         public void SetDropDownViewResource(int resource) => dropDownResource = resource;
-        public void Add(Java.Lang.Object item) { items.Add(item); NotifyDataSetChanged(); }
-        public void Clear() { items.Clear(); NotifyDataSetChanged(); }
-        public void Remove(Java.Lang.Object item) { items.RemoveAt(GetPosition(item)); NotifyDataSetChanged(); }
 
         public override View GetView(int position, View convertView, ViewGroup parent) => Bind(position, convertView, parent, resource);
         public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Bind(position, convertView, parent, dropDownResource);
@@ -517,14 +404,10 @@ namespace Android.Widget
 
     public class ArrayAdapter<T> : ArrayAdapter
     {
-        public ArrayAdapter(Context context, int resource) : base(context, resource) { }
         public ArrayAdapter(Context context, int textViewResourceId, IList<T> objects) : base(context, textViewResourceId, 0, (IList)objects.ToList()) { }
         public ArrayAdapter(Context context, int textViewResourceId, T[] objects) : base(context, textViewResourceId, 0, objects) { }
         public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, (IList)objects.ToList()) { }
         public new T GetItem(int position) => (T)items[position];
-        public int GetPosition(T item) => items.IndexOf(item);
-        public void Add(T item) { items.Add(item); NotifyDataSetChanged(); }
-        public void AddAll(ICollection<T> collection) { foreach (var i in collection) items.Add(i); NotifyDataSetChanged(); }
     }
 
     /// <summary>Binds every item of an adapter as a child view, again whenever the adapter reports a change.</summary>
@@ -581,23 +464,18 @@ namespace Android.Widget
         }
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 
         public int Count => binding.Adapter?.Count ?? 0;
         public int SelectedItemPosition => selected;
         public Java.Lang.Object SelectedItem => selected >= 0 && selected < Count ? binding.Adapter.GetItem(selected) : null;
         public View SelectedView => binding.Views.ElementAtOrDefault(selected);
-        public long SelectedItemId => selected >= 0 ? binding.Adapter.GetItemId(selected) : long.MinValue;
         public Java.Lang.Object GetItemAtPosition(int position) => binding.Adapter?.GetItem(position);
-        public long GetItemIdAtPosition(int position) => binding.Adapter?.GetItemId(position) ?? long.MinValue;
 
         /// <summary>The bound item views, one per adapter position.</summary>
         public IReadOnlyList<View> Items => binding.Views;
 
         public virtual void SetSelection(int position) => SelectionChanged(position);
-        public void SetSelection(int position, bool animate) => SetSelection(position);
 
         /// <summary>A new selection is reported to ItemSelected after the current work, once per change, as Android does on layout.</summary>
         void SelectionChanged(int position)
@@ -610,8 +488,6 @@ namespace Android.Widget
                 reported = selected;
                 if (selected >= 0 && selected < Count)
                     ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, SelectedView, selected, binding.Adapter.GetItemId(selected)));
-                else
-                    NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
             });
         }
 
@@ -623,15 +499,6 @@ namespace Android.Widget
             return true;
         }
 
-        public bool PerformItemLongClick(View view, int position, long id)
-        {
-            if (ItemLongClick == null)
-                return false;
-            var e = new ItemLongClickEventArgs(true, this, view, position, id);
-            ItemLongClick(this, e);
-            return e.Handled;
-        }
-
         public class ItemClickEventArgs : EventArgs
         {
             public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
@@ -641,22 +508,11 @@ namespace Android.Widget
             public long Id { get; }
         }
 
-        public class ItemLongClickEventArgs : ItemClickEventArgs
-        {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { Handled = handled; }
-            public bool Handled { get; set; }
-        }
-
         public class ItemSelectedEventArgs : ItemClickEventArgs
         {
             public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { }
         }
 
-        public class NothingSelectedEventArgs : EventArgs
-        {
-            public NothingSelectedEventArgs(AdapterView parent) { Parent = parent; }
-            public AdapterView Parent { get; }
-        }
     }
 
     public abstract class AdapterView<T> : AdapterView where T : IAdapter
@@ -668,25 +524,14 @@ namespace Android.Widget
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
         protected AbsListView(Context context) : base(context) { }
-        public ChoiceMode ChoiceMode { get; set; }
-        public void SmoothScrollToPosition(int position) { }
     }
-
-    public enum ChoiceMode { None = 0, Single = 1, Multiple = 2 }
 
     public class ListView : AbsListView
     {
         public ListView(Context context) : base(context) { }
         public ListView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-        public ListView(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
-        public ListView(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context) { }
     }
 
-    public class GridView : AbsListView
-    {
-        public GridView(Context context) : base(context) { }
-        public GridView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-    }
 
     public class ExpandableListView : ListView
     {

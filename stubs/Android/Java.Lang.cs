@@ -1,20 +1,12 @@
 // Stands in for Mono.Android's Java.Lang and Java.Interop namespaces: the Java object base class
-// that app types derive from, boxed values, exceptions, Runnable and the [ExportField] attribute.
+// that app types derive from, boxed values, strings, classes, exceptions and the [ExportField]
+// attribute.
 using System;
 using Android.Runtime;
 
 namespace Java.Lang
 {
-    public interface ICharSequence : IJavaObject
-    {
-        int Length();
-        char CharAt(int index);
-    }
-
-    public interface IRunnable : IJavaObject
-    {
-        void Run();
-    }
+    public interface ICharSequence : IJavaObject { }
 
     /// <summary>The base of every Java-side object; a value converted from .NET is kept in Value.</summary>
     public class Object : IJavaObject, IDisposable
@@ -33,20 +25,14 @@ namespace Java.Lang
         public static implicit operator Object(string value) => Box(value);
         public static implicit operator Object(int value) => Box(value);
         public static implicit operator Object(long value) => Box(value);
-        public static implicit operator Object(bool value) => Box(value);
-        public static implicit operator Object(double value) => Box(value);
         public static explicit operator string(Object value) => value?.ToString();
         public static explicit operator int(Object value) => Convert.ToInt32(value.Value);
         public static explicit operator long(Object value) => Convert.ToInt64(value.Value);
-        public static explicit operator bool(Object value) => Convert.ToBoolean(value.Value);
-        public static explicit operator double(Object value) => Convert.ToDouble(value.Value);
     }
 
     public sealed class String : Object, ICharSequence
     {
         public String(string value) { Value = value ?? string.Empty; }
-        public int Length() => ((string)Value).Length;
-        public char CharAt(int index) => ((string)Value)[index];
     }
 
     public sealed class Class : Object
@@ -58,20 +44,12 @@ namespace Java.Lang
         public Java.Lang.Reflect.Field GetDeclaredField(string name) => throw new NoSuchFieldException(name);
     }
 
-    public class Runnable : Object, IRunnable
-    {
-        readonly Action action;
-        public Runnable(Action action) { this.action = action; }
-        public virtual void Run() => action?.Invoke();
-    }
-
     public class Throwable : System.Exception, IJavaObject
     {
         public Throwable() { }
         public Throwable(string message) : base(message) { }
         public Throwable(string message, System.Exception inner) : base(message, inner) { }
         public IntPtr Handle => IntPtr.Zero;
-        public void PrintStackTrace() => Console.Error.WriteLine(this);
     }
 
     public class Exception : Throwable

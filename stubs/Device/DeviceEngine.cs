@@ -135,9 +135,7 @@ namespace Device
                 {
                     var view = Find(Arg(1));
                     int index = int.Parse(Arg(2));
-                    if (view is AutoCompleteTextView auto)
-                        auto.PerformItemClick(index);
-                    else if (view is AdapterView av)
+                    if (view is AdapterView av)
                     {
                         if (index < 0 || index >= av.Count)
                             return p[1] + " has " + av.Count + " items";
@@ -159,8 +157,6 @@ namespace Device
                         item = rv.Holders.ElementAtOrDefault(index)?.ItemView;
                     else if (view is AdapterView av)
                         item = av.Items.ElementAtOrDefault(index);
-                    else if (view is AutoCompleteTextView auto)
-                        item = auto.Items.ElementAtOrDefault(index);
                     else
                         return p[1] + " is a " + view.GetType().Name + ", not a list";
                     if (item == null)
@@ -173,11 +169,9 @@ namespace Device
                         child.PerformClick();
                     }
                     else if (view is AdapterView list && !(view is AbsSpinner))
-                        list.PerformItemClick(item, index, list.GetItemIdAtPosition(index));
+                        list.PerformItemClick(item, index, index);
                     else if (view is AbsSpinner spinner)
                         spinner.SetSelection(index);
-                    else if (view is AutoCompleteTextView auto2)
-                        auto2.PerformItemClick(index);
                     else
                         item.PerformClick();
                     return null;
@@ -502,7 +496,7 @@ namespace Device
                 case TimePicker tp:
                     return tp.Hour.ToString("00") + ":" + tp.Minute.ToString("00");
                 case ProgressBar p:
-                    return p.Indeterminate ? "(busy)" : "(" + p.Progress + "/" + p.Max + ")";
+                    return "(" + p.Progress + "/" + p.Max + ")";
                 case SearchView sv:
                     return Quote(sv.Query);
                 case Android.Support.Design.Internal.BottomNavigationItemView item:
