@@ -11,8 +11,13 @@
 // their (Context, IAttributeSet) or (Context) constructor; an unknown element becomes a FrameLayout
 // (with children) or a View. android:id="@+id/x" gives the view the value of Resource.Id.x;
 // android:text, hint, visibility, checked, enabled, tag and contentDescription are applied
-// (@string/x resolved from Resources/values). <include layout="@layout/x"/> and <merge> work.
-// Menus come from Resources/menu/<name>.xml (<item android:id=... android:title=...>).
+// (@string/x resolved from Resources/values). <include layout="@layout/x"/> and <merge> work;
+// app:menu="@menu/x" fills a BottomNavigationView, android:entries="@array/x" a Spinner.
+// Menus come from Resources/menu/<name>.xml (<item android:id=... android:title=...>); strings,
+// string arrays (Resources.GetStringArray(Resource.Array.x)) and colours come from the
+// <string>, <string-array> and <color> elements of Resources/values/*.xml. A name that the app's
+// Resource class lacks still gets an id of its own, so the view can be inflated (but the code
+// cannot refer to it). FindViewById searches the tree: a view missing from the layout is null.
 using System;
 using System.Collections.Generic;
 using System.Linq;
