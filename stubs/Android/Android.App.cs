@@ -1018,14 +1018,22 @@ namespace Android.App
         public string Name { get; }
     }
 
-    /// <summary>Posted notifications are recorded for the Device to show.</summary>
+    /// <summary>Posted notifications are recorded for the Device to show (and tap: Posted[i].ContentIntent).</summary>
     public class NotificationManager : Java.Lang.Object
     {
+        public static readonly List<Notification> Posted = new List<Notification>();
         internal NotificationManager() { }
         public static NotificationManager FromContext(Context context) => (NotificationManager)context.GetSystemService(Context.NotificationService);
         public void CreateNotificationChannel(NotificationChannel channel) { }
         public void Notify(int id, Notification notification) => Post(id, notification);
-        internal static void Post(int id, Notification notification) => AndroidSystem.Record(AndroidSystem.Notifications, "#" + id + " " + notification);
+        internal static void Post(int id, Notification notification)
+        {
+            lock (AndroidSystem.Notifications)
+            {
+                Posted.Add(notification);
+                AndroidSystem.Record(AndroidSystem.Notifications, "[" + (Posted.Count - 1) + "] #" + id + " " + notification);
+            }
+        }
     }
 
     public sealed class PendingIntent : Java.Lang.Object

@@ -230,6 +230,17 @@ namespace Device
                 case "push":
                     Firebase.FirebaseApp.Deliver(Application.Context, "device", line(p), null);
                     return null;
+                case "notification":
+                {
+                    int index = int.Parse(Arg(1));
+                    Notification n;
+                    lock (AndroidSystem.Notifications)
+                        n = NotificationManager.Posted.ElementAtOrDefault(index);
+                    if (n?.ContentIntent == null)
+                        return "notification " + index + " opens nothing";
+                    n.ContentIntent.Send();
+                    return null;
+                }
                 case "network":
                     Android.Net.ConnectivityManager.Online = Arg(1) == "on";
                     return null;
@@ -237,7 +248,7 @@ namespace Device
                     Application.Context.SendBroadcast(new Intent(Arg(1)));
                     return null;
                 default:
-                    return "unknown command: " + p[0] + " (screen, type, done, tap, longtap, check, select, item, menu, dialog, back, scan, web, scroll, alarms, push, network, broadcast, toasts, wait, restart)";
+                    return "unknown command: " + p[0] + " (screen, type, done, tap, longtap, check, select, item, menu, dialog, back, scan, web, scroll, alarms, push, notification, network, broadcast, toasts, wait, restart)";
             }
         }
 
