@@ -327,12 +327,20 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         }
 
         /// <summary>
-        /// Parses a date typed or picked in Constants.DATE_FORMAT; an empty field gives
-        /// DateTime.MinValue, the value the screens treat as "no date".
+        /// Parses a date typed or picked in Constants.DATE_FORMAT; an empty field gives DateTime.MinValue.
         /// </summary>
         public static DateTime GetOnlyDateFromString(this string date)
         {
-            return ParseDate(date, Constants.DATE_FORMAT);
+            if (string.IsNullOrWhiteSpace(date))
+            {
+                return DateTime.MinValue;
+            }
+            DateTime result;
+            if (DateTime.TryParseExact(date.Trim(), Constants.DATE_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
+            {
+                return result;
+            }
+            return DateTime.Parse(date.Trim(), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -345,22 +353,12 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
             {
                 return GetOnlyDateFromString(date);
             }
-            return ParseDate(date + " " + time, Constants.DATE_FORMAT + " " + Constants.TIME_FORMAT);
-        }
-
-        static DateTime ParseDate(string text, string format)
-        {
             DateTime result;
-            if (string.IsNullOrWhiteSpace(text))
-            {
-                return DateTime.MinValue;
-            }
-            if (DateTime.TryParseExact(text.Trim(), format, CultureInfo.InvariantCulture, DateTimeStyles.None, out result)
-                || DateTime.TryParse(text.Trim(), CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
+            if (DateTime.TryParseExact(date.Trim() + " " + time.Trim(), Constants.DATE_FORMAT + " " + Constants.TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
             {
                 return result;
             }
-            return DateTime.MinValue;
+            return DateTime.Parse(date.Trim() + " " + time.Trim(), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
