@@ -22,7 +22,7 @@ namespace Java.Lang
         internal object Value;
         public Object() { }
         public Object(IntPtr handle, JniHandleOwnership transfer) { }
-        internal static Object Box(object value) => value == null ? null : value as Object ?? (value is string s ? new String(s) : new Object { Value = value });
+        internal static Object Box(object value) => value == null ? null : value as Object ?? (value is string s ? new String(s) : new Number { Value = value });
         public IntPtr Handle => IntPtr.Zero;
         public Class Class => new Class(GetType());
         public void Dispose() { Dispose(true); }
@@ -40,6 +40,30 @@ namespace Java.Lang
         public static explicit operator long(Object value) => Convert.ToInt64(value.Value);
         public static explicit operator bool(Object value) => Convert.ToBoolean(value.Value);
         public static explicit operator double(Object value) => Convert.ToDouble(value.Value);
+    }
+
+    /// <summary>A boxed int, long, double or bool; like Mono.Android's Integer, Long, Double and Boolean,
+    /// it converts through IConvertible (Convert.ToInt32(view.Tag)).</summary>
+    public sealed class Number : Object, IConvertible
+    {
+        IConvertible V => (IConvertible)Value;
+        public TypeCode GetTypeCode() => V.GetTypeCode();
+        public bool ToBoolean(IFormatProvider provider) => V.ToBoolean(provider);
+        public byte ToByte(IFormatProvider provider) => V.ToByte(provider);
+        public char ToChar(IFormatProvider provider) => V.ToChar(provider);
+        public DateTime ToDateTime(IFormatProvider provider) => V.ToDateTime(provider);
+        public decimal ToDecimal(IFormatProvider provider) => V.ToDecimal(provider);
+        public double ToDouble(IFormatProvider provider) => V.ToDouble(provider);
+        public short ToInt16(IFormatProvider provider) => V.ToInt16(provider);
+        public int ToInt32(IFormatProvider provider) => V.ToInt32(provider);
+        public long ToInt64(IFormatProvider provider) => V.ToInt64(provider);
+        public sbyte ToSByte(IFormatProvider provider) => V.ToSByte(provider);
+        public float ToSingle(IFormatProvider provider) => V.ToSingle(provider);
+        public string ToString(IFormatProvider provider) => V.ToString(provider);
+        public object ToType(Type conversionType, IFormatProvider provider) => V.ToType(conversionType, provider);
+        public ushort ToUInt16(IFormatProvider provider) => V.ToUInt16(provider);
+        public uint ToUInt32(IFormatProvider provider) => V.ToUInt32(provider);
+        public ulong ToUInt64(IFormatProvider provider) => V.ToUInt64(provider);
     }
 
     public sealed class String : Object, ICharSequence
