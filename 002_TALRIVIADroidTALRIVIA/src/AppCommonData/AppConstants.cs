@@ -327,10 +327,14 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         }
 
         /// <summary>
-        /// Parses a date typed or picked in Constants.DATE_FORMAT.
+        /// Parses a date typed or picked in Constants.DATE_FORMAT; an empty field gives DateTime.MinValue.
         /// </summary>
         public static DateTime GetOnlyDateFromString(this string date)
         {
+            if (string.IsNullOrWhiteSpace(date))
+            {
+                return DateTime.MinValue;
+            }
             DateTime result;
             if (DateTime.TryParseExact(date.Trim(), Constants.DATE_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
             {

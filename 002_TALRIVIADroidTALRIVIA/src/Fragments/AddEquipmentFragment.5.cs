@@ -173,7 +173,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 imgBackPanel = imgBackPanel,
                 isWarranty = isWarranty,
                 isServiceExp = isServiceExp,
-                isServiceDate = isServiceExp,
+                isServiceDate = isServiceDate,
                 isPurchase = isPurchase,
                 isSchedule = isSchedule
             };
