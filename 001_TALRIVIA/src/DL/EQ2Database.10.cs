@@ -18,10 +18,12 @@ namespace TALRIVIA.DL
         /// <summary>
         /// One VMEquipment per eqinv row, with the names of the rows its ids point at.
         /// </summary>
+        // A lookup that the equipment has not got reads "NONE", as the equipment screens show and
+        // test it.
         private const string EquipmentSelect = "SELECT e.eqinv_local_id AS EQInvLocalId, e.eqinv_id AS EQInvId, e.controlno AS ControlId, e.assetno AS AssetId, e.eqserial AS SerialId, e.gs1_udi AS GS1_UDI, " +
-            "e.eqmodel_id AS ModelId, m.modelnum AS ModelValue, e.vendm_id AS ManufacturerId, v.vendname AS ManufacturerValue, e.eqtype_id AS EQTypeId, t.descr AS EQTypeValue, " +
-            "e.costcen_id AS DepartmentId, d.dptname AS DepartmentValue, e.locatio_id AS LocationId, l.descr AS LocationValue, e.eqdi_id AS DeviceInclusionId, di.descr AS DeviceIncludsionValue, " +
-            "e.vends_id AS SupplierId, s.vendname AS SupplierValue, e.po_id AS POId, p.ponumber AS POValue, e.employe_id AS AssignEnggId, emp.empname AS AssignEnggValue, " +
+            "e.eqmodel_id AS ModelId, IFNULL(m.modelnum, 'NONE') AS ModelValue, e.vendm_id AS ManufacturerId, IFNULL(v.vendname, 'NONE') AS ManufacturerValue, e.eqtype_id AS EQTypeId, IFNULL(t.descr, 'NONE') AS EQTypeValue, " +
+            "e.costcen_id AS DepartmentId, IFNULL(d.dptname, 'NONE') AS DepartmentValue, e.locatio_id AS LocationId, IFNULL(l.descr, 'NONE') AS LocationValue, e.eqdi_id AS DeviceInclusionId, IFNULL(di.descr, 'NONE') AS DeviceIncludsionValue, " +
+            "e.vends_id AS SupplierId, IFNULL(s.vendname, 'NONE') AS SupplierValue, e.po_id AS POId, IFNULL(p.ponumber, 'NONE') AS POValue, e.employe_id AS AssignEnggId, IFNULL(emp.empname, 'NONE') AS AssignEnggValue, " +
             "e.last_inspection_date AS LastInspectionDateValue, e.eqrevision AS EquipmentRevision, e.ownership_id AS OwnershipID, IFNULL(o.ownership_descr, e.ownership) AS OwnershipValue, " +
             "e.eqwdate AS WarrantyDate, e.eqpdate AS PurchaseDate, e.eqtext AS EquipmentText, e.wonotes AS WorkOrderNotes, CAST(e.eqpcost AS TEXT) AS PurchaseCost, " +
             "e.eqsched AS ScheduledDate, e.startdate AS ServiceStartDate, e.eqsdate AS ServiceExpDate, e.schedby AS SchedBy, e.modelname AS ModelName, e.corp_id AS ServiceAreaId, " +
@@ -244,8 +246,9 @@ namespace TALRIVIA.DL
         }
 
         /// <summary>
-        /// Writes the fields of the update screen to the stored row (found by eqinv_id) and marks
-        /// it for upload; the other columns keep their values. Images not stored yet (local id 0)
+        /// Writes the fields of the update screen to the stored row (found by eqinv_id), in the
+        /// selected service area when the screen gave none, and marks it for upload; the other
+        /// columns keep their values. Images not stored yet (local id 0)
         /// are added. False when no row has that id.
         /// </summary>
         internal bool UpdateEquipment(EquipmentInventory objEquipment, List<EQImage> objAttachment)
@@ -256,6 +259,10 @@ namespace TALRIVIA.DL
                 try
                 {
                     connection.BeginTransaction();
+                    if (objEquipment.ServiceAreaId == 0)
+                    {
+                        objEquipment.ServiceAreaId = CorpId;
+                    }
                     var rows = connection.Execute("UPDATE eqinv SET controlno = ?, eqserial = ?, assetno = ?, gs1_udi = ?, modelname = ?, eqmodel_id = ?, vendm_id = ?, eqtype_id = ?, " +
                         "costcen_id = ?, locatio_id = ?, eqdi_id = ?, ownership_id = ?, ownership = ?, vends_id = ?, eqrevision = ?, eqpcost = ?, po_id = ?, wonotes = ?, eqtext = ?, " +
                         "corp_id = ?, employe_id = ?, schedby = ?, eqwdate = ?, eqsdate = ?, eqsched = ?, eqpdate = ?, startdate = ?, lwocreated = ?, empinit = ?, empinit_id = ?, " +
