@@ -405,8 +405,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                         }
 
                         // Resizing runs on a pool thread. The list is appended there, so the image
-                        // appears in the list only after the task finishes, and the adapter is not
-                        // refreshed from here.
+                        // appears in the list only after the task finishes.
                         if (!string.IsNullOrEmpty(path))
                             Task.Run(async () =>
                             {
@@ -419,6 +418,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                 storeObj.EquipmentImage = AppConstants.resizeImage(path);
 
                                 listInspectionAttachment.Add(storeObj);
+                                Activity.RunOnUiThread(() => adapterInspectionResult.NotifyDataSetChanged());
                             });
                     }
                     else if (requestCode == REQUEST_CAMERA_MULTIPLE)
@@ -447,6 +447,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                 storeObj.EquipmentName = System.IO.Path.GetFileName(path);
                                 storeObj.EquipmentImage = AppConstants.resizeImage(path);
                                 lstAttachment.Add(storeObj);
+                                Activity.RunOnUiThread(() => DisplayRecylerView());
                             });
                     }
                     else if (requestCode == REQUEST_CAMERA_SINGLE_FRONT)

@@ -463,8 +463,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             EQImage objAttachment = new EQImage();
             objAttachment.EquipmentName = Path.GetFileName(path);
             objAttachment.EquipmentImage = AppConstants.resizeImage(path);
-            // The item is added from a worker thread, and the recycler is not refreshed here.
+            // The item is added from a worker thread, so the recycler is refreshed on the UI thread.
             listInspectionAttachment.Add(objAttachment);
+            Activity.RunOnUiThread(() => adapterInspectionResult.NotifyDataSetChanged());
         }
         /// <summary>
         /// This method is to choose back side image from camera
@@ -556,6 +557,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             {
                 ImglstAttachment = new List<EQImage>();
             }
+            Activity.RunOnUiThread(() => DisplayRecylerView());
         }
 
         async Task Photo_multiple(string path)
