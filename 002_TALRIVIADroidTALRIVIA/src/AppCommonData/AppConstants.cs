@@ -187,7 +187,7 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         public const string MY_PROFILE = "My Profile";
         public const string NeedToLogout = "NeedToLogout";
         public const string NONE = "NONE";
-        public const string NONE_ACTION = "NONE_ACTION";
+        public const string NONE_ACTION = "None";
         public const string OPTION_FOUR = "OPTION_FOUR";
         public const string OPTION_FOUR_SELECTED = "OPTION_FOUR_SELECTED";
         public const string OPTION_ONE = "OPTION_ONE";

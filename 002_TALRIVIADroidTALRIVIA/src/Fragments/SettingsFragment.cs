@@ -971,7 +971,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 settingManager = new SettingManager();
                 var GraphResult = settingManager.SetConfigChart(configurableCharts);
 
-                var settingsInfo = new SettingsInfo();
+                settingsInfo = new SettingsInfo();
                 settingsInfo.StorageLocation = strAppDataStorage;
                 settingsInfo.IsDeviceShared = isShared;
                 settingsInfo.TimeInterval = timmer_val;
@@ -1137,6 +1137,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 if (savedSettings != null)
                 {
                     var settingsInfos = new SettingsInfo();
+                    settingsInfos.StorageLocation = strAppDataStorage;
                     settingsInfos.AdfsURL = savedSettings.AdfsURL.Trim();
                     settingsInfos.SingleSignOn = savedSettings.SingleSignOn;
                     settingsInfos.URL = savedSettings.URL != null ? savedSettings.URL.Trim() : string.Empty;
