@@ -64,6 +64,7 @@ namespace TALRIVIA.Droid.Resources.layout
             View view = inflater.Inflate(Resource.Layout.store_restore_dialog, container, false);
             InitView(view);
             fnClick();
+            setRetensionDays();
             store.Text = "Internal Storage/TALRIVIA_Database";
             return view;
         }
