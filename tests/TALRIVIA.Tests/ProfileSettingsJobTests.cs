@@ -62,6 +62,7 @@ namespace TALRIVIA.Tests
             Assert.Contains("#rlWOPriorities RecyclerView (3 items)", OpenSettings());
             app.Run("select spinner_service_area 1");
             app.Run("select spinner_wolistcount 0");
+            app.Run("type priority_response_time 3.5");
             app.Run("check cb_mark_shared_setting");
             app.Run("check chk_Assigned");
             app.Run("check chk_Accepted");
@@ -77,6 +78,7 @@ namespace TALRIVIA.Tests
             var screen = app.Run("menu menuSettings");
             Assert.Contains("#spinner_wolistcount Spinner \"10\"", screen);
             Assert.Contains("#spinner_service_area Spinner \"North Clinic\"", screen);
+            Assert.Contains("#priority_response_time EditText \"3.5\"", screen);
             app.Run("tap menu_work_orders");
             Assert.Equal(10, WorkOrdersListFragment.wolistcount_init);
         }
