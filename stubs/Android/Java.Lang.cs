@@ -1,20 +1,12 @@
 // Stands in for Mono.Android's Java.Lang and Java.Interop namespaces: the Java object base class
-// that app types derive from, boxed values, exceptions, Runnable and the [ExportField] attribute.
+// that app types derive from, boxed values, strings, classes, exceptions and the [ExportField]
+// attribute.
 using System;
 using Android.Runtime;
 
 namespace Java.Lang
 {
-    public interface ICharSequence : IJavaObject
-    {
-        int Length();
-        char CharAt(int index);
-    }
-
-    public interface IRunnable : IJavaObject
-    {
-        void Run();
-    }
+    public interface ICharSequence : IJavaObject { }
 
     /// <summary>The base of every Java-side object; a value converted from .NET is kept in Value.</summary>
     public class Object : IJavaObject, IDisposable
@@ -22,7 +14,7 @@ namespace Java.Lang
         internal object Value;
         public Object() { }
         public Object(IntPtr handle, JniHandleOwnership transfer) { }
-        internal static Object Box(object value) => value == null ? null : value as Object ?? (value is string s ? new String(s) : new Object { Value = value });
+        internal static Object Box(object value) => value == null ? null : value as Object ?? (value is string s ? new String(s) : new Number { Value = value });
         public IntPtr Handle => IntPtr.Zero;
         public Class Class => new Class(GetType());
         public void Dispose() { Dispose(true); }
@@ -33,20 +25,38 @@ namespace Java.Lang
         public static implicit operator Object(string value) => Box(value);
         public static implicit operator Object(int value) => Box(value);
         public static implicit operator Object(long value) => Box(value);
-        public static implicit operator Object(bool value) => Box(value);
-        public static implicit operator Object(double value) => Box(value);
         public static explicit operator string(Object value) => value?.ToString();
         public static explicit operator int(Object value) => Convert.ToInt32(value.Value);
         public static explicit operator long(Object value) => Convert.ToInt64(value.Value);
-        public static explicit operator bool(Object value) => Convert.ToBoolean(value.Value);
-        public static explicit operator double(Object value) => Convert.ToDouble(value.Value);
+    }
+
+    /// <summary>A boxed int, long, double or bool; like Mono.Android's Integer, Long, Double and Boolean,
+    /// it converts through IConvertible (Convert.ToInt32(view.Tag)).</summary>
+    public sealed class Number : Object, IConvertible
+    {
+        IConvertible V => (IConvertible)Value;
+        public TypeCode GetTypeCode() => V.GetTypeCode();
+        public bool ToBoolean(IFormatProvider provider) => V.ToBoolean(provider);
+        public byte ToByte(IFormatProvider provider) => V.ToByte(provider);
+        public char ToChar(IFormatProvider provider) => V.ToChar(provider);
+        public DateTime ToDateTime(IFormatProvider provider) => V.ToDateTime(provider);
+        public decimal ToDecimal(IFormatProvider provider) => V.ToDecimal(provider);
+        public double ToDouble(IFormatProvider provider) => V.ToDouble(provider);
+        public short ToInt16(IFormatProvider provider) => V.ToInt16(provider);
+        public int ToInt32(IFormatProvider provider) => V.ToInt32(provider);
+        public long ToInt64(IFormatProvider provider) => V.ToInt64(provider);
+        public sbyte ToSByte(IFormatProvider provider) => V.ToSByte(provider);
+        public float ToSingle(IFormatProvider provider) => V.ToSingle(provider);
+        public string ToString(IFormatProvider provider) => V.ToString(provider);
+        public object ToType(Type conversionType, IFormatProvider provider) => V.ToType(conversionType, provider);
+        public ushort ToUInt16(IFormatProvider provider) => V.ToUInt16(provider);
+        public uint ToUInt32(IFormatProvider provider) => V.ToUInt32(provider);
+        public ulong ToUInt64(IFormatProvider provider) => V.ToUInt64(provider);
     }
 
     public sealed class String : Object, ICharSequence
     {
         public String(string value) { Value = value ?? string.Empty; }
-        public int Length() => ((string)Value).Length;
-        public char CharAt(int index) => ((string)Value)[index];
     }
 
     public sealed class Class : Object
@@ -58,20 +68,12 @@ namespace Java.Lang
         public Java.Lang.Reflect.Field GetDeclaredField(string name) => throw new NoSuchFieldException(name);
     }
 
-    public class Runnable : Object, IRunnable
-    {
-        readonly Action action;
-        public Runnable(Action action) { this.action = action; }
-        public virtual void Run() => action?.Invoke();
-    }
-
     public class Throwable : System.Exception, IJavaObject
     {
         public Throwable() { }
         public Throwable(string message) : base(message) { }
         public Throwable(string message, System.Exception inner) : base(message, inner) { }
         public IntPtr Handle => IntPtr.Zero;
-        public void PrintStackTrace() => Console.Error.WriteLine(this);
     }
 
     public class Exception : Throwable
