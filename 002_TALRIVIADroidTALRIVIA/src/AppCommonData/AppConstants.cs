@@ -187,7 +187,7 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         public const string MY_PROFILE = "My Profile";
         public const string NeedToLogout = "NeedToLogout";
         public const string NONE = "NONE";
-        public const string NONE_ACTION = "NONE_ACTION";
+        public const string NONE_ACTION = "None";
         public const string OPTION_FOUR = "OPTION_FOUR";
         public const string OPTION_FOUR_SELECTED = "OPTION_FOUR_SELECTED";
         public const string OPTION_ONE = "OPTION_ONE";
@@ -327,10 +327,14 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         }
 
         /// <summary>
-        /// Parses a date typed or picked in Constants.DATE_FORMAT.
+        /// Parses a date typed or picked in Constants.DATE_FORMAT; an empty field gives DateTime.MinValue.
         /// </summary>
         public static DateTime GetOnlyDateFromString(this string date)
         {
+            if (string.IsNullOrWhiteSpace(date))
+            {
+                return DateTime.MinValue;
+            }
             DateTime result;
             if (DateTime.TryParseExact(date.Trim(), Constants.DATE_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out result))
             {
