@@ -370,8 +370,7 @@ namespace Server
                 .Append(D2("webreporturl", records.Settings["webReportUrl"]))
                 .Append("</EmployeeInfo>");
             xml.Append("<ErrorMessage></ErrorMessage>");
-            // One wefeatures_remote per service area, the default one first: the client reads most
-            // flags from the first.
+            // One wefeatures_remote per service area, the default one first.
             xml.Append("<Features " + Ns + ">");
             foreach (JObject area in areas)
             {

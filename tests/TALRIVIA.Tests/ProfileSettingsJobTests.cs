@@ -156,18 +156,18 @@ namespace TALRIVIA.Tests
         [Fact]
         public void ListTimerEscalatesExpiredWorkOrders()
         {
-            app.Server.Records.AreaOf(1)["features"]["lcallescalation"] = true;
             OpenSettings();
+            app.Run("select spinner_service_area 1");
             app.Run("select spinner_time 1");
             app.Run("tap btn_settings_save");
             app.Run("dialog OK");
             app.Run("tap menu_work_orders");
-            System.Threading.Thread.Sleep(3500);
+            System.Threading.Thread.Sleep(1000);
             var screen = app.Run("screen");
-            Assert.DoesNotContain("\"24501\"", screen);
+            Assert.DoesNotContain("\"24511\"", screen);
             Assert.Contains("\"24502\"", screen);
             using (var db = new SQLite.SQLiteConnection(TALRIVIA.Common.Constants.DatabasePath))
-                Assert.Equal(1, db.ExecuteScalar<int>("SELECT isescalated FROM workord WHERE workord_id = 501"));
+                Assert.Equal(1, db.ExecuteScalar<int>("SELECT isescalated FROM workord WHERE workord_id = 511"));
         }
     }
 }

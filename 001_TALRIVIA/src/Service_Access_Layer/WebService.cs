@@ -1045,29 +1045,29 @@ namespace TALRIVIA.Service_Access_Layer
                     featuresList.EnableWoRequiredFields = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:enableworequiredfields"));
                     featuresList.IsBp = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:isbp"));
                     featuresList.IsEOC = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:iseoc"));
-                    featuresList.LAllowPassAllTaskWo = Convert.ToBoolean(ReadXMLTag(features, "d2p1:lallowpassalltaskwo"));
-                    featuresList.LCallEscelation = Convert.ToBoolean(ReadXMLTag(features, "d2p1:lcallescalation"));
-                    featuresList.LEnableDpc = Convert.ToBoolean(ReadXMLTag(features, "d2p1:lenabledpc"));
-                    featuresList.LEnablePartRequisite = Convert.ToBoolean(ReadXMLTag(features, "d2p1:lenablepartrequisition"));
-                    featuresList.LEnableSignature = Convert.ToBoolean(ReadXMLTag(features, "d2p1:lenablesignature"));
-                    featuresList.LItFields = Convert.ToBoolean(ReadXMLTag(features, "d2p1:litfields"));
-                    featuresList.ExpirationTime = Convert.ToDouble(ReadXMLTag(features, "d2p1:local_data_exp"));
-                    featuresList.LShowDueDate = Convert.ToBoolean(ReadXMLTag(features, "d2p1:lshowduedate"));
-                    featuresList.LShowPartLocation = Convert.ToBoolean(ReadXMLTag(features, "d2p1:lshowpartlocation"));
+                    featuresList.LAllowPassAllTaskWo = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:lallowpassalltaskwo"));
+                    featuresList.LCallEscelation = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:lcallescalation"));
+                    featuresList.LEnableDpc = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:lenabledpc"));
+                    featuresList.LEnablePartRequisite = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:lenablepartrequisition"));
+                    featuresList.LEnableSignature = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:lenablesignature"));
+                    featuresList.LItFields = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:litfields"));
+                    featuresList.ExpirationTime = Convert.ToDouble(ReadXMLTag(featuresRemote, "d2p1:local_data_exp"));
+                    featuresList.LShowDueDate = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:lshowduedate"));
+                    featuresList.LShowPartLocation = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:lshowpartlocation"));
 
                     if (featuresRemote.Contains("EnableTotalHrCount"))
-                        featuresList.EnableTotalHrCount = Convert.ToBoolean(ReadXMLTag(features, "d2p1:EnableTotalHrCount"));
+                        featuresList.EnableTotalHrCount = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:EnableTotalHrCount"));
 
-                    featuresList.LTester = Convert.ToBoolean(ReadXMLTag(features, "d2p1:ltester"));
-                    featuresList.LTraining = Convert.ToBoolean(ReadXMLTag(features, "d2p1:ltraining"));
-                    featuresList.Time = ReadXMLTag(features, "d2p1:time");
-                    featuresList.UseContractServiceDate = Convert.ToBoolean(ReadXMLTag(features, "d2p1:usecontractservicedate"));
-                    featuresList.We_AllowDepartmentChange = Convert.ToBoolean(ReadXMLTag(features, "d2p1:we_allowdepartmentchange"));
-                    featuresList.We_AllowLocationChange = Convert.ToBoolean(ReadXMLTag(features, "d2p1:we_allowlocationchange"));
-                    featuresList.We_AllowPriorityChange = Convert.ToBoolean(ReadXMLTag(features, "d2p1:we_allowprioritychange"));
-                    featuresList.We_AllowSpecialityChange = Convert.ToBoolean(ReadXMLTag(features, "d2p1:we_allowspecialtychange"));
-                    featuresList.We_AllowWoTypeChnage = Convert.ToBoolean(ReadXMLTag(features, "d2p1:we_allowwotypechange"));
-                    featuresList.We_Show_DueAfterChange = Convert.ToBoolean(ReadXMLTag(features, "d2p1:we_show_dueafterdate"));
+                    featuresList.LTester = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:ltester"));
+                    featuresList.LTraining = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:ltraining"));
+                    featuresList.Time = ReadXMLTag(featuresRemote, "d2p1:time");
+                    featuresList.UseContractServiceDate = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:usecontractservicedate"));
+                    featuresList.We_AllowDepartmentChange = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:we_allowdepartmentchange"));
+                    featuresList.We_AllowLocationChange = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:we_allowlocationchange"));
+                    featuresList.We_AllowPriorityChange = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:we_allowprioritychange"));
+                    featuresList.We_AllowSpecialityChange = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:we_allowspecialtychange"));
+                    featuresList.We_AllowWoTypeChnage = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:we_allowwotypechange"));
+                    featuresList.We_Show_DueAfterChange = Convert.ToBoolean(ReadXMLTag(featuresRemote, "d2p1:we_show_dueafterdate"));
 
                     lstFeatures.Add(featuresList);
                 }
