@@ -129,9 +129,11 @@ namespace TALRIVIA.Tests
         public void BackupKeepsAtMostSeven()
         {
             OpenSettings();
+            var oldest = Path.Combine(BackupFolder, "TALRIVIA_1_oldest.zip");
+            File.WriteAllText(oldest, string.Empty);
+            File.SetLastWriteTime(oldest, DateTime.Now.AddDays(-1));
             for (int i = Directory.GetFiles(BackupFolder, "*.zip").Length; i < 7; i++)
                 File.WriteAllText(Path.Combine(BackupFolder, "TALRIVIA_1_old" + i + ".zip"), string.Empty);
-            var oldest = new DirectoryInfo(BackupFolder).GetFiles("*.zip").OrderBy(f => f.CreationTime).First().FullName;
             app.Run("tap btn_store_restore");
             Assert.Contains("message: Only 7 Backups are allowed.This will delete your Previous Backup.", app.Run("tap btnStore"));
             Assert.Contains("message: Backup stored successfully.", app.Run("dialog OK"));
