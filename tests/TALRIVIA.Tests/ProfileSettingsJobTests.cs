@@ -81,6 +81,9 @@ namespace TALRIVIA.Tests
             Assert.Contains("#priority_response_time EditText \"3.5\"", screen);
             app.Run("tap menu_work_orders");
             Assert.Equal(10, WorkOrdersListFragment.wolistcount_init);
+            screen = app.Run("tap menu_home");
+            Assert.Contains("#lblprogress3 TextView \"PENDING\"", screen);
+            Assert.DoesNotContain("HOURS DOCUMENTED", screen);
         }
 
         [Fact]
