@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using TALRIVIA.BL;
 using TALRIVIA.Models;
 using Xunit;
@@ -72,8 +74,9 @@ namespace TALRIVIA.Tests
         public void HomeTilesCountTheDownloadedWorkOrdersAndHoursTileListsTheWeek()
         {
             string home = app.LoginAsDemo();
-            Assert.Contains("#progressvalue1 TextView \"2\"\n    #progresstotalvalue1 TextView \"/7\"\n    #progressvalue2 TextView \"4\"\n    #progresstotalvalue2 TextView \"/8\"", home);
-            Assert.Contains("#progressvalue4 TextView \"7\"\n      #progresstotalvalue4 TextView \"/8\"", home);
+            foreach (var tile in new[] { "progressvalue1 TextView \"2", "progresstotalvalue1 TextView \"/7", "progressvalue2 TextView \"4", "progresstotalvalue2 TextView \"/8",
+                "progressvalue4 TextView \"7", "progresstotalvalue4 TextView \"/8", "lblprogress5 TextView \"HOURS DOCUMENTED" })
+                Assert.Contains("#" + tile + "\"", home);
 
             new WorkOrderManager().UpdateWorkOrderDetails(new WorkOrderRequest { WoNo = 501, ControlNo = 101, StatusId = 2, PriorityNo = 2, WoTypeNo = 1, AssgnEngNo = 12, IntialsId = 12,
                 IssueDate = DateTime.Now, StartDate = DateTime.Now, Hours = 1.5, ActionComment = "Replaced battery" }, "Replaced battery");
@@ -81,7 +84,9 @@ namespace TALRIVIA.Tests
             Assert.Contains("#progressvalue5 TextView \"1.5\"", app.Run("tap menu_home"));
             string hours = app.Run("tap progressvalue5");
             Assert.Contains("[dialog HRHoursDialogFragment]", hours);
-            Assert.Contains("#tv_day TextView \"" + DateTime.Today.DayOfWeek + "\"\n      #tv_shift_hrs TextView \"8\"\n      #tv_doc_hr TextView \"1.5\"", hours);
+            string today = Regex.Split(hours, @"\n *\[\d+\]\n").Single(row => row.Contains("#tv_day TextView \"" + DateTime.Today.DayOfWeek + "\""));
+            Assert.Contains("#tv_shift_hrs TextView \"8\"", today);
+            Assert.Contains("#tv_doc_hr TextView \"1.5\"", today);
         }
 
         [Fact]
