@@ -188,7 +188,7 @@ namespace TALRIVIA.Tests
             Assert.True(names.Count == 2 && names.Contains("keep.jpg") && names.Any(n => n.StartsWith("Attachment_")), string.Join(",", names));
 
             Sync();
-            Assert.Equal(2, (int)OnServer("C-1001")["costcen_id"]);
+            Assert.Equal(new[] { 2, 1 }, new[] { (int)OnServer("C-1001")["costcen_id"], (int)OnServer("C-1001")["corp_id"] });
             Assert.NotNull(OnServer("LOC-2"));
         }
     }
