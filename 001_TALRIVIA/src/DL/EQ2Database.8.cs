@@ -479,7 +479,6 @@ namespace TALRIVIA.DL
                         WorkOrderListFrom + where + orderBy + " LIMIT ? OFFSET ?", args.ToArray());
 
                     var priorities = connection.Table<WOPriority>().ToList();
-                    var escalatingAreas = connection.Table<Features>().Where(c => c.LCallEscelation == true).ToList().Select(c => c.CorpId).ToList();
                     var equipmentIds = lstWorkOrder.Select(c => c.ControlId).Distinct().ToArray();
                     var purchaseDates = connection.Table<EquipmentInventory>().Where(c => equipmentIds.Contains(c.EquipmentId)).ToList()
                         .GroupBy(c => c.EquipmentId).ToDictionary(c => c.Key, c => c.First().EquipmentPurchaseDate);
@@ -516,15 +515,12 @@ namespace TALRIVIA.DL
                                 item.Time = (int)(item.IssueDate.AddHours(responseHours) - now).TotalSeconds;
                             }
                         }
-                        else if (item.IsDecline == 0 && escalatingAreas.Contains(item.SAId))
-                        {
-                            // Not accepted where escalation is on: the escalation time counts down.
-                            item.ISEscalatedTime = 1;
-                            item.Time = (int)(item.IssueDate.AddHours(escalationHours) - now).TotalSeconds;
-                        }
                         else
                         {
-                            item.ISEscalatedTime = 0;
+                            // Not accepted (declined ones too, which the card shows greyed): the
+                            // escalation time counts down.
+                            item.ISEscalatedTime = 1;
+                            item.Time = (int)(item.IssueDate.AddHours(escalationHours) - now).TotalSeconds;
                         }
                     }
                 }
