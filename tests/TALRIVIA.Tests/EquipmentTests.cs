@@ -28,13 +28,7 @@ namespace TALRIVIA.Tests
 
         void Seed(params object[] rows)
         {
-            using (var db = new SQLiteConnection(path))
-            {
-                foreach (var row in rows)
-                {
-                    db.Insert(row);
-                }
-            }
+            TestDatabase.Seed(path, rows);
         }
 
         int Add(string control, string serial)

@@ -1,30 +1,29 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
 using TALRIVIA.BL;
 using TALRIVIA.Models;
 using Xunit;
 
 namespace TALRIVIA.Tests
 {
+    /// <summary>
+    /// The drop-down lookups of the work-order screens, on a fresh database with service area 2
+    /// selected (3 beside it) and employee 12 in area 2.
+    /// </summary>
     public class LookupTests
     {
-        private static async Task Download(DownloadList downloadList)
+        readonly string path = TestDatabase.Create();
+
+        public LookupTests()
         {
-            TestDatabase.Create();
-            using (var server = new LoginTestServer(downloadList))
-            {
-                Assert.Equal("success", await LoginData.Sync(server));
-            }
+            TestDatabase.Seed(path, new Areas { Id = 2, AreaName = "Biomed", IsSelected = true }, new Areas { Id = 3, AreaName = "Facilities" },
+                new Employee { EmployeeId = 12, EmployeeName = "Tess Tech", ServiceAreaId = 2, IsActive = true });
         }
 
         [Fact]
-        public async Task DropdownsPageHundredRowsOfTheSelectedServiceArea()
+        public void DropdownsPageHundredRowsOfTheSelectedServiceArea()
         {
-            var downloadList = LoginData.Download();
-            downloadList.Department = Enumerable.Range(1, 150).Select(i => new Department { DepartmentId = i, DepartmentName = "Dept " + i, ServiceAreaId = 2, IsActive = true })
-                .Concat(new[] { new Department { DepartmentId = 151, DepartmentName = "Dept 141 old", ServiceAreaId = 2 }, new Department { DepartmentId = 152, DepartmentName = "Dept 142", ServiceAreaId = 3, IsActive = true } }).ToList();
-            await Download(downloadList);
+            TestDatabase.Seed(path, Enumerable.Range(1, 150).Select(i => new Department { DepartmentId = i, DepartmentName = "Dept " + i, ServiceAreaId = 2, IsActive = true })
+                .Concat(new[] { new Department { DepartmentId = 151, DepartmentName = "Dept 141 old", ServiceAreaId = 2 }, new Department { DepartmentId = 152, DepartmentName = "Dept 142", ServiceAreaId = 3, IsActive = true } }).ToArray());
 
             var workOrderManager = new WorkOrderManager();
             var page1 = workOrderManager.GetDepartmentsList(1, "");
@@ -42,19 +41,16 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public async Task LookupsKeepToTheirOwnFilters()
+        public void LookupsKeepToTheirOwnFilters()
         {
-            var downloadList = LoginData.Download();
-            downloadList.EqInvList.Add(new EquipmentInventory { EquipmentId = 501, ControlNumber = "T-501", ServiceAreaId = 2, IsActive = true, LTester = true });
-            downloadList.Specific.Add(new Specific { WISID = 5, WebimageID = 8, SpecificsName = "Noise", ServiceAreaID = 2 });
-            await Download(downloadList);
+            TestDatabase.Seed(path, new EquipmentInventory { EquipmentId = 500, ControlNumber = "C-500", ServiceAreaId = 2, IsActive = true },
+                new EquipmentInventory { EquipmentId = 501, ControlNumber = "T-501", ServiceAreaId = 2, IsActive = true, LTester = true },
+                new Specific { WISID = 4, WebimageID = 9, SpecificsName = "Leak", ServiceAreaID = 2 }, new Specific { WISID = 5, WebimageID = 8, SpecificsName = "Noise", ServiceAreaID = 2 });
 
             var workOrderManager = new WorkOrderManager();
             Assert.Equal("T-501", workOrderManager.GetTesterControlNumbers(1, "").Single().ControlNumber);
             Assert.Equal("Noise", workOrderManager.GetSpecificsList(1, "", 8).Single().SpecificsName);
-            // The seeded down-time codes belong to one fixed service area and are offered in every area.
-            Assert.Equal(6, workOrderManager.GetDownTimeList().Count);
-            Assert.Equal(new List<int> { 12 }, workOrderManager.GetAssigEng(12).Select(e => e.EmployeeId).ToList());
+            Assert.Equal(new[] { 12 }, workOrderManager.GetAssigEng(12).Select(e => e.EmployeeId));
         }
     }
 }

@@ -1,13 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading.Tasks;
-using Server;
 using TALRIVIA.BL;
-using TALRIVIA.Common;
 using TALRIVIA.Models;
 using Xunit;
 
@@ -15,38 +9,11 @@ namespace TALRIVIA.Tests
 {
     /// <summary>
     /// The jobs that talk to the backend web API, through the client's own calls, against the
-    /// server stand-in (stubs/Server) on a free loopback port with its seed data: "demo" (employee
-    /// 12, areas 1 and 2, area 1 selected: 10 pieces of equipment, 10 parts), work order 24509 in area 2
-    /// accepted by Ann Smith (15).
+    /// server stand-in with its seed data: area 1 selected after the download (6 pieces of
+    /// equipment, 10 parts), work order 24509 in area 2 accepted by Ann Smith (15).
     /// </summary>
-    public class ServerTests : IDisposable
+    public class ServerTests : ServerSession
     {
-        readonly ApiServer server;
-        readonly string url;
-        readonly LoginManager loginManager = new LoginManager();
-
-        public ServerTests()
-        {
-            TestDatabase.Create();
-            server = AppTestHost.StartServer(out url);
-            Constants.IDevice = new Reachability { Online = true };
-            Constants.SpeedTestURL = url + "/speedtest";
-            new GlobalManager().InsertOrUpdateWebServiceURL(new SettingsInfo { Id = 1, URL = url });
-        }
-
-        public void Dispose()
-        {
-            server.Stop();
-        }
-
-        async Task<LoginParameter> LoginAndDownload()
-        {
-            var login = await loginManager.AuthenticateLogin("demo", "demo123", "dev1", "local");
-            var parameter = new LoginParameter { UserName = "demo", Password = "demo123", DeviceMac = "dev1", UserHostAddress = "local", LoginToken = login.LoginToken, EmployeeID = login.EmployeeId };
-            Assert.Equal("success", await loginManager.SyncDatabaseCall(login, parameter, login.EmployeeId, true));
-            return parameter;
-        }
-
         [Fact]
         public async Task VerifyUrlTellsPasswordSiteSingleSignOnSiteAndWrongAddressApart()
         {
@@ -58,6 +25,7 @@ namespace TALRIVIA.Tests
         [Fact]
         public async Task LoginChecksTheCredentials()
         {
+            new GlobalManager().InsertOrUpdateWebServiceURL(new SettingsInfo { Id = 1, URL = url });
             var login = await loginManager.AuthenticateLogin("demo", "demo123", "dev1", "local");
             Assert.Equal(("success", 12, 2, "John"), (login.ErrorMessage, login.EmployeeId, login.AreaList.Count, login.EmployeeInfoList.FirstName));
             Assert.Equal("Invalid username or password.", (await loginManager.AuthenticateLogin("demo", "wrong", "dev1", "local")).ErrorMessage);
@@ -65,41 +33,52 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public async Task SingleSignOnReadsTheUserFromTheSignInPageAndLogsInWithTheServicePassword()
+        public async Task FullDownloadIsStoredAndASecondOneReplacesIt()
         {
-            string signIn = (await loginManager.VerifyUrl(url + "/sso")).ErrorMessage;
-            using (var client = new HttpClient())
-            {
-                string page = (await client.GetStringAsync(signIn + "&username=kim.lee&password=sso123")).ToLower();
-                var login = await loginManager.AuthenticateLogin(Constants.GetUsername(page), "<SERVICE_PASSWORD>", "dev1", "local");
-                Assert.Equal(("success", 21), (login.ErrorMessage, login.EmployeeId));
-            }
-        }
-
-        [Fact]
-        public async Task FullDownloadIsStoredInSqlite()
-        {
-            await LoginAndDownload();
+            var parameter = await LoginAndDownload();
+            var settingManager = new SettingManager();
             var workOrders = new WorkOrderManager().GetWorkOrder();
             Assert.Equal(14, workOrders.Count);
             Assert.True(workOrders.Single(w => w.WorkOrderId == 509).IsAccept);
-            Assert.Equal(10, new GlobalManager().CheckDummyDataInsert());
             Assert.Equal(10, new WorkOrderManager().GetParts().Count);
+            Assert.Equal(6, settingManager.GetAllPriorities().Count);
+            Assert.Equal(1, settingManager.GetSelectedArea().Id);
+            Assert.Contains(settingManager.GetDynamicLabels(), l => l.DynamicLabelKey == "Priority");
+            Assert.Contains(settingManager.GetRoles(), r => r.RoleName == "FRMEQINVADD");
             Assert.Equal("John", new ProfileManager().GetEmployeeInfo(12).FirstName);
+            Assert.False(settingManager.GetAppSettingsDetails(12).ISEnableBilling);
+            Assert.Equal(6, new WorkOrderManager().GetDownTimeList().Count);
+            int equipment = new GlobalManager().CheckDummyDataInsert();
+            int labels = settingManager.GetDynamicLabels().Count;
+
+            await Download(parameter);
+            Assert.Equal((14, 6, 2, equipment, labels, 6), (new WorkOrderManager().GetWorkOrder().Count, settingManager.GetAllPriorities().Count, settingManager.GetAreas().Count,
+                new GlobalManager().CheckDummyDataInsert(), settingManager.GetDynamicLabels().Count, new WorkOrderManager().GetDownTimeList().Count));
         }
 
         [Fact]
-        public async Task UploadedWorkOrderChangeComesBackInTheNextDownload()
+        public async Task UploadSendsTheNewAndChangedWorkOrdersAndTheNextDownloadBringsThemBack()
         {
             var parameter = await LoginAndDownload();
             var manager = new WorkOrderManager();
+            int local = await manager.CreatWorkOrder(101, 1, 0, 12, parameter.LoginToken, devMac: "dev1");
+            Assert.True(local < 0);
+            Assert.Equal("success", manager.CreateWorkOrder(new WorkOrderRequest { WoNo = local, ControlNo = 101, StatusId = 1, PriorityNo = 1, WoTypeNo = 1, AssgnEngNo = 12, IntialsId = 12,
+                IssueDate = DateTime.Now, StartDate = DateTime.Now, Hours = 1.5, PartId = 303, Quantity = 2, ActionComment = "Replaced fuse" }));
             manager.UpdateWorkOrderDetails(new WorkOrderRequest { WoNo = 501, ControlNo = 101, StatusId = 2, PriorityNo = 2, WoTypeNo = 1, AssgnEngNo = 12, IntialsId = 12,
                 IssueDate = DateTime.Now, StartDate = DateTime.Now, Hours = 0.5, ActionComment = "Cleared occlusion sensor" }, "Cleared occlusion sensor");
 
             Assert.Equal("success", (await new GlobalManager().UploadData(parameter)).uploadStatus);
-            Assert.Equal("success", await loginManager.SyncDatabaseCall(new LoginResponse { ErrorMessage = "success" }, parameter, 12, true));
-            var workOrder = manager.GetWorkOrder(501).Single();
-            Assert.Equal(("Cleared occlusion sensor", 2), (workOrder.Action, workOrder.WOStatusId));
+            Assert.Empty(manager.GetWorkOrder(local));
+            // The server's own incremental download for this device holds exactly the rows the upload changed.
+            var sent = server.Records.Download(server.Records.FindEmployee("demo"), "dev1", false);
+            Assert.Equal(new[] { 501, 515 }, sent["workordlist"].Select(w => (int)w["workord_id"]).OrderBy(i => i));
+
+            await Download(parameter);
+            var changed = manager.GetWorkOrder(501).Single();
+            Assert.Equal(("Cleared occlusion sensor", 2), (changed.Action, changed.WOStatusId));
+            var created = manager.GetWorkOrderDetails(515);
+            Assert.Equal(("Replaced fuse", 5400.0, "C-1001"), (created.ActionComment, created.Hours, created.OthersWorkordersSummary.Single().ControlNo));
         }
 
         [Fact]

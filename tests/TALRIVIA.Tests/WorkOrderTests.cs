@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Threading.Tasks;
-using SQLite;
 using TALRIVIA.BL;
 using TALRIVIA.Common;
 using TALRIVIA.Models;
@@ -44,13 +39,7 @@ namespace TALRIVIA.Tests
 
         void Seed(params object[] rows)
         {
-            using (var db = new SQLiteConnection(path))
-            {
-                foreach (var row in rows)
-                {
-                    db.Insert(row);
-                }
-            }
+            TestDatabase.Seed(path, rows);
         }
 
         /// <summary>
@@ -175,35 +164,6 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public async Task UploadSendsTheChangedWorkOrdersWithTheirRecordsAndThenDropsTheLocalOnes()
-        {
-            int id = await CreateWorkOrder();
-            manager.AddMoreLabour(new VMAddMoreLabour { WorkOrderId = id, EmployeeId = 12, TotalTime = 900, StartDate = DateTime.Now, ActionText = "More", LabourHistory = "WOCODE=2" });
-            SeedWorkOrder(10, 501);
-            SeedWorkOrder(11, 501);
-            manager.UpdateWorkOrderDetails(Request(10, 2, 0.25, "Checked"), "Checked");
-            using (var server = new UploadCaptureServer())
-            {
-                Constants.IDevice = new Reachability { Online = true };
-                Constants.SpeedTestURL = server.Url + "/speed";
-                new GlobalManager().InsertOrUpdateWebServiceURL(new SettingsInfo { Id = 1, URL = server.Url, XMLUploadSize = 5 });
-                var result = await new GlobalManager().UploadData(new LoginParameter { UserName = "TECH", DeviceMac = "dev1", EmployeeID = 12, LoginToken = "token" });
-
-                Assert.Equal("success", result.uploadStatus);
-                var xml = server.Bodies.Single();
-                Assert.Contains("<workord_id>-1001</workord_id>", xml);
-                Assert.Equal(3, xml.Split(new[] { "<workord>" }, StringSplitOptions.None).Length);
-                Assert.Contains("<workord_id>10</workord_id>\n    <mproc_id>", xml.Replace("\r", ""));
-                Assert.Contains("<eqinv_id>500</eqinv_id>", xml);
-                Assert.Contains("<partnum>P-40</partnum>", xml);
-                Assert.Contains("<totaltime>900</totaltime>", xml);
-                Assert.Contains("<downcode_id>2</downcode_id>", xml);
-            }
-            Assert.Empty(manager.GetWorkOrder(id));
-            Assert.Equal(2, manager.GetWorkOrder(10).Single().WOStatusId);
-        }
-
-        [Fact]
         public void EscalationTimeOutFlagsOnlyUnansweredWorkOrdersPastTheirPriorityTime()
         {
             SeedWorkOrder(10, 500, priority: 1, hoursAgo: 5);
@@ -231,55 +191,6 @@ namespace TALRIVIA.Tests
             new SettingManager().SetAreaSelected(new Areas { Id = 2, AreaName = "South", IsSelected = true });
             Assert.Equal(14, manager.GetCloseStatus());
             Assert.Equal(new[] { "rtext" }, manager.GetRequiredFields(1).Select(c => c.FieldName));
-        }
-    }
-
-    /// <summary>
-    /// Loopback server for the upload: the chunked speed page, and every other request answered
-    /// 200 with its body kept.
-    /// </summary>
-    internal sealed class UploadCaptureServer : IDisposable
-    {
-        private readonly HttpListener listener = new HttpListener();
-        public readonly string Url;
-        public readonly List<string> Bodies = new List<string>();
-
-        public UploadCaptureServer()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            listener.Prefixes.Add(Url + "/");
-            listener.Start();
-            Task.Run(async () =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try { context = await listener.GetContextAsync(); } catch (Exception) { return; }
-                    if (context.Request.Url.AbsolutePath == "/speed")
-                    {
-                        context.Response.SendChunked = true;
-                        for (int i = 0; i < 20; i++)
-                        {
-                            context.Response.OutputStream.Write(new byte[1024], 0, 1024);
-                            context.Response.OutputStream.Flush();
-                            Thread.Sleep(3);
-                        }
-                    }
-                    else
-                    {
-                        Bodies.Add(new StreamReader(context.Request.InputStream).ReadToEnd());
-                    }
-                    context.Response.Close();
-                }
-            });
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }
