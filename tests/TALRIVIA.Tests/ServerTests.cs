@@ -51,6 +51,8 @@ namespace TALRIVIA.Tests
             int equipment = new GlobalManager().CheckDummyDataInsert();
             int labels = settingManager.GetDynamicLabels().Count;
 
+            // A work order that the server no longer has goes with the next full download.
+            TestDatabase.Seed(path, new WorkOrder { WorkOrderId = 999, WONumber = 999, EmployeeId = 12, ServiceAreaId = 1 });
             await Download(parameter);
             Assert.Equal((14, 6, 2, equipment, labels, 6), (new WorkOrderManager().GetWorkOrder().Count, settingManager.GetAllPriorities().Count, settingManager.GetAreas().Count,
                 new GlobalManager().CheckDummyDataInsert(), settingManager.GetDynamicLabels().Count, new WorkOrderManager().GetDownTimeList().Count));
@@ -69,7 +71,7 @@ namespace TALRIVIA.Tests
                 IssueDate = DateTime.Now, StartDate = DateTime.Now, Hours = 0.5, ActionComment = "Cleared occlusion sensor" }, "Cleared occlusion sensor");
 
             Assert.Equal("success", (await new GlobalManager().UploadData(parameter)).uploadStatus);
-            Assert.Empty(manager.GetWorkOrder(local));
+            Assert.Equal((0, 14), (manager.GetWorkOrder(local).Count, manager.GetWorkOrder().Count));
             // The server's own incremental download for this device holds exactly the rows the upload changed.
             var sent = server.Records.Download(server.Records.FindEmployee("demo"), "dev1", false);
             Assert.Equal(new[] { 501, 515 }, sent["workordlist"].Select(w => (int)w["workord_id"]).OrderBy(i => i));

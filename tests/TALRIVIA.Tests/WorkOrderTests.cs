@@ -14,7 +14,7 @@ namespace TALRIVIA.Tests
     /// Work-order jobs through WorkOrderManager and GlobalManager, as the screens call them, on a
     /// fresh database: employee 12 ("TECH") on device "dev1" with the id range -1001..-2000,
     /// service area 1 selected (escalation on), statuses OPEN 1 / IN PROGRESS 2 / CLOSED 4,
-    /// priorities HIGH 1 (escalates after 4 h) / LOW 2, equipment 500 and 501, part 40.
+    /// priorities HIGH 1 (escalates after 4 h) / LOW 2, equipment 500 and 501, part 40, down-time codes 1 and 2.
     /// </summary>
     public class WorkOrderTests
     {
@@ -33,7 +33,7 @@ namespace TALRIVIA.Tests
                 new WOType { WOTypeId = 1, TypeName = "CORRECTIVE", WOTypeCategory = "R", ServiceAreaId = 1, IsActive = true },
                 new EquipmentInventory { EquipmentId = 500, ControlNumber = "C-500", ServiceAreaId = 1, IsActive = true },
                 new EquipmentInventory { EquipmentId = 501, ControlNumber = "C-501", ServiceAreaId = 1, IsActive = true },
-                new Parts { PartsId = 40, PartNumber = "P-40", ServiceAreaId = 1, IsActive = true },
+                new Parts { PartsId = 40, PartNumber = "P-40", ServiceAreaId = 1, IsActive = true }, new DownWO { Code = "AD", Active = true }, new DownWO { Code = "NP", Description = "No power", Active = true },
                 new NewUserSetupResponse { UserName = "TECH", DeviceMac = "dev1", StartId = -1001, EndId = -2000, CurrentWoId = -1001, IsActive = true });
         }
 
@@ -71,8 +71,9 @@ namespace TALRIVIA.Tests
             Assert.Equal(-1002, await manager.CreatWorkOrder(501, 1, 0, 12, "token", devMac: "dev1"));
 
             var details = manager.GetWorkOrderDetails(id);
-            Assert.Equal(new object[] { -1001, 5400.0, "P-40", 2.0, "Replaced fuse", "HIGH", "OPEN", "C-500" },
-                new object[] { id, details.Hours, details.PartNum, details.Quantity, details.ActionComment, details.Priority, details.Status.StatusName, details.OthersWorkordersSummary.Single().ControlNo });
+            Assert.Equal(new object[] { -1001, 5400.0, "P-40", 2.0, "Replaced fuse", "HIGH", "OPEN", "C-500", "No power" },
+                new object[] { id, details.Hours, details.PartNum, details.Quantity, details.ActionComment, details.Priority, details.Status.StatusName, details.OthersWorkordersSummary.Single().ControlNo,
+                    details.DownTime.Single().Description });
             var stored = manager.GetWorkOrder(id).Single();
             Assert.True(stored.IsLocallyCreated && stored.IsAccept && stored.WONumber == id && stored.IsSynchData == 1);
         }
@@ -115,7 +116,7 @@ namespace TALRIVIA.Tests
         {
             SeedWorkOrder(10, 500);
             SeedWorkOrder(11, 501, accepted: true);
-            SeedWorkOrder(13, 500, status: 4);
+            SeedWorkOrder(13, 500, status: 4, accepted: true);
             SeedWorkOrder(14, 500, employee: 99);
             Seed(new EmployeeWO { WorkOrderId = 11, EmployeeId = 12, StartDate = DateTime.Now, TotalTime = 7200, IsSync = true });
 
