@@ -39,7 +39,7 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public void AddedEquipmentIsFoundByControlNumberAndFilterAndKeepsLocalStateOnUpdate()
+        public void AddedEquipmentTakesLocalIdsAndIsReadBackWithItsFields()
         {
             int first = Add("C-100", "S-1");
             int second = Add("C-200", "S-2");
@@ -48,7 +48,13 @@ namespace TALRIVIA.Tests
             var added = manager.GetEquipmentData(first);
             Assert.Equal(new object[] { "C-100", "Acme", "Infusion pump", "IP-9", 1, true, 1 },
                 new object[] { added.ControlId, added.ManufacturerValue, added.EQTypeValue, added.ModelValue, added.ServiceAreaId, added.IsLocallyCreated, added.EQAttachment.Count });
+        }
 
+        [Fact]
+        public void SearchFiltersByNumberAreaAndFields()
+        {
+            int first = Add("C-100", "S-1");
+            Add("C-200", "S-2");
             var row = manager.GetEquipmentList(new VMFilterCriteria { SearchPattern = "C-1", PatternBy = 1 }).Single();
             Assert.Equal(new object[] { first, "North", true, true }, new object[] { row.EqinvID, row.ServiceAreaName, row.IsLocallyCreated, row.IsSync });
             Assert.Equal(2, manager.GetEquipmentList(new VMFilterCriteria { ServiceAreaId = 1, Manufacturer = "acm", EquipmentType = "pump" }).Count);
@@ -57,7 +63,13 @@ namespace TALRIVIA.Tests
             Assert.Equal("C-200", manager.GetEqInvSearcheResults("S-2", 0, 0, 0, 0).Single().ControlId);
             Assert.Equal(2, manager.GetEqInvSearcheResults("", 9, 5, 7, 0).Count);
             Assert.Empty(manager.GetEqInvSearcheResults("", 0, 6, 0, 0));
+        }
 
+        [Fact]
+        public void UpdateKeepsTheLocalStateAndAddsAttachments()
+        {
+            int first = Add("C-100", "S-1");
+            var added = manager.GetEquipmentData(first);
             var changed = new EquipmentInventory { EquipmentId = first, EquipmentLocalId = added.EQInvLocalId, ControlNumber = "C-100", EquipmentSerial = "S-9", ServiceAreaId = 1, EquipmentModelId = 9, VenderManufacturerId = 5, EquipmentTypeId = 7, EquipmentWarrantyDate = new DateTime(2027, 5, 1) };
             Assert.True(manager.UpdateEquipment(changed, new List<EQImage> { new EQImage { EquipmentName = "back.jpg", EquipmentImage = "BBBB", IsBack = true } }));
             var updated = manager.GetEquipmentData(first);
