@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using TALRIVIA.BL;
 using TALRIVIA.Models;
 using Xunit;
@@ -65,14 +67,16 @@ namespace TALRIVIA.Tests
             string signIn = app.Url + "/adfs/ls/?wa=wsignin1.0&wtrealm=https://www.eq2cloud.example&whr=https://www.cloud-service.example";
             Assert.Contains("#username TextView \"Kim\"", app.RunAndSettle("web web_view_for_login_ggd " + signIn + "&username=kim.lee&password=sso123"));
             Assert.Equal(21, new LoginManager().GetLoginUser().Id);
+            Assert.StartsWith("[LoginADFSActivity]", app.Run("menu actionLogout"));
         }
 
         [Fact]
         public void HomeTilesCountTheDownloadedWorkOrdersAndHoursTileListsTheWeek()
         {
             string home = app.LoginAsDemo();
-            Assert.Contains("#progressvalue1 TextView \"2\"\n    #progresstotalvalue1 TextView \"/7\"\n    #progressvalue2 TextView \"4\"\n    #progresstotalvalue2 TextView \"/8\"", home);
-            Assert.Contains("#progressvalue4 TextView \"7\"\n      #progresstotalvalue4 TextView \"/8\"", home);
+            foreach (var tile in new[] { "progressvalue1 TextView \"2", "progresstotalvalue1 TextView \"/7", "progressvalue2 TextView \"4", "progresstotalvalue2 TextView \"/8",
+                "progressvalue4 TextView \"7", "progresstotalvalue4 TextView \"/8", "lblprogress5 TextView \"HOURS DOCUMENTED" })
+                Assert.Contains("#" + tile + "\"", home);
 
             new WorkOrderManager().UpdateWorkOrderDetails(new WorkOrderRequest { WoNo = 501, ControlNo = 101, StatusId = 2, PriorityNo = 2, WoTypeNo = 1, AssgnEngNo = 12, IntialsId = 12,
                 IssueDate = DateTime.Now, StartDate = DateTime.Now, Hours = 1.5, ActionComment = "Replaced battery" }, "Replaced battery");
@@ -80,7 +84,9 @@ namespace TALRIVIA.Tests
             Assert.Contains("#progressvalue5 TextView \"1.5\"", app.Run("tap menu_home"));
             string hours = app.Run("tap progressvalue5");
             Assert.Contains("[dialog HRHoursDialogFragment]", hours);
-            Assert.Contains("#tv_day TextView \"" + DateTime.Today.DayOfWeek + "\"\n      #tv_shift_hrs TextView \"8\"\n      #tv_doc_hr TextView \"1.5\"", hours);
+            string today = Regex.Split(hours, @"\n *\[\d+\]\n").Single(row => row.Contains("#tv_day TextView \"" + DateTime.Today.DayOfWeek + "\""));
+            Assert.Contains("#tv_shift_hrs TextView \"8\"", today);
+            Assert.Contains("#tv_doc_hr TextView \"1.5\"", today);
         }
 
         [Fact]
@@ -98,8 +104,8 @@ namespace TALRIVIA.Tests
             app.Run("tap menu_profile");
             Assert.StartsWith("[MainActivity] fragments: ProfileFragment", app.RunAndSettle("menu sync"));
             app.StopServer();
-            app.Run("tap menu_home");
-            Assert.Contains("message: ", app.RunAndSettle("menu actionSync"));
+            Assert.Contains("#progressvalue5 TextView \"0.5\"", app.Run("tap menu_home"));
+            Assert.Contains("message: No internet connection.", app.RunAndSettle("menu actionSync"));
         }
 
         [Fact]
