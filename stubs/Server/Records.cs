@@ -334,6 +334,15 @@ namespace Server
                     row[name] = Mapped(owner + "eqinvlist|", (int)row[name]);
                 }
             }
+            if (row["corp_id"] != null && (int)row["corp_id"] == 0 && row["workord_id"] != null)
+            {
+                // Rows of a work order that come up without a service area belong to the work order's.
+                var workOrder = FindRow("workordlist", "workord_id", (int)row["workord_id"]);
+                if (workOrder != null)
+                {
+                    row["corp_id"] = workOrder["corp_id"];
+                }
+            }
             if (list == "workordlist" && (int)row["wonumber"] <= 0)
             {
                 row["wonumber"] = lists[list].Max(r => (int)r.Data["wonumber"]) + 1;

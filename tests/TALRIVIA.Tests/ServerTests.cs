@@ -81,6 +81,7 @@ namespace TALRIVIA.Tests
             Assert.Equal(("Cleared occlusion sensor", 2), (changed.Action, changed.WOStatusId));
             var created = manager.GetWorkOrderDetails(515);
             Assert.Equal(("Replaced fuse", 5400.0, "C-1001"), (created.ActionComment, created.Hours, created.OthersWorkordersSummary.Single().ControlNo));
+            Assert.Equal("FUS-2A", created.PartNum);
         }
 
         [Fact]
