@@ -80,11 +80,11 @@ namespace TALRIVIA.Tests
             return screen;
         }
 
-        /// <summary>Runs a command, then waits (up to 60 s) until the app's busy overlay is gone or a dialog shows.</summary>
+        /// <summary>Runs a command, then waits (up to 60 s) until the app is no longer busy (overlay shown, touches refused) or a dialog shows.</summary>
         public string RunAndSettle(string command)
         {
             var screen = Run(command);
-            for (var end = DateTime.Now.AddSeconds(60); screen.Contains("#progressBarHolder") && !screen.Contains("[dialog") && DateTime.Now < end; screen = Device.Execute("screen"))
+            for (var end = DateTime.Now.AddSeconds(60); (screen.Contains("#progressBarHolder") || screen.Contains("(not taking touches)")) && !screen.Contains("[dialog") && DateTime.Now < end; screen = Device.Execute("screen"))
                 System.Threading.Thread.Sleep(200);
             return screen;
         }

@@ -104,7 +104,7 @@ namespace TALRIVIA.Tests
             app.Run("dialog negative");
             app.Run("type etControl C-1001");
             app.Run("type etSerial SX-1");
-            app.Run("tap etEQType");
+            app.RunAndSettle("tap etEQType");
             app.Run("item recycler_view 0");
             app.Run("tap btnEquipmentSave");
             app.Run("wait message: Control number C-1001 already exists.");
@@ -158,7 +158,7 @@ namespace TALRIVIA.Tests
             update = app.Run("item recyclerViewEquipmentsList 0");
             Assert.True(update.Contains("#et_control EditText \"C-1001\" (disabled)") && update.Contains("#et_department EditText \"Intensive Care\"\n")
                 && update.Contains("#et_start_date EditText \"01/01/2024\" (disabled)") && update.Contains("#et_service_date EditText \"12/31/2026\" (disabled)"), update);
-            app.Run("tap et_department");
+            app.RunAndSettle("tap et_department");
             app.Run("item recycler_view 0");
             app.Run("tap btnEquipmentSave");
             app.Run("wait message: Equipment updated successfully.");
