@@ -364,7 +364,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             rbMain = view.FindViewById<RadioGroup>(Resource.Id.radioLetGroup);
             cbAssignedEngg = view.FindViewById<CheckBox>(Resource.Id.cbAssignedEngg);
             recyclerViewAttachments = view.FindViewById<RecyclerView>(Resource.Id.rvImageAttachementList);
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txtTitleToolbar);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             navigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
             etBtnBackImg = view.FindViewById<EditText>(Resource.Id.etBtnBackImgAttach);
             etBtnFrontImg = view.FindViewById<EditText>(Resource.Id.etBtnFrontImgAttach);

@@ -168,7 +168,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             // Looked up on the hosting activity rather than on this fragment's view, so these
             // controls belong to the activity layout.
             navigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.tvToolbarTitle);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
         }
 
 

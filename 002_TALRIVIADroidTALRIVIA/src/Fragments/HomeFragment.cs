@@ -68,7 +68,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var view = inflater.Inflate(Resource.Layout.homeFragmentLayout, container, false);
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txt_action_title);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             username1 = Activity.FindViewById<TextView>(Resource.Id.username);
             username1.Visibility = ViewStates.Visible;
             txtTitleToolbar.Text = "Home";

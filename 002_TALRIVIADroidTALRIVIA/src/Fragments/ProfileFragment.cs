@@ -233,7 +233,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         private void InitView(View view)
         {
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txt_title);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             username1 = Activity.FindViewById<TextView>(Resource.Id.username1);
             username1.Visibility = ViewStates.Gone;
             etFirstname = view.FindViewById<EditText>(Resource.Id.etfirstname);

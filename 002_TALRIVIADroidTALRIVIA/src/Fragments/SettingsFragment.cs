@@ -546,7 +546,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         public System.Threading.ThreadStart settingThreadDelegate;
         private void InitView(View view)
         {
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.tvTitleToolbar);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             tvPassword = view.FindViewById<TextView>(Resource.Id.tvPassword);
             btn_setting_cancel = view.FindViewById<ImageButton>(Resource.Id.btn_setting_cancel);
             btn_settings_save = view.FindViewById<ImageButton>(Resource.Id.btn_settings_save);

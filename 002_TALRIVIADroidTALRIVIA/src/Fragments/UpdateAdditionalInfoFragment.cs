@@ -638,7 +638,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             rvUpdateWOSummary = view.FindViewById<RecyclerView>(Resource.Id.rvUpdateWOSummary);
             imgbtnSaveInfo = view.FindViewById<ImageButton>(Resource.Id.imgbtnSaveInfo);
             btnCancelAdditionalInfo = view.FindViewById<ImageButton>(Resource.Id.btnCancelAdditionalInfo);
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txtTitleToolbar);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             txtTitleToolbar.Text = "Update Additional Info";
             etDepartment = view.FindViewById<EditText>(Resource.Id.etDepartment);
             progressBarHolder = view.FindViewById<FrameLayout>(Resource.Id.progressBarHolder);

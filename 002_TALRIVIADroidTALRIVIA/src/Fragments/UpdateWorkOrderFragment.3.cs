@@ -192,7 +192,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             imgbtnSave = view.FindViewById<ImageButton>(Resource.Id.imgbtnSave);
             imgbtnCancel = view.FindViewById<ImageButton>(Resource.Id.imgbtnCancel);
 
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txtTitleToolbar);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             txtTitleToolbar.Text = "Update Work Order";
 
             progressBarHolder = view.FindViewById<FrameLayout>(Resource.Id.progressBarHolder);

@@ -268,7 +268,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             mRecyclerViewEquipmentList = view.FindViewById<RecyclerView>(Resource.Id.recyclerViewEquipmentsList);
             btnCreateEquipment = view.FindViewById<Refractored.Fab.FloatingActionButton>(Resource.Id.btnCreateEquipment);
 
-            txtTitleToolbar = (TextView)Activity.FindViewById(Resource.Id.pagetitles);
+            txtTitleToolbar = (TextView)Activity.FindViewById(Resource.Id.toolbar_title);
             username1 = Activity.FindViewById<TextView>(Resource.Id.username1);
             username1.Visibility = ViewStates.Gone;
             progressBarHolder = (FrameLayout)view.FindViewById(Resource.Id.progressBarHolder);

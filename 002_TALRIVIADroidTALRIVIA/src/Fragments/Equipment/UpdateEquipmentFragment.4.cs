@@ -82,7 +82,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             // The toolbar title and the bottom navigation belong to the hosting activity, not to
             // this fragment's layout. They therefore need the fragment to be attached when this
             // runs.
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txt_title_toolbar);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
 
             navigationView = (Android.Support.Design.Widget.BottomNavigationView)Activity.FindViewById(Resource.Id.bottom_navigation);
             etBtnBackImg = view.FindViewById<EditText>(Resource.Id.et_btn_select_back_img);

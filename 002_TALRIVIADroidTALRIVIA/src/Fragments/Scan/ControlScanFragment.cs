@@ -53,7 +53,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Scan
 
             //add layout here
             View view = inflater.Inflate(Resource.Layout.fragment_control_scanner, container, false);
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txt_toolbartitle);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             activity = Activity;
             txtTitleToolbar.Text = "Control Scan";
             InitView(view);

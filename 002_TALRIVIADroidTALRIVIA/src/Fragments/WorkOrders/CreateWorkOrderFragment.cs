@@ -232,7 +232,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         {
             View view = inflater.Inflate(Resource.Layout.CreateWorkOrders, container, false);
 
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txtTitleToolbar);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             txtTitleToolbar.Text = AppConstants.TITLE_CREATE_NEW_WORK_ORDER;
 
             activity = Activity;

@@ -705,7 +705,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             toolbar = Activity.FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
             tvFilter = view.FindViewById<TextView>(Resource.Id.tvFilter);
             navigationView = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
-            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.txtTitleToolbar);
+            txtTitleToolbar = Activity.FindViewById<TextView>(Resource.Id.toolbar_title);
             txtTitleToolbar.Text = AppConstants.WORKOEDER;
             username1 = Activity.FindViewById<TextView>(Resource.Id.username);
             username1.Visibility = ViewStates.Gone;
