@@ -3032,8 +3032,6 @@ namespace TALRIVIA.Droid
 			
 			public const int opt_two = 2131297767;
 			
-			public const int pagetitles = 2131297768;
-			
 			public const int pbLoader = 2131297769;
 			
 			public const int priority_complete_time = 2131297770;
@@ -3234,11 +3232,7 @@ namespace TALRIVIA.Droid
 			
 			public const int tvTimer = 2131297868;
 			
-			public const int tvTitleToolbar = 2131297869;
-			
 			public const int tvToolbarServiceAreaName = 2131297870;
-			
-			public const int tvToolbarTitle = 2131297871;
 			
 			public const int tvVersionInfo = 2131297872;
 			
@@ -3384,8 +3378,6 @@ namespace TALRIVIA.Droid
 			
 			public const int txtTitleMenu = 2131297943;
 			
-			public const int txtTitleToolbar = 2131297944;
-			
 			public const int txtWOTypeval = 2131297945;
 			
 			public const int txtWoNo = 2131297946;
@@ -3500,8 +3492,6 @@ namespace TALRIVIA.Droid
 			
 			public const int txt_91 = 2131298001;
 			
-			public const int txt_action_title = 2131298002;
-			
 			public const int txt_actiontext = 2131298003;
 			
 			public const int txt_back_img_name = 2131298004;
@@ -3513,12 +3503,6 @@ namespace TALRIVIA.Droid
 			public const int txt_name = 2131298007;
 			
 			public const int txt_priority = 2131298008;
-			
-			public const int txt_title = 2131298009;
-			
-			public const int txt_title_toolbar = 2131298010;
-			
-			public const int txt_toolbartitle = 2131298011;
 			
 			public const int txtbuilding = 2131298012;
 			
