@@ -81,6 +81,9 @@ namespace TALRIVIA.Tests
             Assert.Contains("#priority_response_time EditText \"3.5\"", screen);
             app.Run("tap menu_work_orders");
             Assert.Equal(10, WorkOrdersListFragment.wolistcount_init);
+            screen = app.Run("tap menu_home");
+            Assert.Contains("#lblprogress3 TextView \"PENDING\"", screen);
+            Assert.DoesNotContain("HOURS DOCUMENTED", screen);
         }
 
         [Fact]
@@ -129,9 +132,11 @@ namespace TALRIVIA.Tests
         public void BackupKeepsAtMostSeven()
         {
             OpenSettings();
+            var oldest = Path.Combine(BackupFolder, "TALRIVIA_1_oldest.zip");
+            File.WriteAllText(oldest, string.Empty);
+            File.SetLastWriteTime(oldest, DateTime.Now.AddDays(-1));
             for (int i = Directory.GetFiles(BackupFolder, "*.zip").Length; i < 7; i++)
                 File.WriteAllText(Path.Combine(BackupFolder, "TALRIVIA_1_old" + i + ".zip"), string.Empty);
-            var oldest = new DirectoryInfo(BackupFolder).GetFiles("*.zip").OrderBy(f => f.CreationTime).First().FullName;
             app.Run("tap btn_store_restore");
             Assert.Contains("message: Only 7 Backups are allowed.This will delete your Previous Backup.", app.Run("tap btnStore"));
             Assert.Contains("message: Backup stored successfully.", app.Run("dialog OK"));
@@ -156,18 +161,18 @@ namespace TALRIVIA.Tests
         [Fact]
         public void ListTimerEscalatesExpiredWorkOrders()
         {
-            app.Server.Records.AreaOf(1)["features"]["lcallescalation"] = true;
             OpenSettings();
+            app.Run("select spinner_service_area 1");
             app.Run("select spinner_time 1");
             app.Run("tap btn_settings_save");
             app.Run("dialog OK");
             app.Run("tap menu_work_orders");
-            System.Threading.Thread.Sleep(3500);
+            System.Threading.Thread.Sleep(1000);
             var screen = app.Run("screen");
-            Assert.DoesNotContain("\"24501\"", screen);
+            Assert.DoesNotContain("\"24511\"", screen);
             Assert.Contains("\"24502\"", screen);
             using (var db = new SQLite.SQLiteConnection(TALRIVIA.Common.Constants.DatabasePath))
-                Assert.Equal(1, db.ExecuteScalar<int>("SELECT isescalated FROM workord WHERE workord_id = 501"));
+                Assert.Equal(1, db.ExecuteScalar<int>("SELECT isescalated FROM workord WHERE workord_id = 511"));
         }
     }
 }

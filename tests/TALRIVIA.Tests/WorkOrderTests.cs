@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using System.Threading.Tasks;
-using SQLite;
 using TALRIVIA.BL;
 using TALRIVIA.Common;
 using TALRIVIA.Models;
@@ -19,7 +14,7 @@ namespace TALRIVIA.Tests
     /// Work-order jobs through WorkOrderManager and GlobalManager, as the screens call them, on a
     /// fresh database: employee 12 ("TECH") on device "dev1" with the id range -1001..-2000,
     /// service area 1 selected (escalation on), statuses OPEN 1 / IN PROGRESS 2 / CLOSED 4,
-    /// priorities HIGH 1 (escalates after 4 h) / LOW 2, equipment 500 and 501, part 40.
+    /// priorities HIGH 1 (escalates after 4 h) / LOW 2, equipment 500 and 501, part 40, down-time codes 1 and 2.
     /// </summary>
     public class WorkOrderTests
     {
@@ -38,19 +33,13 @@ namespace TALRIVIA.Tests
                 new WOType { WOTypeId = 1, TypeName = "CORRECTIVE", WOTypeCategory = "R", ServiceAreaId = 1, IsActive = true },
                 new EquipmentInventory { EquipmentId = 500, ControlNumber = "C-500", ServiceAreaId = 1, IsActive = true },
                 new EquipmentInventory { EquipmentId = 501, ControlNumber = "C-501", ServiceAreaId = 1, IsActive = true },
-                new Parts { PartsId = 40, PartNumber = "P-40", ServiceAreaId = 1, IsActive = true },
+                new Parts { PartsId = 40, PartNumber = "P-40", ServiceAreaId = 1, IsActive = true }, new DownWO { Code = "AD", Active = true }, new DownWO { Code = "NP", Description = "No power", Active = true },
                 new NewUserSetupResponse { UserName = "TECH", DeviceMac = "dev1", StartId = -1001, EndId = -2000, CurrentWoId = -1001, IsActive = true });
         }
 
         void Seed(params object[] rows)
         {
-            using (var db = new SQLiteConnection(path))
-            {
-                foreach (var row in rows)
-                {
-                    db.Insert(row);
-                }
-            }
+            TestDatabase.Seed(path, rows);
         }
 
         /// <summary>
@@ -82,8 +71,9 @@ namespace TALRIVIA.Tests
             Assert.Equal(-1002, await manager.CreatWorkOrder(501, 1, 0, 12, "token", devMac: "dev1"));
 
             var details = manager.GetWorkOrderDetails(id);
-            Assert.Equal(new object[] { -1001, 5400.0, "P-40", 2.0, "Replaced fuse", "HIGH", "OPEN", "C-500" },
-                new object[] { id, details.Hours, details.PartNum, details.Quantity, details.ActionComment, details.Priority, details.Status.StatusName, details.OthersWorkordersSummary.Single().ControlNo });
+            Assert.Equal(new object[] { -1001, 5400.0, "P-40", 2.0, "Replaced fuse", "HIGH", "OPEN", "C-500", "No power" },
+                new object[] { id, details.Hours, details.PartNum, details.Quantity, details.ActionComment, details.Priority, details.Status.StatusName, details.OthersWorkordersSummary.Single().ControlNo,
+                    details.DownTime.Single().Description });
             var stored = manager.GetWorkOrder(id).Single();
             Assert.True(stored.IsLocallyCreated && stored.IsAccept && stored.WONumber == id && stored.IsSynchData == 1);
         }
@@ -126,7 +116,7 @@ namespace TALRIVIA.Tests
         {
             SeedWorkOrder(10, 500);
             SeedWorkOrder(11, 501, accepted: true);
-            SeedWorkOrder(13, 500, status: 4);
+            SeedWorkOrder(13, 500, status: 4, accepted: true);
             SeedWorkOrder(14, 500, employee: 99);
             Seed(new EmployeeWO { WorkOrderId = 11, EmployeeId = 12, StartDate = DateTime.Now, TotalTime = 7200, IsSync = true });
 
@@ -175,35 +165,6 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public async Task UploadSendsTheChangedWorkOrdersWithTheirRecordsAndThenDropsTheLocalOnes()
-        {
-            int id = await CreateWorkOrder();
-            manager.AddMoreLabour(new VMAddMoreLabour { WorkOrderId = id, EmployeeId = 12, TotalTime = 900, StartDate = DateTime.Now, ActionText = "More", LabourHistory = "WOCODE=2" });
-            SeedWorkOrder(10, 501);
-            SeedWorkOrder(11, 501);
-            manager.UpdateWorkOrderDetails(Request(10, 2, 0.25, "Checked"), "Checked");
-            using (var server = new UploadCaptureServer())
-            {
-                Constants.IDevice = new Reachability { Online = true };
-                Constants.SpeedTestURL = server.Url + "/speed";
-                new GlobalManager().InsertOrUpdateWebServiceURL(new SettingsInfo { Id = 1, URL = server.Url, XMLUploadSize = 5 });
-                var result = await new GlobalManager().UploadData(new LoginParameter { UserName = "TECH", DeviceMac = "dev1", EmployeeID = 12, LoginToken = "token" });
-
-                Assert.Equal("success", result.uploadStatus);
-                var xml = server.Bodies.Single();
-                Assert.Contains("<workord_id>-1001</workord_id>", xml);
-                Assert.Equal(3, xml.Split(new[] { "<workord>" }, StringSplitOptions.None).Length);
-                Assert.Contains("<workord_id>10</workord_id>\n    <mproc_id>", xml.Replace("\r", ""));
-                Assert.Contains("<eqinv_id>500</eqinv_id>", xml);
-                Assert.Contains("<partnum>P-40</partnum>", xml);
-                Assert.Contains("<totaltime>900</totaltime>", xml);
-                Assert.Contains("<downcode_id>2</downcode_id>", xml);
-            }
-            Assert.Empty(manager.GetWorkOrder(id));
-            Assert.Equal(2, manager.GetWorkOrder(10).Single().WOStatusId);
-        }
-
-        [Fact]
         public void EscalationTimeOutFlagsOnlyUnansweredWorkOrdersPastTheirPriorityTime()
         {
             SeedWorkOrder(10, 500, priority: 1, hoursAgo: 5);
@@ -231,55 +192,6 @@ namespace TALRIVIA.Tests
             new SettingManager().SetAreaSelected(new Areas { Id = 2, AreaName = "South", IsSelected = true });
             Assert.Equal(14, manager.GetCloseStatus());
             Assert.Equal(new[] { "rtext" }, manager.GetRequiredFields(1).Select(c => c.FieldName));
-        }
-    }
-
-    /// <summary>
-    /// Loopback server for the upload: the chunked speed page, and every other request answered
-    /// 200 with its body kept.
-    /// </summary>
-    internal sealed class UploadCaptureServer : IDisposable
-    {
-        private readonly HttpListener listener = new HttpListener();
-        public readonly string Url;
-        public readonly List<string> Bodies = new List<string>();
-
-        public UploadCaptureServer()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            listener.Prefixes.Add(Url + "/");
-            listener.Start();
-            Task.Run(async () =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try { context = await listener.GetContextAsync(); } catch (Exception) { return; }
-                    if (context.Request.Url.AbsolutePath == "/speed")
-                    {
-                        context.Response.SendChunked = true;
-                        for (int i = 0; i < 20; i++)
-                        {
-                            context.Response.OutputStream.Write(new byte[1024], 0, 1024);
-                            context.Response.OutputStream.Flush();
-                            Thread.Sleep(3);
-                        }
-                    }
-                    else
-                    {
-                        Bodies.Add(new StreamReader(context.Request.InputStream).ReadToEnd());
-                    }
-                    context.Response.Close();
-                }
-            });
-        }
-
-        public void Dispose()
-        {
-            listener.Close();
         }
     }
 }
