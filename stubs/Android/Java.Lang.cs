@@ -16,8 +16,9 @@ namespace Java.Lang
         void Run();
     }
 
-    /// <summary>The base of every Java-side object; a value converted from .NET is kept in Value.</summary>
-    public class Object : IJavaObject, IDisposable
+    /// <summary>The base of every Java-side object; a value converted from .NET is kept in Value, and
+    /// a boxed number converts back through System.Convert (as Java.Lang.Integer does).</summary>
+    public class Object : IJavaObject, IDisposable, IConvertible
     {
         internal object Value;
         public Object() { }
@@ -40,6 +41,23 @@ namespace Java.Lang
         public static explicit operator long(Object value) => Convert.ToInt64(value.Value);
         public static explicit operator bool(Object value) => Convert.ToBoolean(value.Value);
         public static explicit operator double(Object value) => Convert.ToDouble(value.Value);
+        TypeCode IConvertible.GetTypeCode() => Convert.GetTypeCode(Value);
+        bool IConvertible.ToBoolean(IFormatProvider p) => Convert.ToBoolean(Value, p);
+        byte IConvertible.ToByte(IFormatProvider p) => Convert.ToByte(Value, p);
+        char IConvertible.ToChar(IFormatProvider p) => Convert.ToChar(Value, p);
+        DateTime IConvertible.ToDateTime(IFormatProvider p) => Convert.ToDateTime(Value, p);
+        decimal IConvertible.ToDecimal(IFormatProvider p) => Convert.ToDecimal(Value, p);
+        double IConvertible.ToDouble(IFormatProvider p) => Convert.ToDouble(Value, p);
+        short IConvertible.ToInt16(IFormatProvider p) => Convert.ToInt16(Value, p);
+        int IConvertible.ToInt32(IFormatProvider p) => Convert.ToInt32(Value, p);
+        long IConvertible.ToInt64(IFormatProvider p) => Convert.ToInt64(Value, p);
+        sbyte IConvertible.ToSByte(IFormatProvider p) => Convert.ToSByte(Value, p);
+        float IConvertible.ToSingle(IFormatProvider p) => Convert.ToSingle(Value, p);
+        string IConvertible.ToString(IFormatProvider p) => Convert.ToString(Value, p);
+        object IConvertible.ToType(Type t, IFormatProvider p) => Convert.ChangeType(Value, t, p);
+        ushort IConvertible.ToUInt16(IFormatProvider p) => Convert.ToUInt16(Value, p);
+        uint IConvertible.ToUInt32(IFormatProvider p) => Convert.ToUInt32(Value, p);
+        ulong IConvertible.ToUInt64(IFormatProvider p) => Convert.ToUInt64(Value, p);
     }
 
     public sealed class String : Object, ICharSequence
