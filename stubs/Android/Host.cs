@@ -199,8 +199,9 @@ namespace Android.Host
         public static void Invoke(Action action) => Invoke<object>(() => { action(); return null; });
 
         /// <summary>
-        /// Waits until the UI queue has been quiet for quietMillis (work that is due within the cap
-        /// counts as pending), or until capMillis have passed.
+        /// Waits until the UI queue has been quiet for quietMillis (delayed work that falls due within
+        /// that window counts as pending; a repeating one-second tick does not hold the screen busy),
+        /// or until capMillis have passed.
         /// </summary>
         public static void WaitIdle(int quietMillis = 300, int capMillis = 10000)
         {
@@ -209,7 +210,7 @@ namespace Android.Host
             {
                 while (DateTime.Now < end)
                 {
-                    bool pending = busy || queue.Count > 0 || delayed.Any(d => d <= end);
+                    bool pending = busy || queue.Count > 0 || delayed.Any(d => d <= DateTime.Now.AddMilliseconds(quietMillis));
                     var quiet = (DateTime.Now - lastBusy).TotalMilliseconds;
                     if (!pending && quiet >= quietMillis)
                         return;
