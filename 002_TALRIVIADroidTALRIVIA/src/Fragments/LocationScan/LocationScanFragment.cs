@@ -16,7 +16,7 @@ using TALRIVIA.Models;
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.LocationScan
 {
     [Obsolete]
-    public class LocationScanFragment : Fragment, SendDataFromDialogListener, FragmentBackPressedListener
+    public class LocationScanFragment : Fragment, SendDataFromDialogListener, FragmentBackPressedListener, IYesAlertNoListener
     {
         private TextView txtTitleToolbar;
         private ImageButton btnbarcode, btnGoToControlScan, btnCancel;
@@ -269,6 +269,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.LocationScan
             int containerResourceId = Resource.Id.workOrders_container;
             transaction.Replace(containerResourceId, WorkOrdersFragment);
             transaction.Commit();
+        }
+        public void onYes(string action, string subAction, int pos)
+        {
+        }
+        public void onNo(string action, string subAction)
+        {
         }
     }
 }
