@@ -145,6 +145,10 @@ namespace TALRIVIA.DL
             return result;
         }
 
+        /// <summary>
+        /// A page of the picker's locations, each described as location|campus|building|wing|floor|room|space,
+        /// the form the scan screens split into their fields.
+        /// </summary>
         internal List<Location> GetLocationList(int pageIndex, string search)
         {
             List<Location> result = null;
@@ -152,7 +156,7 @@ namespace TALRIVIA.DL
             {
                 try
                 {
-                    result = GetLookupPage<Location>("SELECT * FROM location WHERE corp_id = ? AND active = 1", "descr", "descr", pageIndex, search, CorpId);
+                    result = GetLookupPage<Location>("SELECT locatio_id, descr || '|' || IFNULL(campus_descr, '') || '|' || IFNULL(building_descr, '') || '|' || IFNULL(wing_descr, '') || '|' || IFNULL(floor_descr, '') || '|' || IFNULL(room_descr, '') || '|' || IFNULL(space_descr, '') AS descr, campus_id, building_id, wing_id, floor_id, room_id, space_id, corp_id, active FROM location WHERE corp_id = ? AND active = 1", "descr", "descr", pageIndex, search, CorpId);
                 }
                 catch (Exception ex)
                 {
