@@ -26,8 +26,8 @@ namespace Java.Lang
         public static implicit operator Object(int value) => Box(value);
         public static implicit operator Object(long value) => Box(value);
         public static explicit operator string(Object value) => value?.ToString();
-        public static explicit operator int(Object value) => Convert.ToInt32(value.Value);
-        public static explicit operator long(Object value) => Convert.ToInt64(value.Value);
+        public static explicit operator int(Object value) => Convert.ToInt32(value?.Value);
+        public static explicit operator long(Object value) => Convert.ToInt64(value?.Value);
     }
 
     /// <summary>A boxed int, long, double or bool; like Mono.Android's Integer, Long, Double and Boolean,
