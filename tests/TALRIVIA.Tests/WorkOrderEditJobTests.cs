@@ -45,5 +45,58 @@ namespace TALRIVIA.Tests
             app.RunAndSettle("menu sync");
             Assert.Equal(3, ServerStatus(24502));
         }
+
+        /// <summary>Login, Location scan (the picker, searched), Control scan (the barcode), Create.</summary>
+        string OpenCreateForm()
+        {
+            app.LoginAsDemo();
+            app.Run("tap menu_scan_location");
+            app.Run("tap etSelectLocation");
+            Assert.Contains("(1 items)", app.Run("type searchview ICU"));
+            app.Run("item recycler_view 0");
+            app.Run("tap btnGoToControlScan");
+            app.Run("tap iv_barcode");
+            app.Run("scan C-1002");
+            return app.RunAndSettle("tap btn_CreateWorkOrder");
+        }
+
+        [Fact]
+        public void LocationThenControlScanOpensTheCreateForm()
+        {
+            app.LoginAsDemo();
+            app.Run("tap menu_scan_location");
+            Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btnGoToControlScan"));
+            app.Run("dialog negative");
+            app.Run("tap etSelectLocation");
+            app.Run("item recycler_view 0");
+            var control = app.Run("tap btnGoToControlScan");
+            Assert.Contains("#tv_campus TextView \"Main Campus\"", control);
+            Assert.Contains("#tv_room TextView \"Room 305\"", control);
+            Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btn_CreateWorkOrder"));
+            app.Run("dialog negative");
+            app.Run("tap iv_barcode");
+            Assert.Contains("#et_SelectControl EditText \"C-1002\"", app.Run("scan C-1002"));
+            var form = app.RunAndSettle("tap btn_CreateWorkOrder");
+            Assert.StartsWith("[MainActivity] fragments: CreateWorkOrderFragment", form);
+            Assert.Contains("#txtControlValue TextView \"C-1002\"", form);
+            Assert.Contains("#etLocation EditText \"ICU Room 305\"", form);
+        }
+
+        [Fact]
+        public void CreateWorkOrderChecksMandatoryFieldsSavesAndSyncs()
+        {
+            OpenCreateForm();
+            app.Run("tap etStatus");
+            app.Run("item recycler_view 3");
+            Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btnSave"));
+            app.Run("dialog negative");
+            app.Run("type etAction Replaced battery");
+            app.Run("type etRequest Battery low");
+            Assert.Contains("message: Work order created successfully.", app.RunAndSettle("tap btnSave"));
+            Assert.Contains("#tvWorkorder TextView \"1001\"", app.Run("dialog negative"));
+            var list = app.RunAndSettle("menu sync");
+            Assert.Equal("Battery low", (string)app.Server.Records.FindWorkOrderByNumber(24515, 1)["rtext"]);
+            Assert.Contains("#tvWorkorder TextView \"24515\"", list);
+        }
     }
 }
