@@ -46,9 +46,11 @@ namespace Xamarin.Controls
             strokes.Add(points);
         }
 
-        // The strokes on the fill colour, cropped to them (with a margin) when asked.
+        // The strokes on the fill colour, cropped to them (with a margin) when asked; none for a blank pad.
         public Android.Graphics.Bitmap GetImage(Color strokeColor, Color fillColor, bool shouldCrop, bool keepAspectRatio)
         {
+            if (IsBlank)
+                return null;
             var all = strokes.SelectMany(s => s).ToList();
             var bounds = shouldCrop && all.Count > 0
                 ? RectangleF.FromLTRB(all.Min(p => p.X) - 10, all.Min(p => p.Y) - 10, all.Max(p => p.X) + 10, all.Max(p => p.Y) + 10)

@@ -660,6 +660,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 isCloseSelected = true;
                 Activity.RunOnUiThread(() => SetDynamicValidation());
             }
+            ShowMultipleClosePopUp();
         }
 
         /// <summary>
