@@ -402,6 +402,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Scan
                 if (controlno.Equals(received_value.Trim()))
                 {
                     etSelectControl.Text = controlno;
+                    control_id = item.EquipmentId;
                 }
                 else
                 {
