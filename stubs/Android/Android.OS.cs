@@ -92,10 +92,18 @@ namespace Android.OS
 
     public sealed class Message : Java.Lang.Object { }
 
-    /// <summary>Posts work to the UI thread's queue.</summary>
+    /// <summary>Posts work to the UI thread's queue; one made before a restart drops it (its looper has quit).</summary>
     public class Handler : Java.Lang.Object
     {
-        public bool PostDelayed(Action action, long delayMillis) { AndroidSystem.PostDelayed(action, delayMillis); return true; }
+        readonly int generation = AndroidSystem.Generation;
+
+        public bool PostDelayed(Action action, long delayMillis)
+        {
+            if (generation != AndroidSystem.Generation)
+                return false;
+            AndroidSystem.PostDelayed(action, delayMillis);
+            return true;
+        }
     }
 
     /// <summary>Ticks on the UI thread every interval until the time is up, then finishes.</summary>

@@ -219,10 +219,14 @@ namespace Android.Host
             }
         }
 
+        /// <summary>Counts restarts: a Handler made before one belongs to the ended process.</summary>
+        public static int Generation { get; private set; }
+
         /// <summary>Ends the app (as a restart does) on the UI thread; the Device then starts it again.</summary>
         public static void Reset()
         {
             Invoke(() => Android.App.AppReset.Reset());
+            Generation++;
             WaitIdle();
         }
 

@@ -98,5 +98,56 @@ namespace TALRIVIA.Tests
             Assert.Equal("Battery low", (string)app.Server.Records.FindWorkOrderByNumber(24515, 1)["rtext"]);
             Assert.Contains("#tvWorkorder TextView \"24515\"", list);
         }
+
+        [Fact]
+        public void DailySignatureAsksForASignatureThenSaves()
+        {
+            OpenWorkOrder(0);
+            Assert.Contains("[dialog SignatureDialogFragment]", app.Run("tap imgbtnDailySignature"));
+            Assert.Contains("message: Please enter signature", app.Run("tap btnSave"));
+            app.Run("dialog negative");
+            app.Run("tap signaturePad");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap btnSave"));
+        }
+
+        [Fact]
+        public void QuickCloseClosesWithSignatureAndSyncs()
+        {
+            OpenWorkOrder(0);
+            var screen = app.RunAndSettle("tap btnQuickClose");
+            Assert.Contains("#etStatus EditText \"CLOSED\"", screen);
+            Assert.Contains("[dialog SignatureDialogFragment]", screen);
+            app.Run("tap signaturePad");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap btnSave"));
+            Assert.DoesNotContain("\"24502\"", app.Run("dialog negative"));
+            app.RunAndSettle("menu sync");
+            Assert.Equal(4, ServerStatus(24502));
+        }
+
+        [Fact]
+        public void ClosingOffersTheOtherPendingOrdersOfTheEquipment()
+        {
+            OpenCreateForm();
+            app.Run("tap etWOType");
+            app.Run("item recycler_view 0");
+            app.Run("type etAction Replaced battery");
+            app.RunAndSettle("tap btnSave");
+            app.Run("dialog negative");
+            app.RunAndSettle("item mRecyclerViewWOList 0");
+            Assert.Contains("message: Do you want to close other pending work orders for same service area?", app.RunAndSettle("tap btnQuickClose"));
+            var others = app.Run("dialog OK");
+            Assert.Contains("[dialog WOListCloseControlsDialogFragment]", others);
+            Assert.Contains("#txtWorkorder TextView \"1001\"", others);
+            app.Run("item mRecyclerViewWOCloseList 0 chkselect");
+            app.Run("tap btnSaveWO");
+            app.Run("tap signaturePad");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap btnSave"));
+            var list = app.Run("dialog negative");
+            Assert.DoesNotContain("\"24502\"", list);
+            Assert.DoesNotContain("\"1001\"", list);
+            app.RunAndSettle("menu sync");
+            Assert.Equal(4, ServerStatus(24502));
+            Assert.Equal(4, ServerStatus(24515));
+        }
     }
 }
