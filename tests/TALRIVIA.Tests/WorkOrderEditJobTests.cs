@@ -1,0 +1,153 @@
+using System;
+using Xunit;
+
+namespace TALRIVIA.Tests
+{
+    /// <summary>
+    /// Jobs 13-19, 23, 24 and 29 as a user runs them on the Device: logged in as demo against the
+    /// server stand-in, each change sent with the toolbar Sync. Seed: WO 24502 (area 1, IN
+    /// PROGRESS, accepted by demo) is the first row of the Work orders tab.
+    /// </summary>
+    public class WorkOrderEditJobTests : IDisposable
+    {
+        readonly AppTestHost app = new AppTestHost();
+
+        public void Dispose()
+        {
+            app.Dispose();
+        }
+
+        /// <summary>Login as demo, the Work orders tab, the row at the index.</summary>
+        string OpenWorkOrder(int row)
+        {
+            app.LoginAsDemo();
+            app.RunAndSettle("tap menu_work_orders");
+            return app.RunAndSettle("item mRecyclerViewWOList " + row);
+        }
+
+        int ServerStatus(int woNumber) => (int)app.Server.Records.FindWorkOrderByNumber(woNumber, 1)["wostat_id"];
+
+        [Fact]
+        public void UpdateWorkOrderChecksMandatoryFieldsSavesAndSyncs()
+        {
+            Assert.Contains("#etStatus EditText \"IN PROGRESS\"", OpenWorkOrder(0));
+            Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap imgbtnSave"));
+            app.Run("dialog negative");
+            app.Run("tap etStatus");
+            Assert.Contains("#etStatus EditText \"ON HOLD\"", app.Run("item recycler_view 2"));
+            app.Run("tap lblAction");
+            Assert.Contains("all checks passed.", app.Run("item recyclerViewActionTestList 0 tv_Title"));
+            app.Run("tap btnStopTimer");
+            app.Run("type etHours 1.5");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap imgbtnSave"));
+            Assert.Matches("\"24502\"[^\\[]*txt_31 TextView \"ON HOLD\"", app.Run("dialog negative"));
+            Assert.Equal(2, ServerStatus(24502));
+            app.RunAndSettle("menu sync");
+            Assert.Equal(3, ServerStatus(24502));
+        }
+
+        /// <summary>Login, Location scan (the picker, searched), Control scan (the barcode), Create.</summary>
+        string OpenCreateForm()
+        {
+            app.LoginAsDemo();
+            app.Run("tap menu_scan_location");
+            app.Run("tap etSelectLocation");
+            Assert.Contains("(1 items)", app.Run("type searchview ICU"));
+            app.Run("item recycler_view 0");
+            app.Run("tap btnGoToControlScan");
+            app.Run("tap iv_barcode");
+            app.Run("scan C-1002");
+            return app.RunAndSettle("tap btn_CreateWorkOrder");
+        }
+
+        [Fact]
+        public void LocationThenControlScanOpensTheCreateForm()
+        {
+            app.LoginAsDemo();
+            app.Run("tap menu_scan_location");
+            Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btnGoToControlScan"));
+            app.Run("dialog negative");
+            app.Run("tap etSelectLocation");
+            app.Run("item recycler_view 0");
+            var control = app.Run("tap btnGoToControlScan");
+            Assert.Contains("#tv_campus TextView \"Main Campus\"", control);
+            Assert.Contains("#tv_room TextView \"Room 305\"", control);
+            Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btn_CreateWorkOrder"));
+            app.Run("dialog negative");
+            app.Run("tap iv_barcode");
+            Assert.Contains("#et_SelectControl EditText \"C-1002\"", app.Run("scan C-1002"));
+            var form = app.RunAndSettle("tap btn_CreateWorkOrder");
+            Assert.StartsWith("[MainActivity] fragments: CreateWorkOrderFragment", form);
+            Assert.Contains("#txtControlValue TextView \"C-1002\"", form);
+            Assert.Contains("#etLocation EditText \"ICU Room 305\"", form);
+        }
+
+        [Fact]
+        public void CreateWorkOrderChecksMandatoryFieldsSavesAndSyncs()
+        {
+            OpenCreateForm();
+            app.Run("tap etStatus");
+            app.Run("item recycler_view 3");
+            Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btnSave"));
+            app.Run("dialog negative");
+            app.Run("type etAction Replaced battery");
+            app.Run("type etRequest Battery low");
+            Assert.Contains("message: Work order created successfully.", app.RunAndSettle("tap btnSave"));
+            Assert.Contains("#tvWorkorder TextView \"1001\"", app.Run("dialog negative"));
+            var list = app.RunAndSettle("menu sync");
+            Assert.Equal("Battery low", (string)app.Server.Records.FindWorkOrderByNumber(24515, 1)["rtext"]);
+            Assert.Contains("#tvWorkorder TextView \"24515\"", list);
+        }
+
+        [Fact]
+        public void DailySignatureAsksForASignatureThenSaves()
+        {
+            OpenWorkOrder(0);
+            Assert.Contains("[dialog SignatureDialogFragment]", app.Run("tap imgbtnDailySignature"));
+            Assert.Contains("message: Please enter signature", app.Run("tap btnSave"));
+            app.Run("dialog negative");
+            app.Run("tap signaturePad");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap btnSave"));
+        }
+
+        [Fact]
+        public void QuickCloseClosesWithSignatureAndSyncs()
+        {
+            OpenWorkOrder(0);
+            var screen = app.RunAndSettle("tap btnQuickClose");
+            Assert.Contains("#etStatus EditText \"CLOSED\"", screen);
+            Assert.Contains("[dialog SignatureDialogFragment]", screen);
+            app.Run("tap signaturePad");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap btnSave"));
+            Assert.DoesNotContain("\"24502\"", app.Run("dialog negative"));
+            app.RunAndSettle("menu sync");
+            Assert.Equal(4, ServerStatus(24502));
+        }
+
+        [Fact]
+        public void ClosingOffersTheOtherPendingOrdersOfTheEquipment()
+        {
+            OpenCreateForm();
+            app.Run("tap etWOType");
+            app.Run("item recycler_view 0");
+            app.Run("type etAction Replaced battery");
+            app.RunAndSettle("tap btnSave");
+            app.Run("dialog negative");
+            app.RunAndSettle("item mRecyclerViewWOList 0");
+            Assert.Contains("message: Do you want to close other pending work orders for same service area?", app.RunAndSettle("tap btnQuickClose"));
+            var others = app.Run("dialog OK");
+            Assert.Contains("[dialog WOListCloseControlsDialogFragment]", others);
+            Assert.Contains("#txtWorkorder TextView \"1001\"", others);
+            app.Run("item mRecyclerViewWOCloseList 0 chkselect");
+            app.Run("tap btnSaveWO");
+            app.Run("tap signaturePad");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap btnSave"));
+            var list = app.Run("dialog negative");
+            Assert.DoesNotContain("\"24502\"", list);
+            Assert.DoesNotContain("\"1001\"", list);
+            app.RunAndSettle("menu sync");
+            Assert.Equal(4, ServerStatus(24502));
+            Assert.Equal(4, ServerStatus(24515));
+        }
+    }
+}
