@@ -30,6 +30,30 @@ namespace Java.Lang
         public static explicit operator long(Object value) => Convert.ToInt64(value?.Value);
     }
 
+    /// <summary>A boxed int, long, double or bool; like Mono.Android's Integer, Long, Double and Boolean,
+    /// it converts through IConvertible (Convert.ToInt32(view.Tag)).</summary>
+    public sealed class Number : Object, IConvertible
+    {
+        IConvertible V => (IConvertible)Value;
+        public TypeCode GetTypeCode() => V.GetTypeCode();
+        public bool ToBoolean(IFormatProvider provider) => V.ToBoolean(provider);
+        public byte ToByte(IFormatProvider provider) => V.ToByte(provider);
+        public char ToChar(IFormatProvider provider) => V.ToChar(provider);
+        public DateTime ToDateTime(IFormatProvider provider) => V.ToDateTime(provider);
+        public decimal ToDecimal(IFormatProvider provider) => V.ToDecimal(provider);
+        public double ToDouble(IFormatProvider provider) => V.ToDouble(provider);
+        public short ToInt16(IFormatProvider provider) => V.ToInt16(provider);
+        public int ToInt32(IFormatProvider provider) => V.ToInt32(provider);
+        public long ToInt64(IFormatProvider provider) => V.ToInt64(provider);
+        public sbyte ToSByte(IFormatProvider provider) => V.ToSByte(provider);
+        public float ToSingle(IFormatProvider provider) => V.ToSingle(provider);
+        public string ToString(IFormatProvider provider) => V.ToString(provider);
+        public object ToType(Type conversionType, IFormatProvider provider) => V.ToType(conversionType, provider);
+        public ushort ToUInt16(IFormatProvider provider) => V.ToUInt16(provider);
+        public uint ToUInt32(IFormatProvider provider) => V.ToUInt32(provider);
+        public ulong ToUInt64(IFormatProvider provider) => V.ToUInt64(provider);
+    }
+
     public sealed class String : Object, ICharSequence
     {
         public String(string value) { Value = value ?? string.Empty; }
