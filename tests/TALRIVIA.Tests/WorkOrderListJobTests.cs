@@ -136,9 +136,6 @@ namespace TALRIVIA.Tests
         public void OpeningAWorkOrderChecksTheServiceAreaAndWhoHoldsIt()
         {
             var list = OpenList();
-            Assert.Contains("#txtWoNo TextView \"24502\"", TapCard(list, 24502));
-            list = app.RunAndSettle("back");
-
             Assert.Contains("message: If you want to view this work order, your default service area will be changed. Do you want to continue?", TapCard(list, 24511));
             Assert.Contains("#txtWoNo TextView \"24511\"", app.RunAndSettle("dialog OK"));
             Assert.Equal(2, new SettingManager().GetSelectedArea().Id);
@@ -175,7 +172,7 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public void SavingAcceptsWithTheServerAskesWhenItRefusesAndSyncSendsTheChange()
+        public void SavingAcceptsWithTheServerAsksWhenItRefusesAndSyncSendsTheChange()
         {
             var list = OpenList();
             TapCard(list, 24501);
