@@ -194,5 +194,17 @@ namespace TALRIVIA.Tests
             Assert.Contains("Checked occlusion sensor", (string)app.Server.Records.FindWorkOrderByNumber(24501, 1)["atext"]);
             Assert.Contains("Checked occlusion sensor", new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24501).Action);
         }
+
+        [Fact]
+        public void OfflineSaveAcceptsOnTheDeviceOnly()
+        {
+            TapCard(OpenList(), 24501);
+            app.Run("network off");
+            app.Run("type etAction Offline check");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap imgbtnSave"));
+            var stored = new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24501);
+            Assert.True(stored.IsAccept && stored.IsSynchData == 1);
+            Assert.Equal(0, (int)app.Server.Records.FindWorkOrderByNumber(24501, 1)["accept_status"]);
+        }
     }
 }
