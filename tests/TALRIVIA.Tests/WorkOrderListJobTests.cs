@@ -172,27 +172,30 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public void SavingAcceptsWithTheServerAsksWhenItRefusesAndSyncSendsTheChange()
+        public void SavingAcceptsWithTheServerAndSyncSendsTheChange()
         {
-            var list = OpenList();
-            TapCard(list, 24501);
+            TapCard(OpenList(), 24501);
             app.Run("type etAction Checked occlusion sensor");
             Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap imgbtnSave"));
             var held = app.Server.Records.FindWorkOrderByNumber(24501, 1);
             Assert.Equal(new[] { 1, 12 }, new[] { (int)held["accept_status"], (int)held["employe_id"] });
-            list = app.RunAndSettle("dialog OK");
-
-            TapCard(list, 24511);
-            app.RunAndSettle("dialog OK");
-            app.Server.Records.AssignWorkOrder(app.Server.Records.FindWorkOrderByNumber(24511, 2), 15);
-            app.Run("type etAction Keys cleaned");
-            Assert.Contains("message: Work order 24511 already accepted by Ann Smith\n Do you want to accept this work order?", app.RunAndSettle("tap imgbtnSave"));
-            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("dialog OK"));
             app.RunAndSettle("dialog OK");
 
             app.RunAndSettle("menu sync");
             Assert.Contains("Checked occlusion sensor", (string)app.Server.Records.FindWorkOrderByNumber(24501, 1)["atext"]);
             Assert.Contains("Checked occlusion sensor", new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24501).Action);
+        }
+
+        [Fact]
+        public void ServerRefusingTheAcceptAsksToAcceptOnTheDevice()
+        {
+            TapCard(OpenList(), 24511);
+            app.RunAndSettle("dialog OK");
+            app.Server.Records.AssignWorkOrder(app.Server.Records.FindWorkOrderByNumber(24511, 2), 15);
+            app.Run("type etAction Keys cleaned");
+            Assert.Contains("message: Work order 24511 already accepted by Ann Smith\n Do you want to accept this work order?", app.RunAndSettle("tap imgbtnSave"));
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("dialog OK"));
+            Assert.True(new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24511).IsAccept);
         }
 
         [Fact]
