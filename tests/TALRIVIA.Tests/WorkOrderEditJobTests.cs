@@ -149,5 +149,26 @@ namespace TALRIVIA.Tests
             Assert.Equal(4, ServerStatus(24502));
             Assert.Equal(4, ServerStatus(24515));
         }
+
+        [Fact]
+        public void AdditionalInfoSavesPriorityAndLocationAndSyncs()
+        {
+            OpenWorkOrder(0);
+            Assert.Contains("#etPriority EditText \"HIGH\"", app.Run("tap imgbtnUpdateAddinfo"));
+            app.Run("tap etPriority");
+            Assert.Contains("#etPriority EditText \"NORMAL\"", app.Run("item recycler_view 1"));
+            app.Run("tap imgLocation");
+            app.Run("tap campustext");
+            app.Run("item recycler_view 0");
+            app.Run("tap txtbuilding");
+            Assert.Contains("#txtlocation EditText \"Tower A\"", app.Run("item recycler_view 0"));
+            Assert.Contains("#etLocation EditText \"Tower A\"", app.Run("tap btnSaveLocation"));
+            Assert.StartsWith("[MainActivity] fragments: UpdateWorkOrderFragment", app.RunAndSettle("tap imgbtnSaveInfo"));
+            app.RunAndSettle("tap menu_work_orders");
+            app.RunAndSettle("menu sync");
+            var wo = app.Server.Records.FindWorkOrderByNumber(24502, 1);
+            Assert.Equal(2, (int)wo["woprior_id"]);
+            Assert.Equal(2, (int)wo["locatio_id"]);
+        }
     }
 }
