@@ -246,7 +246,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 LabourString = Constants.GetLine(Labour),
                 StartDate = startDate,
                 ControlNo = workOrderResponse.OthersWorkordersSummary[Grposition].EquId,
-                
+                Attachment = lstWOAttachments
             };
             if (etLaborLumpSum.Text != null && etLaborLumpSum.Text != string.Empty)
             {
