@@ -170,5 +170,26 @@ namespace TALRIVIA.Tests
             Assert.Equal(2, (int)wo["woprior_id"]);
             Assert.Equal(2, (int)wo["locatio_id"]);
         }
+
+        [Fact]
+        public void CameraAttachmentsUpToSixAreSavedWithTheWorkOrder()
+        {
+            OpenWorkOrder(0);
+            for (int i = 0; i < 6; i++)
+            {
+                Assert.Contains("\"Camera\"", app.Run("tap etBtnSelectAttachment"));
+                app.Run("tap opt_one");
+            }
+            app.Run("tap etBtnSelectAttachment");
+            Assert.Contains("message: You have reached the limit to upload attachments.", app.Run("tap opt_one"));
+            app.Run("dialog negative");
+            app.Run("type etAction Photos taken");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap imgbtnSave"));
+            app.Run("dialog negative");
+            app.RunAndSettle("menu sync");
+            var attachments = new TALRIVIA.BL.WorkOrderManager().GetAttachmentList(502);
+            Assert.Equal(6, attachments.Count);
+            Assert.All(attachments, a => Assert.True(a.WOAttachmentId > 0));
+        }
     }
 }
