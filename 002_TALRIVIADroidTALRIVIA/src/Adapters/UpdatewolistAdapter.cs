@@ -110,6 +110,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             // often the view is rebound.
             vh.RequestText.Click -= RequestText_Click;
             vh.RequestText.Click += RequestText_Click;
+            vh.WoNo.Click -= LabourAction_Click;
+            vh.WoNo.Click += LabourAction_Click;
             // The flag is reset to false on every bind.
             AppPreferences.getInstance().PutBoolean("LabourActionFlag", false);
             // This handler is added on every bind without being removed first, so recycled views
