@@ -191,5 +191,19 @@ namespace TALRIVIA.Tests
             Assert.Equal(6, attachments.Count);
             Assert.All(attachments, a => Assert.True(a.WOAttachmentId > 0));
         }
+
+        [Fact]
+        public void AddLabourThenTheWorkOrderNumberShowsItsLabourHistory()
+        {
+            OpenWorkOrder(0);
+            app.Run("type etHours 2");
+            app.Run("type etAction Labour one");
+            Assert.Contains("message: Labor added successfully.", app.RunAndSettle("tap imgbtnAddLabour"));
+            Assert.Contains("#etHours EditText \"\"", app.Run("dialog negative"));
+            var history = app.Run("item rvUpdateWoSummary 0 txtWoNo");
+            Assert.Contains("[dialog HourActionTextFragment]", history);
+            Assert.Contains("#tv_Laber_Hour TextView \"2\"", history);
+            Assert.Contains("Labour one", history);
+        }
     }
 }
