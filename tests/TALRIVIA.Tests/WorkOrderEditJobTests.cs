@@ -149,5 +149,61 @@ namespace TALRIVIA.Tests
             Assert.Equal(4, ServerStatus(24502));
             Assert.Equal(4, ServerStatus(24515));
         }
+
+        [Fact]
+        public void AdditionalInfoSavesPriorityAndLocationAndSyncs()
+        {
+            OpenWorkOrder(0);
+            Assert.Contains("#etPriority EditText \"HIGH\"", app.Run("tap imgbtnUpdateAddinfo"));
+            app.Run("tap etPriority");
+            Assert.Contains("#etPriority EditText \"NORMAL\"", app.Run("item recycler_view 1"));
+            app.Run("tap imgLocation");
+            app.Run("tap campustext");
+            app.Run("item recycler_view 0");
+            app.Run("tap txtbuilding");
+            Assert.Contains("#txtlocation EditText \"Tower A\"", app.Run("item recycler_view 0"));
+            Assert.Contains("#etLocation EditText \"Tower A\"", app.Run("tap btnSaveLocation"));
+            Assert.StartsWith("[MainActivity] fragments: UpdateWorkOrderFragment", app.RunAndSettle("tap imgbtnSaveInfo"));
+            app.RunAndSettle("tap menu_work_orders");
+            app.RunAndSettle("menu sync");
+            var wo = app.Server.Records.FindWorkOrderByNumber(24502, 1);
+            Assert.Equal(2, (int)wo["woprior_id"]);
+            Assert.Equal(2, (int)wo["locatio_id"]);
+        }
+
+        [Fact]
+        public void CameraAttachmentsUpToSixAreSavedWithTheWorkOrder()
+        {
+            OpenWorkOrder(0);
+            for (int i = 0; i < 6; i++)
+            {
+                Assert.Contains("\"Camera\"", app.Run("tap etBtnSelectAttachment"));
+                app.Run("tap opt_one");
+            }
+            app.Run("tap etBtnSelectAttachment");
+            Assert.Contains("message: You have reached the limit to upload attachments.", app.Run("tap opt_one"));
+            app.Run("dialog negative");
+            app.Run("type etAction Photos taken");
+            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap imgbtnSave"));
+            app.Run("dialog negative");
+            app.RunAndSettle("menu sync");
+            var attachments = new TALRIVIA.BL.WorkOrderManager().GetAttachmentList(502);
+            Assert.Equal(6, attachments.Count);
+            Assert.All(attachments, a => Assert.True(a.WOAttachmentId > 0));
+        }
+
+        [Fact]
+        public void AddLabourThenTheWorkOrderNumberShowsItsLabourHistory()
+        {
+            OpenWorkOrder(0);
+            app.Run("type etHours 2");
+            app.Run("type etAction Labour one");
+            Assert.Contains("message: Labor added successfully.", app.RunAndSettle("tap imgbtnAddLabour"));
+            Assert.Contains("#etHours EditText \"\"", app.Run("dialog negative"));
+            var history = app.Run("item rvUpdateWoSummary 0 txtWoNo");
+            Assert.Contains("[dialog HourActionTextFragment]", history);
+            Assert.Contains("#tv_Laber_Hour TextView \"2\"", history);
+            Assert.Contains("Labour one", history);
+        }
     }
 }
