@@ -641,7 +641,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         /// <summary>
         /// Saves the current status first, so the signature popup can send it on, then switches the
-        /// status field to CLOSED and reapplies the required-field rules for a closed order.
+        /// status field to CLOSED, reapplies the required-field rules for a closed order and goes on
+        /// to the close prompt (other pending orders, signature, save).
         /// </summary>
         private void PerformQuickClose()
         {
