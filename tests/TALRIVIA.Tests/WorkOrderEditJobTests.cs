@@ -205,5 +205,23 @@ namespace TALRIVIA.Tests
             Assert.Contains("#tv_Laber_Hour TextView \"2\"", history);
             Assert.Contains("Labour one", history);
         }
+
+        [Fact]
+        public void ControlScanRejectsAPartialNumberAndAsksBeforeLeavingAPickedControl()
+        {
+            app.LoginAsDemo();
+            app.Run("tap menu_scan_location");
+            app.Run("tap etSelectLocation");
+            app.Run("item recycler_view 0");
+            app.Run("tap btnGoToControlScan");
+            app.Run("tap iv_barcode");
+            var scanned = app.Run("scan C-100");
+            Assert.Contains("toast: Scan control number doesn't match!", scanned);
+            Assert.Contains("#et_SelectControl EditText \"\"", scanned);
+            app.Run("tap et_SelectControl");
+            Assert.Contains("(1 items)", app.Run("type searchview 1002"));
+            Assert.Contains("#et_SelectControl EditText \"C-1002\"", app.Run("item recycler_view 0"));
+            Assert.Contains("message: Are you sure you want to exit before save changes?", app.Run("back"));
+        }
     }
 }
