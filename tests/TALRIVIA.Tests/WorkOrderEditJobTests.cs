@@ -93,7 +93,8 @@ namespace TALRIVIA.Tests
             app.Run("type etAction Replaced battery");
             app.Run("type etRequest Battery low");
             Assert.Contains("message: Work order created successfully.", app.RunAndSettle("tap btnSave"));
-            Assert.Contains("#tvWorkorder TextView \"1001\"", app.Run("dialog negative"));
+            app.Run("dialog negative");
+            Assert.Contains("#tvWorkorder TextView \"1001\"", app.Run("wait \"1001\""));
             var list = app.RunAndSettle("menu sync");
             Assert.Equal("Battery low", (string)app.Server.Records.FindWorkOrderByNumber(24515, 1)["rtext"]);
             Assert.Contains("#tvWorkorder TextView \"24515\"", list);
@@ -114,7 +115,8 @@ namespace TALRIVIA.Tests
         public void QuickCloseClosesWithSignatureAndSyncs()
         {
             OpenWorkOrder(0);
-            var screen = app.RunAndSettle("tap btnQuickClose");
+            app.Run("tap btnQuickClose");
+            var screen = app.Run("wait SignatureDialogFragment");
             Assert.Contains("#etStatus EditText \"CLOSED\"", screen);
             Assert.Contains("[dialog SignatureDialogFragment]", screen);
             app.Run("tap signaturePad");
@@ -133,8 +135,10 @@ namespace TALRIVIA.Tests
             app.Run("type etAction Replaced battery");
             app.RunAndSettle("tap btnSave");
             app.Run("dialog negative");
+            app.Run("wait \"1001\"");
             app.RunAndSettle("item mRecyclerViewWOList 0");
-            Assert.Contains("message: Do you want to close other pending work orders for same service area?", app.RunAndSettle("tap btnQuickClose"));
+            app.Run("tap btnQuickClose");
+            Assert.Contains("message: Do you want to close other pending work orders for same service area?", app.Run("wait close other pending"));
             var others = app.Run("dialog OK");
             Assert.Contains("[dialog WOListCloseControlsDialogFragment]", others);
             Assert.Contains("#txtWorkorder TextView \"1001\"", others);
