@@ -114,7 +114,8 @@ namespace TALRIVIA.Tests
         public void QuickCloseClosesWithSignatureAndSyncs()
         {
             OpenWorkOrder(0);
-            var screen = app.RunAndSettle("tap btnQuickClose");
+            app.Run("tap btnQuickClose");
+            var screen = app.Run("wait [dialog SignatureDialogFragment]");
             Assert.Contains("#etStatus EditText \"CLOSED\"", screen);
             Assert.Contains("[dialog SignatureDialogFragment]", screen);
             app.Run("tap signaturePad");
@@ -134,7 +135,8 @@ namespace TALRIVIA.Tests
             app.RunAndSettle("tap btnSave");
             app.Run("dialog negative");
             app.RunAndSettle("item mRecyclerViewWOList 0");
-            Assert.Contains("message: Do you want to close other pending work orders for same service area?", app.RunAndSettle("tap btnQuickClose"));
+            app.Run("tap btnQuickClose");
+            Assert.Contains("message: Do you want to close other pending work orders for same service area?", app.Run("wait Do you want to close other pending"));
             var others = app.Run("dialog OK");
             Assert.Contains("[dialog WOListCloseControlsDialogFragment]", others);
             Assert.Contains("#txtWorkorder TextView \"1001\"", others);
