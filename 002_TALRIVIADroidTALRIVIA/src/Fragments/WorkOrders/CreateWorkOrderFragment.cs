@@ -270,7 +270,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             ((TextView)txtProc).Text = procedure;
 
             Location loc = OM.GetLocations(locationId);
-            ((TextView)txtLocation).Text = loc.LocationDescription;
+            ((TextView)txtLocation).Text = loc?.LocationDescription ?? location;
 
             // Applies a barcode scanned for the asset number. This must follow GetIntentData,
             // which has already restored the other saved fields.
@@ -1854,6 +1854,22 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 
                     // Saves the scan arguments at once, so that returning from the barcode scanner
                     // without arguments can restore them through fetchDetails.
+                    storeDetails();
+                }
+                // The equipment screens send the control number of the saved equipment; the
+                // incoming-inspection work order is created for it here, as the control scan does.
+                if (Arguments.GetString(AppConstants.KEY_INCOM_INSP) == AppConstants.KEY_INCOM_INSP)
+                {
+                    VMEquipment equipment = new EquipmentManager().GetEquipmentByControlno(Arguments.GetString(AppConstants.KEY_BARCODE));
+                    controlNo = equipment.ControlId;
+                    control_id = equipment.EQInvId;
+                    location = equipment.LocationValue;
+                    locationId = equipment.LocationId;
+                    wotype_id = new WorkOrderManager().GetIncomingInspectionId();
+                    wotype = new WorkOrderManager().GetWoTypes(wotype_id).TypeName;
+                    procedure = "NONE";
+                    work_order_no = System.Threading.Tasks.Task.Run(() => new WorkOrderManager().CreatWorkOrder(control_id, wotype_id, proc_id, AppPreferences.getInstance().getInt(AppConstants.EMPLOYEE_ID),
+                        AppPreferences.getInstance().getString(AppConstants.LOGIN_TOKEN), 0, 0, AppPreferences.getInstance().getString(AppConstants.DEVICE_ID))).Result;
                     storeDetails();
                 }
                 fragment = Arguments.GetString(AppConstants.FRAGMENT);
