@@ -151,6 +151,33 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void IncomingInspectionSavesTheEquipmentAndCreatesItsInspectionWorkOrder()
+        {
+            app.LoginAsDemo();
+            app.Run("tap menu_add_equipment");
+            app.Run("tap btnCreateEquipment");
+            app.Run("type etControl EQ-77");
+            app.Run("type etSerial SN-77");
+            app.RunAndSettle("tap etEQType");
+            app.Run("item recycler_view 0");
+            app.Run("tap btnIncomingInspection");
+            app.Run("dialog negative");
+            app.Run("wait message: Equipment saved successfully.");
+            var form = app.RunAndSettle("dialog negative");
+            Assert.True(form.Contains("fragments: CreateWorkOrderFragment") && form.Contains("#txtControlValue TextView \"EQ-77\"") && form.Contains("#etWOType EditText \"INSPECTION\""), form);
+            app.Run("tap btnSave");
+            app.Run("wait message: Work order created successfully.");
+            app.Run("dialog negative");
+
+            app.Run("tap menu_add_equipment");
+            Sync();
+            var records = app.Server.Records;
+            var data = records.Download(records.FindEmployee("demo"), "test", true);
+            var linked = data["groupwolist"].First(g => (int)g["eqinv_id"] == (int)OnServer("EQ-77")["eqinv_id"]);
+            Assert.Equal(3, (int)data["workordlist"].First(w => (int)w["workord_id"] == (int)linked["workord_id"])["wotype_id"]);
+        }
+
+        [Fact]
         public void UpdateEquipmentFromTheListOrAScanChangesDepartmentAndAttachmentsAndSyncs()
         {
             app.LoginAsDemo();
