@@ -48,7 +48,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         void ImgBtnWOIssueTime_Click(object sender, EventArgs e)
         {
-            TimePickerFragment frag = TimePickerFragment.NewInstance(delegate (DateTime time)
+            TimePickerDialogFragment frag = TimePickerDialogFragment.NewInstance(delegate (DateTime time)
             {
                 // The picked time is shown with dateTimeFormatNew, while the initial value uses
                 // TIME_FORMAT; both must be readable by whatever parses this field later.

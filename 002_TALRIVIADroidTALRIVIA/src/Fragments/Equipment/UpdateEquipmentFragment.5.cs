@@ -835,7 +835,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 
 		private void ImgBtnWOIssueTime_Click(object sender, EventArgs e)
 		{
-			TimePickerFragment frag = TimePickerFragment.NewInstance(delegate (DateTime time)
+			TimePickerDialogFragment frag = TimePickerDialogFragment.NewInstance(delegate (DateTime time)
 			{
 				this.etWoIssueTime.Text = time.ToString(global::TALRIVIA.Common.Constants.dateTimeFormatNew);
 			});
