@@ -93,6 +93,8 @@ namespace Android.Host
 
         static void Loop()
         {
+            // As on Android, the main thread has a synchronization context that posts to its queue.
+            SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
             while (true)
             {
                 Action action;
@@ -112,6 +114,15 @@ namespace Android.Host
                 lock (gate)
                     lastBusy = DateTime.Now;
             }
+        }
+
+        sealed class MainThreadContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => AndroidSystem.Post(() => d(state));
+
+            public override void Send(SendOrPostCallback d, object state) => Invoke(() => d(state));
+
+            public override SynchronizationContext CreateCopy() => this;
         }
 
         /// <summary>Runs an action, recording (as the app crashing) any exception it lets out.</summary>
