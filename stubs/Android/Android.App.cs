@@ -402,7 +402,7 @@ namespace Android.App
         {
             if (state < 1 && target >= 1)
             {
-                OnAttach(Activity);
+                OnAttach((Context)Activity);
                 OnCreate(null);
                 state = 1;
             }
