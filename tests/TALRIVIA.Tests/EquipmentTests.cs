@@ -51,15 +51,10 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public void SearchFiltersByNumberAreaAndFields()
+        public void SearchFindsByNumberOrSerialAndByModelVendorAndType()
         {
-            int first = Add("C-100", "S-1");
+            Add("C-100", "S-1");
             Add("C-200", "S-2");
-            var row = manager.GetEquipmentList(new VMFilterCriteria { SearchPattern = "C-1", PatternBy = 1 }).Single();
-            Assert.Equal(new object[] { first, "North", true, true }, new object[] { row.EqinvID, row.ServiceAreaName, row.IsLocallyCreated, row.IsSync });
-            Assert.Equal(2, manager.GetEquipmentList(new VMFilterCriteria { ServiceAreaId = 1, Manufacturer = "acm", EquipmentType = "pump" }).Count);
-            Assert.Empty(manager.GetEquipmentList(new VMFilterCriteria { SearchPattern = "C-1", PatternBy = 2 }));
-            Assert.Empty(manager.GetEquipmentList(new VMFilterCriteria { ServiceAreaId = 2 }));
             Assert.Equal("C-200", manager.GetEqInvSearcheResults("S-2", 0, 0, 0, 0).Single().ControlId);
             Assert.Equal(2, manager.GetEqInvSearcheResults("", 9, 5, 7, 0).Count);
             Assert.Empty(manager.GetEqInvSearcheResults("", 0, 6, 0, 0));

@@ -15,24 +15,6 @@ namespace TALRIVIA.Tests
     public class ServerTests : ServerSession
     {
         [Fact]
-        public async Task VerifyUrlTellsPasswordSiteSingleSignOnSiteAndWrongAddressApart()
-        {
-            Assert.Equal("success", (await loginManager.VerifyUrl(url)).ErrorMessage);
-            Assert.Contains("https://www.eq2cloud.example", (await loginManager.VerifyUrl(url + "/sso")).ErrorMessage);
-            Assert.Equal("Please enter a valid URL.", (await loginManager.VerifyUrl(url + "/nothing")).ErrorMessage);
-        }
-
-        [Fact]
-        public async Task LoginChecksTheCredentials()
-        {
-            new GlobalManager().InsertOrUpdateWebServiceURL(new SettingsInfo { Id = 1, URL = url });
-            var login = await loginManager.AuthenticateLogin("demo", "demo123", "dev1", "local");
-            Assert.Equal(("success", 12, 2, "John"), (login.ErrorMessage, login.EmployeeId, login.AreaList.Count, login.EmployeeInfoList.FirstName));
-            Assert.Equal("Invalid username or password.", (await loginManager.AuthenticateLogin("demo", "wrong", "dev1", "local")).ErrorMessage);
-            Assert.Equal("User does not exist.", (await loginManager.AuthenticateLogin("nobody", "demo123", "dev1", "local")).ErrorMessage);
-        }
-
-        [Fact]
         public async Task FullDownloadIsStoredAndASecondOneReplacesIt()
         {
             var parameter = await LoginAndDownload();

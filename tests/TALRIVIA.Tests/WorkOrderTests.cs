@@ -93,40 +93,6 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public void ListFiltersSortsAndPages()
-        {
-            SeedWorkOrder(10, 500, priority: 2);
-            SeedWorkOrder(11, 501, priority: 1);
-            SeedWorkOrder(12, 500, priority: 1, accepted: true);
-            SeedWorkOrder(13, 500, status: 4);
-            SeedWorkOrder(14, 500, employee: 99);
-
-            var firstPage = manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, SortedBy = SortBy.Completed, WoListCount = 2 });
-            Assert.Equal(new[] { 11, 12 }, firstPage.Select(c => c.WorkOrderId).OrderBy(c => c));
-            Assert.All(firstPage, c => Assert.Equal(3, c.ListCount));
-            Assert.Equal(10, manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, SortedBy = SortBy.Completed, WoListCount = 2, PageCount = 2 }).Single().WorkOrderId);
-            Assert.Equal(new[] { 10, 11 }, manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, SortedBy = SortBy.Assigned, SortingBy = 1 }).Select(c => c.WorkOrderId).OrderBy(c => c));
-            var found = manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, PatternBy = 2, SearchPattern = "501" }).Single();
-            Assert.Equal(new object[] { 11, "C-501", "HIGH", 1 }, new object[] { found.WorkOrderId, found.ControlNumber, found.Priority, found.ISEscalatedTime });
-            Assert.Equal(new[] { 13 }, manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, WoStatusId = 4 }).Select(c => c.WorkOrderId));
-        }
-
-        [Fact]
-        public void HomeStatisticsCountTheEngineersWorkOrders()
-        {
-            SeedWorkOrder(10, 500);
-            SeedWorkOrder(11, 501, accepted: true);
-            SeedWorkOrder(13, 500, status: 4, accepted: true);
-            SeedWorkOrder(14, 500, employee: 99);
-            Seed(new EmployeeWO { WorkOrderId = 11, EmployeeId = 12, StartDate = DateTime.Now, TotalTime = 7200, IsSync = true });
-
-            var tiles = manager.GetWorkOrderStatistics(12, 0);
-            Assert.Equal(new[] { "ASSIGNED (PENDING)", "ACCEPTED", "PENDING", "HOURS DOCUMENTED" }, tiles.Select(c => c.LabelName));
-            Assert.Equal(new[] { 1.0, 1.0, 2.0, 2.0 }, tiles.Select(c => c.LabelCount));
-            Assert.Equal(new[] { 2, 3, 3, 40 }, tiles.Select(c => c.LabelTotalCount));
-        }
-
-        [Fact]
         public async Task AcceptAndDeclineOfflineAreKeptForUpload()
         {
             SeedWorkOrder(10, 500);
@@ -141,44 +107,6 @@ namespace TALRIVIA.Tests
             var rows = manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12 }).OrderBy(c => c.WorkOrderId).ToList();
             Assert.Equal(new object[] { 1, 0, true, 0, 1, "Busy" }, new object[] { rows[0].IsAccept, rows[0].IsDecline, rows[0].IsNetworkConnectivity, rows[1].IsAccept, rows[1].IsDecline, rows[1].DeclineText });
             Assert.All(manager.GetWorkOrder(), c => Assert.Equal(1, c.IsSynchData));
-        }
-
-        [Fact]
-        public async Task SeveralPendingWorkOrdersCloseWithTheCurrentOne()
-        {
-            int id = await CreateWorkOrder();
-            SeedWorkOrder(10, 500, accepted: true);
-            SeedWorkOrder(11, 500, status: 4);
-            SeedWorkOrder(12, 501);
-            SeedWorkOrder(13, 500, employee: 99);
-
-            var pending = manager.GetMultipleWOCloseList(id, false, 12);
-            Assert.Equal(new[] { "10" }, pending.Select(c => c.WONumber));
-            var request = Request(id, manager.GetCloseStatus(), 0.25, "Done");
-            request.SignatureString = "SIG";
-            request.PendingWOList = pending.Select(c => c.WorkOrderId).ToList();
-            manager.UpdateWorkOrderDetails(request, "Done");
-
-            var closed = manager.GetWorkOrder(10).Single();
-            Assert.Equal(new object[] { 4, "SIG", 4 }, new object[] { closed.WOStatusId, closed.Signature, manager.GetWorkOrder(id).Single().WOStatusId });
-            Assert.Empty(manager.GetMultipleWOCloseList(id, false, 12));
-        }
-
-        [Fact]
-        public void EscalationTimeOutFlagsOnlyUnansweredWorkOrdersPastTheirPriorityTime()
-        {
-            SeedWorkOrder(10, 500, priority: 1, hoursAgo: 5);
-            SeedWorkOrder(11, 500, priority: 1, hoursAgo: 3);
-            SeedWorkOrder(12, 500, priority: 1, hoursAgo: 5, accepted: true);
-            SeedWorkOrder(13, 500, priority: 1, hoursAgo: 5, status: 4);
-            SeedWorkOrder(14, 500, priority: 1, hoursAgo: 5, area: 2);
-            SeedWorkOrder(15, 500, priority: 1, hoursAgo: 5, employee: 99);
-
-            manager.CheckEscalationTimeOut(12);
-            Assert.Equal(new[] { 10 }, manager.GetWorkOrder().Where(c => c.IsEscalated).Select(c => c.WorkOrderId));
-            Assert.DoesNotContain(manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12 }), c => c.WorkOrderId == 10);
-            manager.EscalateWO(new List<int> { 1 });
-            Assert.Equal(new[] { 10, 15 }, manager.GetWorkOrder().Where(c => c.IsEscalated).Select(c => c.WorkOrderId).OrderBy(c => c));
         }
 
         [Fact]

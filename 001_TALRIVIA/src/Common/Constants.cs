@@ -43,9 +43,6 @@ namespace TALRIVIA.Common
         private const string LabourSeparator = "|";
         private const string LabourValueSeparator = "=";
 
-        public static Exception LastSyncException { get; private set; }
-        public static string LastSyncJson { get; private set; }
-
         /// <summary>
         /// Down-code ids stored in downwo.downcode_id, the same ids as DownWorkOrder.
         /// </summary>
@@ -69,13 +66,11 @@ namespace TALRIVIA.Common
 
         public static void SetExceptionSync(Exception ex)
         {
-            LastSyncException = ex;
             PrintErrorMessage(ex);
         }
 
         public static void SetJsonSync(string json)
         {
-            LastSyncJson = json;
         }
 
         public static int ConvertDecimalToSeconds(double hours)

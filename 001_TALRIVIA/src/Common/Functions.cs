@@ -6,15 +6,9 @@ namespace TALRIVIA.Common
 {
     public static class Functions
     {
-        /// <summary>
-        /// 1 when the library runs in the Android app, 0 elsewhere.
-        /// </summary>
-        public static int IsAndroid;
-
         public static void SetConnection(string connection, int isAndroid)
         {
             Constants.DatabasePath = connection;
-            IsAndroid = isAndroid;
         }
 
         public static string DecodeFrom64(string encoded)
