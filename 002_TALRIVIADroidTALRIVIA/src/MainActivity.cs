@@ -2,6 +2,7 @@ namespace TALRIVIA.Droid
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Threading;
     using Android.App;
     using Android.Content;
@@ -26,7 +27,7 @@ namespace TALRIVIA.Droid
     /// content frame the fragments are loaded into, and the bottom navigation. Opens on Home.
     /// </summary>
     [Activity(Label = "TALRIVIA", Theme = "@style/MyTheme", WindowSoftInputMode = SoftInput.StateHidden | SoftInput.AdjustResize)]
-    public class MainActivity : AppCompatActivity
+    public class MainActivity : AppCompatActivity, IYesAlertNoListenerForActivity
     {
         /// <summary>
         /// A screen built by the barcode scanner from its result; loaded when this activity
@@ -198,6 +199,8 @@ namespace TALRIVIA.Droid
         {
             new BL.LoginManager().SetActiveLogin(EmpId, false);
             AppPreferences.getInstance().RemoveActionString(AppConstants.LOGIN_TOKEN);
+            AppPreferences.getInstance().RemoveActionString(AppConstants.DASHBAORD_SERVICE_AREA);
+            AppPreferences.getInstance().RemoveInt(AppConstants.DASHBAORD_SERVICE_AREA_ID);
             Models.SettingsInfo settings = new BL.GlobalManager().GetWebURLObjFromDB();
             var intent = new Intent(this, settings != null && settings.SingleSignOn ? typeof(TALRIVIA.Activities.LoginADFSActivity) : typeof(TALRIVIA.Login));
             intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
@@ -236,6 +239,11 @@ namespace TALRIVIA.Droid
                     LoginToken = AppPreferences.getInstance().getString(AppConstants.LOGIN_TOKEN)
                 };
 
+                // Work orders accepted offline go through the accept call first; the upload sends no accept.
+                foreach (var workOrder in new BL.WorkOrderManager().GetWorkOrderList(new ViewModel.VMFilterCriteria { AssignEngineerId = EmpId, WoListCount = int.MaxValue }).Where(c => c.IsAccept == 1 && c.IsNetworkConnectivity))
+                {
+                    await new BL.WorkOrderManager().AcceptWorkorderAsync(EmpId, workOrder.GroupWoId, loginParameter);
+                }
                 var response = await new BL.GlobalManager().UploadData(loginParameter);
                 string uploadStatus = response.Item3 == null ? string.Empty : response.Item3.Trim();
                 string failedMessage = GetFailedSyncMessage(response.Item1, response.Item2);
@@ -382,5 +390,17 @@ namespace TALRIVIA.Droid
         }
 
         #endregion
+
+        /// <summary>
+        /// The alerts shown here through CustomAlertDialogFragmentForActivity (Settings' invalid
+        /// address) only inform: OK and CANCEL just close them.
+        /// </summary>
+        public void onYes(string action, string barcode, int barcodeTag)
+        {
+        }
+
+        public void onNo(string action, string barcode, int barcodeTag)
+        {
+        }
     }
 }

@@ -116,6 +116,30 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void MandatoryFieldsAlertClosesOnOk()
+        {
+            OpenSettings();
+            app.Run("type etAppDataStorage ");
+            Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btn_settings_save"));
+            Assert.StartsWith("[MainActivity] fragments: SettingsFragment\n", app.Run("dialog OK"));
+        }
+
+        [Fact]
+        public void RefusedServerAddressKeepsTheStoredOne()
+        {
+            OpenSettings();
+            app.Run("tap llUrl");
+            app.Run("tap llUrl");
+            app.Run("tap llUrl");
+            app.Run("type etPassword demo123");
+            app.Run("dialog OK");
+            app.Run("type etUrl " + app.Url + "/nothing");
+            Assert.Contains("message: Please enter a valid URL.", app.RunAndSettle("tap btn_settings_save"));
+            Assert.DoesNotContain("[dialog", app.Run("dialog OK"));
+            Assert.Equal(app.Url, new GlobalManager().GetWebURLFromDB());
+        }
+
+        [Fact]
         public void BackupIsStoredZippedAndTheFolderOpened()
         {
             OpenSettings();

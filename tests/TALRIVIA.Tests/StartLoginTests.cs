@@ -118,6 +118,20 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void LogoutForgetsTheServiceAreaPickedInTheSearch()
+        {
+            app.LoginAsDemo();
+            app.RunAndSettle("tap menu_work_orders");
+            app.Run("menu advanced_search");
+            app.Run("select spinnerServiceAreaDG 1");
+            app.RunAndSettle("tap search_search");
+            app.Run("menu logout");
+            app.Run("type et_username asmith");
+            app.Run("type et_password smith123");
+            Assert.Contains("#serviceArea TextView \"All Service Area\"", app.RunAndSettle("tap btnLogin"));
+        }
+
+        [Fact]
         public void BottomNavigationAndToolbarMenusReachEveryScreen()
         {
             app.LoginAsDemo();

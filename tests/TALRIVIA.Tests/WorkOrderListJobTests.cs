@@ -199,7 +199,7 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
-        public void OfflineSaveAcceptsOnTheDeviceOnly()
+        public void OfflineSaveAcceptsOnTheDeviceAndTheNextSyncSendsTheAccept()
         {
             TapCard(OpenList(), 24501);
             app.Run("network off");
@@ -208,6 +208,11 @@ namespace TALRIVIA.Tests
             var stored = new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24501);
             Assert.True(stored.IsAccept && stored.IsSynchData == 1);
             Assert.Equal(0, (int)app.Server.Records.FindWorkOrderByNumber(24501, 1)["accept_status"]);
+            app.Run("dialog OK");
+            app.Run("network on");
+            app.RunAndSettle("menu sync");
+            Assert.Equal(1, (int)app.Server.Records.FindWorkOrderByNumber(24501, 1)["accept_status"]);
+            Assert.True(new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24501).IsAccept);
         }
     }
 }

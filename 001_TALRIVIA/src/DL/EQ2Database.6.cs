@@ -243,7 +243,8 @@ namespace TALRIVIA.DL
 
         /// <summary>
         /// Saves the fields the settings screen edits into the single settings row, or stores
-        /// the row when there is none yet.
+        /// the row when there is none yet. Without a URL (the screen's save of an address the
+        /// server refused) the stored URL, AdfsURL and SingleSignOn stay.
         /// </summary>
         internal string SetSettings(SettingsInfo objSettingInfo)
         {
@@ -259,12 +260,15 @@ namespace TALRIVIA.DL
                     }
                     else
                     {
-                        settings.IsURLChanged = settings.IsURLChanged || settings.URL != objSettingInfo.URL;
                         settings.StorageLocation = objSettingInfo.StorageLocation;
                         settings.IsDeviceShared = objSettingInfo.IsDeviceShared;
-                        settings.URL = objSettingInfo.URL;
-                        settings.AdfsURL = objSettingInfo.AdfsURL;
-                        settings.SingleSignOn = objSettingInfo.SingleSignOn;
+                        if (!string.IsNullOrEmpty(objSettingInfo.URL))
+                        {
+                            settings.IsURLChanged = settings.IsURLChanged || settings.URL != objSettingInfo.URL;
+                            settings.URL = objSettingInfo.URL;
+                            settings.AdfsURL = objSettingInfo.AdfsURL;
+                            settings.SingleSignOn = objSettingInfo.SingleSignOn;
+                        }
                         settings.CompressionPercentage = objSettingInfo.CompressionPercentage;
                         settings.TimeInterval = objSettingInfo.TimeInterval;
                         connection.Update(settings);

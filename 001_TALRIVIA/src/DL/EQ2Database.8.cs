@@ -631,7 +631,7 @@ namespace TALRIVIA.DL
 
         /// <summary>
         /// Marks the work order of the group row accepted. isAccepted is false when the device is
-        /// offline: the acceptance then waits for the next upload.
+        /// offline: the next Sync then sends the acceptance through WorkOrderManager's accept call.
         /// </summary>
         internal string AcceptWorkorderAsync(int assignId, int groupWorkId, bool isAccepted)
         {

@@ -1158,7 +1158,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             else if (action == AppConstants.Change_URL)
             {
             }
-            else if (action.Equals(AppConstants.SHOW_INCOMPLETEACTION_ACTION))
+            else if (action == AppConstants.SHOW_INCOMPLETEACTION_ACTION)
             {
             }
         }
