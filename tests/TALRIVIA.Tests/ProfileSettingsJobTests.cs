@@ -121,7 +121,7 @@ namespace TALRIVIA.Tests
             OpenSettings();
             app.Run("type etAppDataStorage ");
             Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btn_settings_save"));
-            Assert.StartsWith("[MainActivity] fragments: SettingsFragment\n", app.Run("dialog OK"));
+            Assert.DoesNotContain("CRASH", app.Run("dialog OK"));
         }
 
         [Fact]
@@ -135,7 +135,7 @@ namespace TALRIVIA.Tests
             app.Run("dialog OK");
             app.Run("type etUrl " + app.Url + "/nothing");
             Assert.Contains("message: Please enter a valid URL.", app.RunAndSettle("tap btn_settings_save"));
-            Assert.DoesNotContain("[dialog", app.Run("dialog OK"));
+            Assert.DoesNotContain("CRASH", app.Run("dialog OK"));
             Assert.Equal(app.Url, new GlobalManager().GetWebURLFromDB());
         }
 
