@@ -166,6 +166,12 @@ namespace Server
                     result[name] = new JArray(rows.Select(r => r.DeepClone()));
                 }
                 lastSync[key] = stamp;
+                // A device's negative ids name its new rows only until it downloads again: then it
+                // drops those rows and hands the same ids to its next new ones.
+                foreach (string local in localIds.Keys.Where(k => k.StartsWith(key + "|")).ToList())
+                {
+                    localIds.Remove(local);
+                }
                 return result;
             }
         }
@@ -268,8 +274,8 @@ namespace Server
         /// <summary>
         /// Applies an upload (a Root of workorderlist, eqinvlist and the work orders' rows) to the
         /// records: rows with server ids are updated, rows with the device's negative ids are created
-        /// once and mapped, so that a repeated upload updates what the first one created. Returns the
-        /// mapping of the device's ids to server ids.
+        /// once and mapped until the device downloads, so that a repeated upload updates what the
+        /// first one created. Returns the mapping of the device's ids to server ids.
         /// </summary>
         public JObject ApplyUpload(XElement root, JObject employee, string deviceMac)
         {
@@ -320,9 +326,16 @@ namespace Server
             foreach (XElement field in item.Elements())
             {
                 string name = field.Name.LocalName == "ws_id" && list == "workordlist" ? "wis_id" : field.Name.LocalName;
-                if (name == idField || row[name] == null)
+                if (name == idField || row[name] == null && field.Value.Trim().Length == 0)
                 {
                     continue;
+                }
+                if (row[name] == null)
+                {
+                    // A field the seed rows lack (isescalated, signature) is kept as well: a flag
+                    // as a flag, a date as a date, anything else as text.
+                    string text = field.Value.Trim();
+                    row[name] = text == "true" || text == "false" ? (JToken)false : IsDate(text) ? NoDate : string.Empty;
                 }
                 SetField(row, name, field);
                 if ((name == "workord_id" || name == "parentwo_id") && (int)row[name] < 0)
