@@ -477,6 +477,9 @@ namespace Android.Widget
 
         public virtual void SetSelection(int position) => SelectionChanged(position);
 
+        /// <summary>Forgets the selection and what was reported, as a spinner does when it is given a new adapter.</summary>
+        internal void ResetSelection() { selected = -1; reported = -1; }
+
         /// <summary>A new selection is reported to ItemSelected after the current work, once per change, as Android does on layout.</summary>
         void SelectionChanged(int position)
         {
@@ -545,6 +548,9 @@ namespace Android.Widget
     public abstract class AbsSpinner : AdapterView<ISpinnerAdapter>
     {
         protected AbsSpinner(Context context) : base(context) { }
+
+        /// <summary>As on Android, a new adapter selects its first item and reports it, even at the position selected before.</summary>
+        public override ISpinnerAdapter Adapter { get => base.Adapter; set { ResetSelection(); base.Adapter = value; } }
     }
 
     public class Spinner : AbsSpinner
