@@ -585,7 +585,15 @@ namespace Android.App
         internal string Name;
         internal IEnumerable<Fragment> Removed => Done.Where(d => d.Item1 == "remove").Select(d => d.Item2);
 
-        FragmentTransaction Op(string op, Fragment f, int containerId = 0, string tag = null) { Ops.Add(Tuple.Create(op, f, containerId, tag)); return this; }
+        FragmentTransaction Op(string op, Fragment f, int containerId = 0, string tag = null)
+        {
+            // As on Android, an added fragment knows its manager before the transaction runs, so a
+            // Dismiss right after Show removes it.
+            if (op != "remove")
+                f.FragmentManager = manager;
+            Ops.Add(Tuple.Create(op, f, containerId, tag));
+            return this;
+        }
         public FragmentTransaction Add(Fragment fragment, string tag) => Op("add", fragment, 0, tag);
         public FragmentTransaction Add(int containerViewId, Fragment fragment) => Op("add", fragment, containerViewId);
         public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Op("add", fragment, containerViewId, tag);
