@@ -261,7 +261,8 @@ namespace Android.App
 
         /// <summary>
         /// An intent for another app is recorded. The camera writes a small picture to the file the
-        /// app named (EXTRA_OUTPUT) and answers Ok; a chooser, picker or other app answers Canceled.
+        /// app named (EXTRA_OUTPUT) and answers Ok; a file chooser (GET_CONTENT) waits for the
+        /// Device's answer (AndroidSystem.Pick); any other app answers Canceled.
         /// </summary>
         static void Outside(Intent intent, Activity caller, Fragment fragment, int requestCode)
         {
@@ -269,6 +270,12 @@ namespace Android.App
                 AndroidSystem.OutsideIntents.Add(intent);
             if (requestCode < 0 || caller == null)
                 return;
+            var target = intent.Action == Intent.ActionChooser ? intent.GetParcelableExtra(Intent.ExtraIntent) as Intent : intent;
+            if (target?.Action == Intent.ActionGetContent)
+            {
+                AndroidSystem.PendingPick = (pickResult, data) => caller.Deliver(requestCode, pickResult, data, fragment);
+                return;
+            }
             var result = Result.Canceled;
             if (intent.Action == Android.Provider.MediaStore.ActionImageCapture && intent.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput) is Android.Net.Uri output)
             {
@@ -325,6 +332,7 @@ namespace Android.App
             }
             lock (AndroidSystem.Dialogs)
                 AndroidSystem.Dialogs.Clear();
+            AndroidSystem.PendingPick = null;
             List<Type> services;
             lock (AndroidSystem.Services)
                 services = AndroidSystem.Services.Keys.ToList();

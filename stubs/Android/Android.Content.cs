@@ -246,6 +246,7 @@ namespace Android.Content
     {
         readonly List<Item> items = new List<Item>();
         public ClipData(Item item) { items.Add(item); }
+        public void AddItem(Item item) => items.Add(item);
         public int ItemCount => items.Count;
         public Item GetItemAt(int index) => items[index];
 

@@ -43,6 +43,38 @@ namespace Android.Host
             ScanReceived?.Invoke(value);
         }
 
+        /// <summary>Answers the file chooser the app started; null when none waits.</summary>
+        internal static Action<Android.App.Result, Android.Content.Intent> PendingPick;
+
+        /// <summary>
+        /// Answers the waiting file chooser as its user would: Ok with the files (one as the data's
+        /// file URI, several as ClipData), or Canceled when none are given. False when none waits.
+        /// </summary>
+        public static bool Pick(params string[] paths)
+        {
+            var answer = PendingPick;
+            if (answer == null)
+                return false;
+            PendingPick = null;
+            if (paths.Length == 0)
+            {
+                answer(Android.App.Result.Canceled, null);
+                return true;
+            }
+            var items = paths.Select(p => new Android.Content.ClipData.Item(Android.Net.Uri.FromFile(new Java.IO.File(Path.GetFullPath(p))))).ToList();
+            var data = new Android.Content.Intent();
+            if (items.Count == 1)
+                data.Data = items[0].Uri;
+            else
+            {
+                data.ClipData = new Android.Content.ClipData(items[0]);
+                foreach (var item in items.Skip(1))
+                    data.ClipData.AddItem(item);
+            }
+            answer(Android.App.Result.Ok, data);
+            return true;
+        }
+
         public static string DeviceDir
         {
             get

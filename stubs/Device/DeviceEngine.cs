@@ -195,6 +195,8 @@ namespace Device
                     return Dialog(Arg(1), p.Length > 2 ? p[2] : null);
                 case "back":
                 {
+                    if (AndroidSystem.Pick())
+                        return null;
                     var dialog = TopDialog;
                     if (dialog != null)
                     {
@@ -209,6 +211,16 @@ namespace Device
                 case "scan":
                     AndroidSystem.Scan(line(p));
                     return null;
+                case "pick":
+                {
+                    var paths = line(p).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (paths.Length == 0)
+                        throw new ArgumentException("usage: " + Usage(p[0]));
+                    var missing = paths.FirstOrDefault(f => !System.IO.File.Exists(f));
+                    if (missing != null)
+                        return "no file " + missing;
+                    return AndroidSystem.Pick(paths) ? null : "no file chooser is open";
+                }
                 case "web":
                     ((Find(Arg(1)) as WebView) ?? throw new ArgumentException(p[1] + " is not a web view")).Navigate(Arg(2));
                     return null;
@@ -248,7 +260,7 @@ namespace Device
                     Application.Context.SendBroadcast(new Intent(Arg(1)));
                     return null;
                 default:
-                    return "unknown command: " + p[0] + " (screen, type, done, tap, longtap, check, select, item, menu, dialog, back, scan, web, scroll, alarms, push, notification, network, broadcast, toasts, wait, restart)";
+                    return "unknown command: " + p[0] + " (screen, type, done, tap, longtap, check, select, item, menu, dialog, back, scan, pick, web, scroll, alarms, push, notification, network, broadcast, toasts, wait, restart)";
             }
         }
 
@@ -263,6 +275,7 @@ namespace Device
                 case "item": return "item <id> <index> [childId]";
                 case "dialog": return "dialog positive|negative|neutral|item N|date YYYY-MM-DD|time HH:MM";
                 case "web": return "web <id> <url>";
+                case "pick": return "pick <path> [<path>...]";
                 default: return command + " <id>";
             }
         }
