@@ -261,7 +261,8 @@ namespace Android.App
 
         /// <summary>
         /// An intent for another app is recorded. The camera writes a small picture to the file the
-        /// app named (EXTRA_OUTPUT) and answers Ok; a chooser, picker or other app answers Canceled.
+        /// app named (EXTRA_OUTPUT) and answers Ok; a file chooser (GET_CONTENT) waits for the
+        /// Device's answer (AndroidSystem.Pick); any other app answers Canceled.
         /// </summary>
         static void Outside(Intent intent, Activity caller, Fragment fragment, int requestCode)
         {
@@ -269,6 +270,12 @@ namespace Android.App
                 AndroidSystem.OutsideIntents.Add(intent);
             if (requestCode < 0 || caller == null)
                 return;
+            var target = intent.Action == Intent.ActionChooser ? intent.GetParcelableExtra(Intent.ExtraIntent) as Intent : intent;
+            if (target?.Action == Intent.ActionGetContent)
+            {
+                AndroidSystem.PendingPick = (pickResult, data) => caller.Deliver(requestCode, pickResult, data, fragment);
+                return;
+            }
             var result = Result.Canceled;
             if (intent.Action == Android.Provider.MediaStore.ActionImageCapture && intent.GetParcelableExtra(Android.Provider.MediaStore.ExtraOutput) is Android.Net.Uri output)
             {
@@ -325,6 +332,7 @@ namespace Android.App
             }
             lock (AndroidSystem.Dialogs)
                 AndroidSystem.Dialogs.Clear();
+            AndroidSystem.PendingPick = null;
             List<Type> services;
             lock (AndroidSystem.Services)
                 services = AndroidSystem.Services.Keys.ToList();
@@ -585,7 +593,15 @@ namespace Android.App
         internal string Name;
         internal IEnumerable<Fragment> Removed => Done.Where(d => d.Item1 == "remove").Select(d => d.Item2);
 
-        FragmentTransaction Op(string op, Fragment f, int containerId = 0, string tag = null) { Ops.Add(Tuple.Create(op, f, containerId, tag)); return this; }
+        FragmentTransaction Op(string op, Fragment f, int containerId = 0, string tag = null)
+        {
+            // As on Android, an added fragment knows its manager before the transaction runs, so a
+            // Dismiss right after Show removes it.
+            if (op != "remove")
+                f.FragmentManager = manager;
+            Ops.Add(Tuple.Create(op, f, containerId, tag));
+            return this;
+        }
         public FragmentTransaction Add(Fragment fragment, string tag) => Op("add", fragment, 0, tag);
         public FragmentTransaction Add(int containerViewId, Fragment fragment) => Op("add", fragment, containerViewId);
         public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Op("add", fragment, containerViewId, tag);
