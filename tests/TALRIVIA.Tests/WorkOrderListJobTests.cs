@@ -48,7 +48,7 @@ namespace TALRIVIA.Tests
             using (var db = new SQLiteConnection(Constants.DatabasePath))
             {
                 var open = db.Table<WorkOrder>().Where(w => w.WONumber == 24501).First();
-                open.WOPriorityId = 1;
+                open.WOPriorityId = 3; // LOW: the closed 24505 (NORMAL) sorts onto page 1
                 for (int i = 1; i <= 9; i++)
                 {
                     open.WorkOrderLocalId = 0;

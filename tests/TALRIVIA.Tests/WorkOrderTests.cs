@@ -108,7 +108,7 @@ namespace TALRIVIA.Tests
             Assert.Equal(new[] { 10, 11 }, manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, SortedBy = SortBy.Assigned, SortingBy = 1 }).Select(c => c.WorkOrderId).OrderBy(c => c));
             var found = manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, PatternBy = 2, SearchPattern = "501" }).Single();
             Assert.Equal(new object[] { 11, "C-501", "HIGH", 1 }, new object[] { found.WorkOrderId, found.ControlNumber, found.Priority, found.ISEscalatedTime });
-            Assert.Equal(new[] { 13 }, manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, WoStatusId = 4 }).Select(c => c.WorkOrderId));
+            Assert.Empty(manager.GetWorkOrderList(new VMFilterCriteria { AssignEngineerId = 12, WoStatusId = 4 }));
         }
 
         [Fact]

@@ -354,7 +354,8 @@ namespace TALRIVIA.DL
         /// limit. PatternBy: 1 WO number, 2 control number, 3 asset number, 0 any of them.
         /// WorkOrderBy: 1 scheduled (PM type), 2 unscheduled. SortingBy: 2 priority, 0 issue date
         /// ascending, 1 descending. Department "ALL" (the search dialog's first row) is any
-        /// department. Escalated work orders have left the engineer's list.
+        /// department. Escalated work orders have left the engineer's list. Rows whose status is
+        /// named "CLOSED" are left out of the count and the page, as the list drops them.
         /// </summary>
         internal List<VMWorkOrderListing> GetWorkOrderList(VMFilterCriteria filterBy)
         {
@@ -363,8 +364,8 @@ namespace TALRIVIA.DL
             {
                 try
                 {
-                    var args = new List<object>();
-                    string where = " WHERE wo.isescalated = 0";
+                    var args = new List<object> { "CLOSED" };
+                    string where = " WHERE wo.isescalated = 0 AND IFNULL(st.statname, '') <> ?";
                     if (filterBy.AssignEngineerId != 0)
                     {
                         where += " AND wo.employe_id = ?";
