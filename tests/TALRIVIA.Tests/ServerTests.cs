@@ -85,6 +85,13 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public async Task PartRequestTypesOfTheSelectedAreaComeWithTheDownload()
+        {
+            await LoginAndDownload();
+            Assert.Equal(new[] { "Stock", "Urgent" }, new PartRequestManager().GetRequestType(1, "").Select(t => t.ReqType));
+        }
+
+        [Fact]
         public async Task WorkOrderHeldByAnotherEmployeeIsReportedAndItsAcceptRefused()
         {
             var parameter = await LoginAndDownload();

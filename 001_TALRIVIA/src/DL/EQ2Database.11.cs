@@ -191,7 +191,7 @@ namespace TALRIVIA.DL
                 List<PartRequestType> lstType = null;
                 try
                 {
-                    lstType = GetLookupPage<PartRequestType>("SELECT * FROM ptreqtype WHERE corp_id = ? AND active = 1", "reqtype", "reqtype", index, searchText, CorpId);
+                    lstType = GetLookupPage<PartRequestType>("SELECT * FROM ptreqtype WHERE corp_id = ?", "reqtype", "reqtype", index, searchText, CorpId);
                 }
                 catch (Exception ex)
                 {
