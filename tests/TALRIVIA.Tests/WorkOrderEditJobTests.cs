@@ -101,6 +101,18 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void CancelOnTheCreateFormKeepsItOrDiscardsIt()
+        {
+            OpenCreateForm();
+            Assert.Contains("title: Do you want to discard the work order?", app.Run("tap btnCancel"));
+            var kept = app.Run("tap opt_two");
+            Assert.StartsWith("[MainActivity] fragments: CreateWorkOrderFragment", kept);
+            Assert.DoesNotContain("[dialog", kept);
+            app.Run("tap btnCancel");
+            Assert.StartsWith("[MainActivity] fragments: WorkOrdersListFragment", app.Run("tap opt_one"));
+        }
+
+        [Fact]
         public void DailySignatureAsksForASignatureThenSaves()
         {
             OpenWorkOrder(0);

@@ -34,7 +34,7 @@ using TALRIVIA.Droid.TALRIVIA.Fragments.Scan;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 {
-    public class CreateWorkOrderFragment : Fragment, FragmentBackPressedListener, SendDataFromDialogListener, IYesAlertNoListener, SendDataFromDialogLocation
+    public class CreateWorkOrderFragment : Fragment, FragmentBackPressedListener, SendDataFromDialogListener, IYesAlertNoListener, SendDataFromDialogLocation, IMultiSelectAlertListner
 
     {
 
@@ -2558,6 +2558,31 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 StartActivity(intent);
             }
 
+        }
+
+        /// <summary>
+        /// Yes on the discard prompt leaves the form for the work order list, as backPressed does;
+        /// Cancel keeps the form.
+        /// </summary>
+        public void onEdtSelectFirst(string action, int currentPosition)
+        {
+            if (action == AppConstants.DISCARD_WO_ACTION)
+            {
+                FragmentManager.PopBackStack(new HomeFragment().Class.Name, PopBackStackFlags.Inclusive);
+                ((MainActivity)Activity).LoadFragmentManager(new WorkOrdersListFragment(), false);
+            }
+        }
+
+        public void onEdtSelectSecond(string action, int currentPosition)
+        {
+        }
+
+        public void onEdtSelectThird(string action, int currentPosition)
+        {
+        }
+
+        public void onEdtSelectFour(string action, int currentPosition)
+        {
         }
 
         /// <summary>
