@@ -44,6 +44,7 @@ namespace TALRIVIA.Tests
             Assert.Equal(2, ServerStatus(24502));
             app.RunAndSettle("menu sync");
             Assert.Equal(3, ServerStatus(24502));
+            Assert.Equal(new DateTime(2026, 12, 15, 17, 0, 0), (DateTime)app.Server.Records.FindWorkOrderByNumber(24502, 1)["duedate"]);
         }
 
         /// <summary>Login, Location scan (the picker, searched), Control scan (the barcode), Create.</summary>

@@ -85,12 +85,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 }
                 else if(duedateHr != DateTime.MinValue)
                 {
+                    dueDate = duedateHr;
                     etDueDate.Text = duedateHr.ToString(Constants.DATE_FORMAT);
                     etDueTime.Text = duedateHr.ToString(Constants.TIME_FORMAT);
                     Log.Debug("*************duedate********", duedateHr.ToString(Constants.DATE_FORMAT));
                 }
                 else
                 {
+                    dueDate = workOrderResponse.DueDate;
                     etDueDate.Text = workOrderResponse.DueDate.ToString(Constants.DATE_FORMAT);
                     etDueTime.Text = workOrderResponse.DueDate.ToString(Constants.TIME_FORMAT);
                 }
