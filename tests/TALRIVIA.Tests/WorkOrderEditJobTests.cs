@@ -165,6 +165,7 @@ namespace TALRIVIA.Tests
             app.RunAndSettle("menu sync");
             Assert.Equal(4, ServerStatus(24502));
             Assert.Equal(4, ServerStatus(24515));
+            Assert.Equal(12, (int)app.Server.Records.FindWorkOrderByNumber(24515, 1)["employe_id"]);
         }
 
         [Fact]

@@ -856,8 +856,8 @@ namespace TALRIVIA.DL
         }
 
         /// <summary>
-        /// Closes each listed work order with the signature and the assigned engineer, and marks
-        /// its equipment closed.
+        /// Closes each listed work order with the signature and the assigned engineer (kept when
+        /// assignedId is 0), and marks its equipment closed.
         /// </summary>
         internal void ClosePendingWO(List<int> pendingWOList, string signatureString, int assignedId)
         {
@@ -876,7 +876,10 @@ namespace TALRIVIA.DL
                         }
                         workOrder.WOStatusId = closeStatus;
                         workOrder.WOStatusDate = DateTime.Now;
-                        workOrder.EmployeeId = assignedId;
+                        if (assignedId != 0)
+                        {
+                            workOrder.EmployeeId = assignedId;
+                        }
                         if (!string.IsNullOrWhiteSpace(signatureString))
                         {
                             workOrder.Signature = signatureString;
