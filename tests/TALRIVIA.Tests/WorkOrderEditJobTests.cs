@@ -181,7 +181,9 @@ namespace TALRIVIA.Tests
             app.Run("tap txtbuilding");
             Assert.Contains("#txtlocation EditText \"Tower A\"", app.Run("item recycler_view 0"));
             Assert.Contains("#etLocation EditText \"Tower A\"", app.Run("tap btnSaveLocation"));
-            Assert.StartsWith("[MainActivity] fragments: UpdateWorkOrderFragment", app.RunAndSettle("tap imgbtnSaveInfo"));
+            var updated = app.RunAndSettle("tap imgbtnSaveInfo");
+            Assert.StartsWith("[MainActivity] fragments: UpdateWorkOrderFragment", updated);
+            Assert.Contains("#etDueDate EditText \"12/18/2026\"", updated); // 12/15 17:00 + NORMAL's 72 h
             app.RunAndSettle("tap menu_work_orders");
             app.RunAndSettle("menu sync");
             var wo = app.Server.Records.FindWorkOrderByNumber(24502, 1);

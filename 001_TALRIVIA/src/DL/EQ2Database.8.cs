@@ -288,6 +288,7 @@ namespace TALRIVIA.DL
                     }
                     stored.IsSynchData = 1;
                     connection.Update(stored);
+                    orderRequest.PriorityHours = connection.ExecuteScalar<int>("SELECT CAST(IFNULL(closetime, 0) AS INTEGER) FROM woprior WHERE woprior_id = ?", orderRequest.PriorityNo);
                     return ("success", orderRequest);
                 }
                 catch (Exception ex)
