@@ -44,6 +44,7 @@ namespace TALRIVIA.Tests
             Assert.Equal(2, ServerStatus(24502));
             app.RunAndSettle("menu sync");
             Assert.Equal(3, ServerStatus(24502));
+            Assert.Equal(new DateTime(2026, 12, 15, 17, 0, 0), (DateTime)app.Server.Records.FindWorkOrderByNumber(24502, 1)["duedate"]);
         }
 
         /// <summary>Login, Location scan (the picker, searched), Control scan (the barcode), Create.</summary>
@@ -101,6 +102,18 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void CancelOnTheCreateFormKeepsItOrDiscardsIt()
+        {
+            OpenCreateForm();
+            Assert.Contains("title: Do you want to discard the work order?", app.Run("tap btnCancel"));
+            var kept = app.Run("tap opt_two");
+            Assert.StartsWith("[MainActivity] fragments: CreateWorkOrderFragment", kept);
+            Assert.DoesNotContain("[dialog", kept);
+            app.Run("tap btnCancel");
+            Assert.StartsWith("[MainActivity] fragments: WorkOrdersListFragment", app.Run("tap opt_one"));
+        }
+
+        [Fact]
         public void DailySignatureAsksForASignatureThenSaves()
         {
             OpenWorkOrder(0);
@@ -152,6 +165,7 @@ namespace TALRIVIA.Tests
             app.RunAndSettle("menu sync");
             Assert.Equal(4, ServerStatus(24502));
             Assert.Equal(4, ServerStatus(24515));
+            Assert.Equal(12, (int)app.Server.Records.FindWorkOrderByNumber(24515, 1)["employe_id"]);
         }
 
         [Fact]
@@ -167,7 +181,9 @@ namespace TALRIVIA.Tests
             app.Run("tap txtbuilding");
             Assert.Contains("#txtlocation EditText \"Tower A\"", app.Run("item recycler_view 0"));
             Assert.Contains("#etLocation EditText \"Tower A\"", app.Run("tap btnSaveLocation"));
-            Assert.StartsWith("[MainActivity] fragments: UpdateWorkOrderFragment", app.RunAndSettle("tap imgbtnSaveInfo"));
+            var updated = app.RunAndSettle("tap imgbtnSaveInfo");
+            Assert.StartsWith("[MainActivity] fragments: UpdateWorkOrderFragment", updated);
+            Assert.Contains("#etDueDate EditText \"12/18/2026\"", updated); // 12/15 17:00 + NORMAL's 72 h
             app.RunAndSettle("tap menu_work_orders");
             app.RunAndSettle("menu sync");
             var wo = app.Server.Records.FindWorkOrderByNumber(24502, 1);

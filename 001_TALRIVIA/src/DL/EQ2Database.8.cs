@@ -288,6 +288,7 @@ namespace TALRIVIA.DL
                     }
                     stored.IsSynchData = 1;
                     connection.Update(stored);
+                    orderRequest.PriorityHours = connection.ExecuteScalar<int>("SELECT CAST(IFNULL(closetime, 0) AS INTEGER) FROM woprior WHERE woprior_id = ?", orderRequest.PriorityNo);
                     return ("success", orderRequest);
                 }
                 catch (Exception ex)
@@ -354,7 +355,8 @@ namespace TALRIVIA.DL
         /// limit. PatternBy: 1 WO number, 2 control number, 3 asset number, 0 any of them.
         /// WorkOrderBy: 1 scheduled (PM type), 2 unscheduled. SortingBy: 2 priority, 0 issue date
         /// ascending, 1 descending. Department "ALL" (the search dialog's first row) is any
-        /// department. Escalated work orders have left the engineer's list.
+        /// department. Escalated work orders have left the engineer's list. Rows whose status is
+        /// named "CLOSED" are left out of the count and the page, as the list drops them.
         /// </summary>
         internal List<VMWorkOrderListing> GetWorkOrderList(VMFilterCriteria filterBy)
         {
@@ -363,8 +365,8 @@ namespace TALRIVIA.DL
             {
                 try
                 {
-                    var args = new List<object>();
-                    string where = " WHERE wo.isescalated = 0";
+                    var args = new List<object> { "CLOSED" };
+                    string where = " WHERE wo.isescalated = 0 AND IFNULL(st.statname, '') <> ?";
                     if (filterBy.AssignEngineerId != 0)
                     {
                         where += " AND wo.employe_id = ?";
@@ -855,8 +857,8 @@ namespace TALRIVIA.DL
         }
 
         /// <summary>
-        /// Closes each listed work order with the signature and the assigned engineer, and marks
-        /// its equipment closed.
+        /// Closes each listed work order with the signature and the assigned engineer (kept when
+        /// assignedId is 0), and marks its equipment closed.
         /// </summary>
         internal void ClosePendingWO(List<int> pendingWOList, string signatureString, int assignedId)
         {
@@ -875,7 +877,10 @@ namespace TALRIVIA.DL
                         }
                         workOrder.WOStatusId = closeStatus;
                         workOrder.WOStatusDate = DateTime.Now;
-                        workOrder.EmployeeId = assignedId;
+                        if (assignedId != 0)
+                        {
+                            workOrder.EmployeeId = assignedId;
+                        }
                         if (!string.IsNullOrWhiteSpace(signatureString))
                         {
                             workOrder.Signature = signatureString;
