@@ -623,21 +623,20 @@ namespace TALRIVIA.DL
         {
             await Task.Run(() =>
             {
-                // A list missing from the reply stays null and is skipped.
-                void Store<T>(IList<T> rows)
-                {
-                    if (rows != null)
-                    {
-                        connection.InsertAll(rows, false);
-                    }
-                }
-
                 lock (locker)
                 {
                     bool isStored = false;
                     try
                     {
                         connection.BeginTransaction();
+                        void Store<T>(IList<T> rows)
+                        {
+                            if (rows != null)
+                            {
+                                connection.InsertAll(rows, false);
+                            }
+                        }
+
                         Store(downloadList.Buildings);
                         Store(downloadList.Campuses);
                         Store(downloadList.Contracts);
