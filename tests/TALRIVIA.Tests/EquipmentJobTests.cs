@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using TALRIVIA.BL;
 using TALRIVIA.Models;
 using Xunit;
@@ -19,20 +18,6 @@ namespace TALRIVIA.Tests
         public void Dispose()
         {
             app.Dispose();
-        }
-
-        /// <summary>Syncs from the equipment list and waits until the list is back.</summary>
-        string Sync()
-        {
-            app.Run("menu action_refresh");
-            for (int i = 0; i < 240; i++)
-            {
-                var screen = app.Run("screen");
-                if (!screen.Contains("not taking touches"))
-                    return screen;
-                Thread.Sleep(250);
-            }
-            throw new TimeoutException(app.Run("screen"));
         }
 
         /// <summary>The equipment with this control number in the server's records (null when none).</summary>
@@ -145,7 +130,7 @@ namespace TALRIVIA.Tests
             var saved = new EquipmentManager().GetEquipmentByControlno("EQ-T1");
             Assert.Equal(new object[] { "SN-T1", "0100812345678", true, 7 }, new object[] { saved.SerialId, saved.GS1_UDI, saved.IsLocallyCreated, saved.EQAttachment.Count });
 
-            Assert.DoesNotContain("#eqDelete", Sync());
+            Assert.DoesNotContain("#eqDelete", app.RunAndSettle("menu action_refresh"));
             Assert.Equal("SN-T1", (string)OnServer("EQ-T1")["eqserial"]);
             Assert.False(new EquipmentManager().GetEquipmentByControlno("EQ-T1").IsLocallyCreated);
         }
@@ -170,7 +155,7 @@ namespace TALRIVIA.Tests
             app.Run("dialog negative");
 
             app.Run("tap menu_add_equipment");
-            Sync();
+            app.RunAndSettle("menu action_refresh");
             var records = app.Server.Records;
             var data = records.Download(records.FindEmployee("demo"), "test", true);
             var linked = data["groupwolist"].First(g => (int)g["eqinv_id"] == (int)OnServer("EQ-77")["eqinv_id"]);
@@ -214,7 +199,7 @@ namespace TALRIVIA.Tests
             var names = new EquipmentManager().GetEquipmentByControlno("LOC-2").EQAttachment.Select(a => a.EquipmentName).ToList();
             Assert.True(names.Count == 2 && names.Contains("keep.jpg") && names.Any(n => n.StartsWith("Attachment_")), string.Join(",", names));
 
-            Sync();
+            app.RunAndSettle("menu action_refresh");
             Assert.Equal(new[] { 2, 1 }, new[] { (int)OnServer("C-1001")["costcen_id"], (int)OnServer("C-1001")["corp_id"] });
             Assert.NotNull(OnServer("LOC-2"));
         }
