@@ -30,6 +30,14 @@ namespace TALRIVIA.Tests
             return app.Run("menu menuSettings");
         }
 
+        /// <summary>Taps the server address three times, as the settings screen asks before it may change.</summary>
+        string TapUrlThrice()
+        {
+            app.Run("tap llUrl");
+            app.Run("tap llUrl");
+            return app.Run("tap llUrl");
+        }
+
         [Fact]
         public void ProfileShowsTheEmployeeAndSaves()
         {
@@ -90,12 +98,6 @@ namespace TALRIVIA.Tests
         public void ServerAddressChangeIsBehindThePassword()
         {
             OpenSettings();
-            string TapUrlThrice()
-            {
-                app.Run("tap llUrl");
-                app.Run("tap llUrl");
-                return app.Run("tap llUrl");
-            }
             Assert.Contains("message: Please enter password before edit settings options.", TapUrlThrice());
             Assert.Contains("toast: Please enter password.", app.Run("dialog OK"));
             TapUrlThrice();
@@ -128,9 +130,7 @@ namespace TALRIVIA.Tests
         public void RefusedServerAddressKeepsTheStoredOne()
         {
             OpenSettings();
-            app.Run("tap llUrl");
-            app.Run("tap llUrl");
-            app.Run("tap llUrl");
+            TapUrlThrice();
             app.Run("type etPassword demo123");
             app.Run("dialog OK");
             app.Run("type etUrl " + app.Url + "/nothing");
