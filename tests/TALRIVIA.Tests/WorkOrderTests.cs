@@ -45,10 +45,10 @@ namespace TALRIVIA.Tests
         /// <summary>
         /// A downloaded work order with its group row (group id = -id).
         /// </summary>
-        void SeedWorkOrder(int id, int equipment, int employee = 12, int status = 1, int priority = 2, bool accepted = false, int hoursAgo = 1, int area = 1)
+        void SeedWorkOrder(int id, int equipment)
         {
-            Seed(new WorkOrder { WorkOrderId = id, WONumber = id, EmployeeId = employee, WOStatusId = status, WOPriorityId = priority, IsAccept = accepted, ServiceAreaId = area, WOIssueDate = DateTime.Now.AddHours(-hoursAgo) },
-                new GroupWorkOrder { GroupWorkOrderId = -id, WorkOrderId = id, EquipmentId = equipment, ServiceAreaId = area });
+            Seed(new WorkOrder { WorkOrderId = id, WONumber = id, EmployeeId = 12, WOStatusId = 1, WOPriorityId = 2, ServiceAreaId = 1, WOIssueDate = DateTime.Now.AddHours(-1) },
+                new GroupWorkOrder { GroupWorkOrderId = -id, WorkOrderId = id, EquipmentId = equipment, ServiceAreaId = 1 });
         }
 
         WorkOrderRequest Request(int woNo, int status, double hours, string action)
