@@ -282,7 +282,7 @@ namespace Server
             lock (locker)
             {
                 var created = new JObject();
-                string owner = ((string)employee["username"]).ToUpperInvariant() + "|" + deviceMac + "|";
+                string owner = SyncKey(employee, deviceMac) + "|";
                 foreach (var (element, list, idField) in UploadLists)
                 {
                     if (!templates.ContainsKey(list))
