@@ -17,13 +17,13 @@ using Android.Widget;
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
-    public enum AlarmType { RtcWakeup = 0, Rtc = 1, ElapsedRealtimeWakeup = 2, ElapsedRealtime = 3 }
-    public enum NotificationImportance { None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
-    [Flags] public enum PendingIntentFlags { OneShot = 1073741824, NoCreate = 536870912, CancelCurrent = 268435456, UpdateCurrent = 134217728, Immutable = 67108864 }
-    [Flags] public enum PopBackStackFlags { None = 0, Inclusive = 1 }
-    public enum StartCommandResult { StickyCompatibility = 0, Sticky = 1, NotSticky = 2, RedeliverIntent = 3 }
-    [Flags] public enum StartCommandFlags { Redelivery = 1, Retry = 2 }
+    public enum Result { Canceled = 0, Ok = -1 }
+    public enum AlarmType { ElapsedRealtimeWakeup = 2 }
+    public enum NotificationImportance { High = 4 }
+    [Flags] public enum PendingIntentFlags { OneShot = 1073741824 }
+    [Flags] public enum PopBackStackFlags { Inclusive = 1 }
+    public enum StartCommandResult { Sticky = 1, NotSticky = 2 }
+    [Flags] public enum StartCommandFlags { }
     public enum DialogButtonType { Positive = -1, Negative = -2, Neutral = -3 }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -31,14 +31,8 @@ namespace Android.App
     {
         public string Label { get; set; }
         public string Theme { get; set; }
-        public string Icon { get; set; }
-        public string Name { get; set; }
         public bool MainLauncher { get; set; }
-        public bool NoHistory { get; set; }
-        public bool Exported { get; set; }
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
-        public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
-        public Android.Content.PM.LaunchMode LaunchMode { get; set; }
         public SoftInput WindowSoftInputMode { get; set; }
     }
 
@@ -47,18 +41,13 @@ namespace Android.App
     {
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
-        public string[] Categories { get; set; }
         public int Priority { get; set; }
-        public string DataScheme { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ServiceAttribute : Attribute
     {
         public string Label { get; set; }
-        public string Name { get; set; }
-        public bool Exported { get; set; }
-        public bool Enabled { get; set; }
     }
 
     /// <summary>The application: its context and its package name (from Properties/AndroidManifest.xml beside the app).</summary>
@@ -92,8 +81,6 @@ namespace Android.App
         internal Activity caller;
         internal Fragment callerFragment;
         internal int requestCode = -1;
-        internal Result resultCode = Result.Canceled;
-        internal Intent resultData;
         internal Menu optionsMenu;
         FragmentManager fragmentManager;
         LinearLayout content;
@@ -106,7 +93,6 @@ namespace Android.App
         public FragmentManager FragmentManager => fragmentManager ?? (fragmentManager = new FragmentManager(this));
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
-        public override Context ApplicationContext => Application.Context;
         public View CurrentFocus => content?.FindFocus();
 
         /// <summary>The root of the activity's views (its content frame).</summary>
@@ -116,12 +102,6 @@ namespace Android.App
         {
             ContentView.RemoveAllViews();
             LayoutInflater.Inflate(layoutResID, ContentView, true);
-        }
-
-        public virtual void SetContentView(View view)
-        {
-            ContentView.RemoveAllViews();
-            ContentView.AddView(view);
         }
 
         public View FindViewById(int id) => content?.FindViewById(id);
@@ -139,7 +119,6 @@ namespace Android.App
         protected virtual void OnRestoreInstanceState(Bundle savedInstanceState) { }
         protected virtual void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Android.Content.PM.Permission[] grantResults) { }
-        public virtual void OnConfigurationChanged(Android.Content.Res.Configuration newConfig) { }
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
@@ -151,15 +130,7 @@ namespace Android.App
 
         public virtual void Finish() => ActivityStack.Finish(this);
 
-        public void SetResult(Result resultCode) => SetResult(resultCode, null);
-        public void SetResult(Result resultCode, Intent data)
-        {
-            this.resultCode = resultCode;
-            resultData = data;
-        }
-
         public override void StartActivity(Intent intent) => ActivityStack.Start(intent, this, null, -1);
-        public virtual void StartActivityForResult(Intent intent, int requestCode) => ActivityStack.Start(intent, this, null, requestCode);
 
         /// <summary>Every permission is granted: the result comes back on the UI thread.</summary>
         public void RequestPermissions(string[] permissions, int requestCode)
@@ -304,11 +275,11 @@ namespace Android.App
                 if (next.state < 3)
                     next.Start();
                 if (activity.requestCode >= 0 && activity.caller == next)
-                    next.Deliver(activity.requestCode, activity.resultCode, activity.resultData, activity.callerFragment);
+                    next.Deliver(activity.requestCode, Result.Canceled, null, activity.callerFragment);
                 next.Resume();
             }
             else if (activity.requestCode >= 0 && activity.caller != null && stack.Contains(activity.caller))
-                activity.caller.Deliver(activity.requestCode, activity.resultCode, activity.resultData, activity.callerFragment);
+                activity.caller.Deliver(activity.requestCode, Result.Canceled, null, activity.callerFragment);
             if (activity.state >= 3)
                 activity.Stop();
             activity.Destroy();
@@ -355,7 +326,6 @@ namespace Android.App
     {
         internal int state;                  // 0 initial, 1 created, 2 view created, 3 started, 4 resumed
         internal int containerId;
-        internal bool onBackStack;
         public Fragment() { }
 
         public Activity Activity { get; internal set; }
@@ -367,7 +337,6 @@ namespace Android.App
         public string Tag { get; internal set; }
         public View View { get; internal set; }
         public bool IsAdded => state > 0 && Activity != null;
-        public bool IsVisible => IsAdded && View != null && View.IsShown;
         public bool HasOptionsMenu { get; private set; }
 
         public void SetTargetFragment(Fragment fragment, int requestCode) => TargetFragment = fragment;
@@ -523,26 +492,14 @@ namespace Android.App
             foreach (var op in t.Ops)
             {
                 var f = op.Item2;
-                switch (op.Item1)
-                {
-                    case "add":
-                        Add(f, op.Item3, op.Item4);
-                        t.Done.Add(Tuple.Create("add", f));
-                        break;
-                    case "replace":
-                        foreach (var old in Active.Where(a => a.containerId == op.Item3 && a != f).ToList())
-                        {
-                            Remove(old, t.Name != null || t.AddedToBackStack);
-                            t.Done.Add(Tuple.Create("remove", old));
-                        }
-                        Add(f, op.Item3, op.Item4);
-                        t.Done.Add(Tuple.Create("add", f));
-                        break;
-                    case "remove":
-                        Remove(f, t.AddedToBackStack);
-                        t.Done.Add(Tuple.Create("remove", f));
-                        break;
-                }
+                if (op.Item1 == "replace")
+                    foreach (var old in Active.Where(a => a.containerId == op.Item3 && a != f).ToList())
+                    {
+                        Remove(old, t.AddedToBackStack);
+                        t.Done.Add(Tuple.Create("remove", old));
+                    }
+                Add(f, op.Item3, op.Item4);
+                t.Done.Add(Tuple.Create("add", f));
             }
             if (t.AddedToBackStack)
             {
@@ -597,17 +554,13 @@ namespace Android.App
         {
             // As on Android, an added fragment knows its manager before the transaction runs, so a
             // Dismiss right after Show removes it.
-            if (op != "remove")
-                f.FragmentManager = manager;
+            f.FragmentManager = manager;
             Ops.Add(Tuple.Create(op, f, containerId, tag));
             return this;
         }
         public FragmentTransaction Add(Fragment fragment, string tag) => Op("add", fragment, 0, tag);
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Op("add", fragment, containerViewId);
-        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Op("add", fragment, containerViewId, tag);
         public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Op("replace", fragment, containerViewId);
         public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Op("replace", fragment, containerViewId, tag);
-        public FragmentTransaction Remove(Fragment fragment) => Op("remove", fragment);
         public FragmentTransaction AddToBackStack(string name) { AddedToBackStack = true; Name = name; return this; }
 
         /// <summary>Runs the transaction on the UI thread, after the current work, as Android does.</summary>
@@ -628,7 +581,6 @@ namespace Android.App
         FrameLayout content;
 
         public Dialog(Context context) { Context = context; }
-        public Dialog(Context context, int themeResId) : this(context) { }
 
         public Context Context { get; }
         public Window Window { get; } = new Window();
@@ -639,12 +591,6 @@ namespace Android.App
         /// <summary>The root of the dialog's views.</summary>
         public virtual ViewGroup ContentView => content ?? (content = new FrameLayout(Context) { Id = Android.Resource.Id.Content });
 
-        public void SetContentView(int layoutResID)
-        {
-            ContentView.RemoveAllViews();
-            LayoutInflater.From(Context).Inflate(layoutResID, ContentView, true);
-        }
-
         public void SetContentView(View view)
         {
             (view.Parent as ViewGroup)?.RemoveView(view);
@@ -652,10 +598,7 @@ namespace Android.App
             ContentView.AddView(view);
         }
 
-        public View FindViewById(int id) => ContentView.FindViewById(id);
-        public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
         public virtual void SetTitle(string title) => Title = title;
-        public void SetTitle(int titleId) => SetTitle(Context.GetString(titleId));
         public void SetCancelable(bool flag) => Cancelable = flag;
         public void SetCanceledOnTouchOutside(bool cancel) { }
         public void SetDismissMessage(Message msg) { }
@@ -704,7 +647,6 @@ namespace Android.App
         View customView;
 
         protected internal AlertDialog(Context context) : base(context) { }
-        protected internal AlertDialog(Context context, int themeResId) : base(context) { }
 
         public string Message { get; private set; }
 
@@ -773,11 +715,9 @@ namespace Android.App
             readonly Context context;
             readonly List<Action<AlertDialog>> steps = new List<Action<AlertDialog>>();
             public Builder(Context context) { this.context = context; }
-            public Builder(Context context, int themeResId) : this(context) { }
             Builder Step(Action<AlertDialog> step) { steps.Add(step); return this; }
             public Builder SetTitle(string title) => Step(d => d.SetTitle(title));
             public Builder SetMessage(string message) => Step(d => d.SetMessage(message));
-            public Builder SetView(View view) => Step(d => d.SetView(view));
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(DialogButtonType.Positive, text, handler));
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetItems(items, handler));
 
@@ -831,8 +771,6 @@ namespace Android.App
             Dialog?.Dismiss();
             Remove();
         }
-
-        void IDialogInterface.Cancel() => Dialog?.Cancel();
 
         void Remove()
         {
@@ -902,7 +840,6 @@ namespace Android.App
 
         public DatePicker DatePicker { get; }
         public event EventHandler<DateSetEventArgs> DateSet;
-        public void UpdateDate(int year, int month, int dayOfMonth) => DatePicker.UpdateDate(year, month, dayOfMonth);
         public void UpdateDate(DateTime date) => DatePicker.UpdateDate(date.Year, date.Month - 1, date.Day);
 
         public interface IOnDateSetListener : IJavaObject { void OnDateSet(DatePicker view, int year, int month, int dayOfMonth); }
@@ -1020,7 +957,6 @@ namespace Android.App
             public Builder SetContentText(string text) { n.Text = text; return this; }
             public Builder SetSmallIcon(int icon) => this;
             public Builder SetAutoCancel(bool autoCancel) => this;
-            public Builder SetOngoing(bool ongoing) => this;
             public Builder SetCategory(string category) { n.Category = category; return this; }
             public Builder SetContentIntent(PendingIntent intent) { n.ContentIntent = intent; return this; }
             public Notification Build() => n;

@@ -1,5 +1,5 @@
 // Stand-in for Android.Content.PM (Mono.Android): permission results, activity attribute values
-// (configuration changes, orientation, launch mode), and a PackageManager that reads the
+// (configuration changes), and a PackageManager that reads the
 // package's version from the app's AndroidManifest.xml.
 using System;
 using System.IO;
@@ -18,16 +18,6 @@ namespace Android.Content.PM
     {
         Orientation = 128,
         ScreenSize = 1024
-    }
-
-    public enum ScreenOrientation
-    {
-        Portrait = 1
-    }
-
-    public enum LaunchMode
-    {
-        SingleTop = 1
     }
 
     [Flags]

@@ -1,5 +1,5 @@
-// Stand-in for Android.Content.Res (Mono.Android): the app's resources (string arrays and
-// colours from Resources/values beside the app assembly, read by Android.Runtime.AppResources)
+// Stand-in for Android.Content.Res (Mono.Android): the app's resources (string arrays from
+// Resources/values beside the app assembly, read by Android.Runtime.AppResources)
 // and the configuration handed to OnConfigurationChanged.
 using Android.Runtime;
 
@@ -35,12 +35,6 @@ namespace Android.Content.Res
         public string[] GetStringArray(int id)
         {
             return AppResources.GetStringArray(id);
-        }
-
-        public Android.Graphics.Color GetColor(int id)
-        {
-            int argb = AppResources.GetColor(id);
-            return new Android.Graphics.Color((argb >> 16) & 255, (argb >> 8) & 255, argb & 255, (argb >> 24) & 255);
         }
     }
 }

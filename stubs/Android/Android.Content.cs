@@ -32,10 +32,8 @@ namespace Android.Content
         public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.System;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
         public virtual Android.Content.PM.PackageManager PackageManager => Android.Content.PM.PackageManager.Instance;
-        public virtual Java.IO.File FilesDir => new Java.IO.File(AndroidSystem.DevicePath("data", "files"));
         public virtual Java.IO.File GetDatabasePath(string name) => new Java.IO.File(Path.Combine(AndroidSystem.DevicePath("data", "databases"), name));
         public virtual Java.IO.File GetExternalFilesDir(string type) => new Java.IO.File(type == null ? AndroidSystem.DevicePath("sdcard", "Android", "data", PackageName, "files") : AndroidSystem.DevicePath("sdcard", "Android", "data", PackageName, "files", type));
-        public virtual string GetString(int resId) => Android.Runtime.AppResources.GetString(resId);
 
         public virtual Java.Lang.Object GetSystemService(string name)
         {
@@ -59,8 +57,6 @@ namespace Android.Content
                 return service;
             }
         }
-
-        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
 
         /// <summary>Every permission is granted on this device.</summary>
         public virtual Android.Content.PM.Permission CheckSelfPermission(string permission) => Android.Content.PM.Permission.Granted;
@@ -120,16 +116,10 @@ namespace Android.Content
         }
     }
 
-    public class ContextWrapper : Context
-    {
-        public ContextWrapper() { }
-        public ContextWrapper(Context baseContext) { }
-    }
-
-    public enum FileCreationMode { Private = 0 }
+    public class ContextWrapper : Context { }
 
     [Flags]
-    public enum ActivityFlags { ClearTop = 0x4000000, GrantReadUriPermission = 1, NewTask = 0x10000000, SingleTop = 0x20000000, ClearTask = 0x8000, NoHistory = 0x40000000 }
+    public enum ActivityFlags { ClearTop = 0x4000000, GrantReadUriPermission = 1, NewTask = 0x10000000, ClearTask = 0x8000 }
 
     public class ComponentName : Java.Lang.Object
     {
@@ -271,11 +261,7 @@ namespace Android.Content
         public static Android.Net.Uri WithAppendedId(Android.Net.Uri contentUri, long id) => Android.Net.Uri.Parse(contentUri + "/" + id);
     }
 
-    public interface IDialogInterface : IJavaObject
-    {
-        void Dismiss();
-        void Cancel();
-    }
+    public interface IDialogInterface : IJavaObject { }
 
     public class DialogClickEventArgs : EventArgs
     {
@@ -286,12 +272,8 @@ namespace Android.Content
     public interface ISharedPreferences : IJavaObject
     {
         ISharedPreferencesEditor Edit();
-        bool Contains(string key);
-        IDictionary<string, object> All { get; }
         bool GetBoolean(string key, bool defValue);
         int GetInt(string key, int defValue);
-        long GetLong(string key, long defValue);
-        float GetFloat(string key, float defValue);
         string GetString(string key, string defValue);
     }
 
@@ -299,11 +281,8 @@ namespace Android.Content
     {
         ISharedPreferencesEditor Clear();
         bool Commit();
-        void Apply();
         ISharedPreferencesEditor PutBoolean(string key, bool value);
         ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutLong(string key, long value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
         ISharedPreferencesEditor PutString(string key, string value);
         ISharedPreferencesEditor Remove(string key);
     }
@@ -342,20 +321,14 @@ namespace Android.Content
                 {
                     case "boolean": values[name] = bool.Parse(v); break;
                     case "int": values[name] = int.Parse(v); break;
-                    case "long": values[name] = long.Parse(v); break;
-                    case "float": values[name] = float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); break;
                     default: values[name] = e.Value; break;
                 }
             }
         }
 
         T Get<T>(string key, T defValue) { lock (values) return values.TryGetValue(key, out var v) && v is T t ? t : defValue; }
-        public bool Contains(string key) { lock (values) return values.ContainsKey(key); }
-        public IDictionary<string, object> All { get { lock (values) return new Dictionary<string, object>(values); } }
         public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
         public int GetInt(string key, int defValue) => Get(key, defValue);
-        public long GetLong(string key, long defValue) => Get(key, defValue);
-        public float GetFloat(string key, float defValue) => Get(key, defValue);
         public string GetString(string key, string defValue) => Get(key, defValue);
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
@@ -365,7 +338,7 @@ namespace Android.Content
             lock (values)
                 root = new XElement("map", values.Select(kv => kv.Value is string s
                     ? new XElement("string", new XAttribute("name", kv.Key), s)
-                    : new XElement(kv.Value is bool ? "boolean" : kv.Value is int ? "int" : kv.Value is long ? "long" : "float",
+                    : new XElement(kv.Value is bool ? "boolean" : "int",
                         new XAttribute("name", kv.Key), new XAttribute("value", Convert.ToString(kv.Value, System.Globalization.CultureInfo.InvariantCulture).ToLowerInvariant()))));
             lock (this)
                 new XDocument(root).Save(file);
@@ -382,11 +355,8 @@ namespace Android.Content
             public ISharedPreferencesEditor Clear() { clear = true; return this; }
             public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
             public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-            public ISharedPreferencesEditor PutLong(string key, long value) => Put(key, value);
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Put(key, value);
             public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
             public ISharedPreferencesEditor Remove(string key) { removed.Add(key); return this; }
-            public void Apply() => Commit();
             public bool Commit()
             {
                 lock (prefs.values)

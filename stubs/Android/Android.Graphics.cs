@@ -42,8 +42,6 @@ namespace Android.Graphics
 
         public int ToArgb() => (A << 24) | (R << 16) | (G << 8) | B;
 
-        public static implicit operator int(Color c) => c.ToArgb();
-
         public override string ToString() => "#" + ToArgb().ToString("X8");
     }
 

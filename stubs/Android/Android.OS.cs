@@ -25,7 +25,6 @@ namespace Android.OS
         public void PutBoolean(string key, bool value) => map[key] = value;
         public bool GetBoolean(string key) => Get(key, false);
         public bool GetBoolean(string key, bool defaultValue) => Get(key, defaultValue);
-        public void PutIntArray(string key, int[] value) => map[key] = value;
         public int[] GetIntArray(string key) => Get<int[]>(key, null);
         public void PutStringArray(string key, string[] value) => map[key] = value;
         public string[] GetStringArray(string key) => Get<string[]>(key, null);
@@ -34,7 +33,6 @@ namespace Android.OS
     public sealed class Bundle : BaseBundle, IParcelable
     {
         public Bundle() { }
-        public Bundle(Bundle other) { if (other != null) foreach (var kv in other.map) map[kv.Key] = kv.Value; }
         public void PutAll(Bundle other) { foreach (var kv in other.map) map[kv.Key] = kv.Value; }
         public void PutParcelable(string key, IParcelable value) => map[key] = value;
         public Java.Lang.Object GetParcelable(string key) => key != null && map.TryGetValue(key, out var v) ? v as Java.Lang.Object : null;
@@ -45,7 +43,7 @@ namespace Android.OS
         public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) { }
     }
 
-    public enum ParcelableWriteFlags { None = 0, ReturnValue = 1 }
+    public enum ParcelableWriteFlags { }
 
     public interface IParcelable : IJavaObject
     {
@@ -70,7 +68,7 @@ namespace Android.OS
         public string ReadString() => (string)values[next++];
     }
 
-    public enum BuildVersionCodes { Kitkat = 19, Lollipop = 21, M = 23, N = 24, O = 26, P = 28 }
+    public enum BuildVersionCodes { Kitkat = 19, O = 26 }
 
     public class Build
     {

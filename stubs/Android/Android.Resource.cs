@@ -3,10 +3,9 @@
 // Resources folder: Android.Runtime.AppResources reads the app's layout, menu and values XML files
 // beside the app assembly and maps ids to names through the app's Resource class (see
 // Android.Views.cs for the layout contract). Other stand-in files (Resources in
-// Android.Content.Res) use its GetString, GetStringArray and GetColor.
+// Android.Content.Res) use its GetStringArray.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -191,15 +190,6 @@ namespace Android.Runtime
             return text.Replace("\\n", "\n").Replace("\\'", "'").Replace("\\\"", "\"");
         }
 
-        public static string GetString(int id)
-        {
-            var name = Name("String", id);
-            var e = name == null ? null : ValueElement("string", name);
-            if (e == null)
-                throw new Java.Lang.RuntimeException("String resource ID #0x" + id.ToString("x"));
-            return ResolveText(e.Value);
-        }
-
         public static string[] GetStringArray(int id)
         {
             var name = Name("Array", id);
@@ -207,29 +197,6 @@ namespace Android.Runtime
             if (e == null)
                 throw new Java.Lang.RuntimeException("String array resource ID #0x" + id.ToString("x"));
             return e.Elements().Select(i => ResolveText(i.Value)).ToArray();
-        }
-
-        /// <summary>A colour from Resources/values as a 32-bit ARGB value.</summary>
-        public static int GetColor(int id)
-        {
-            var name = Name("Color", id);
-            var e = name == null ? null : ValueElement("color", name);
-            if (e == null)
-                throw new Java.Lang.RuntimeException("Color resource ID #0x" + id.ToString("x"));
-            return ParseColor(e.Value.Trim());
-        }
-
-        static int ParseColor(string value)
-        {
-            if (value.StartsWith("@color/", StringComparison.Ordinal))
-                return GetColor(Value("Color", value.Substring(7)));
-            if (value.StartsWith("@android:color/", StringComparison.Ordinal))
-                return value.EndsWith("white") ? -1 : value.EndsWith("transparent") ? 0 : unchecked((int)0xff000000);
-            var hex = value.TrimStart('#');
-            if (hex.Length == 3 || hex.Length == 4)
-                hex = string.Concat(hex.Select(c => new string(c, 2)));
-            var v = uint.Parse(hex, NumberStyles.HexNumber);
-            return unchecked((int)(hex.Length == 6 ? v | 0xff000000 : v));
         }
     }
 }

@@ -6,12 +6,9 @@ using System.Collections.Generic;
 
 namespace Android.Runtime
 {
-    public interface IJavaObject
-    {
-        IntPtr Handle { get; }
-    }
+    public interface IJavaObject { }
 
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
+    public enum JniHandleOwnership { }
 
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
     public sealed class GeneratedEnumAttribute : Attribute { }

@@ -72,11 +72,9 @@ namespace Android.Support.V7.Widget
         readonly List<OnScrollListener> scrollListeners = new List<OnScrollListener>();
         readonly List<ViewHolder> holders = new List<ViewHolder>();
 
-        public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
 
         public bool HasFixedSize { get; set; }
-        public LayoutManager GetLayoutManager() => layoutManager;
         LayoutManager layoutManager;
         public IReadOnlyList<ViewHolder> Holders => holders;
 
@@ -158,7 +156,6 @@ namespace Android.Support.V7.Widget
         public abstract class LayoutManager : Java.Lang.Object
         {
             internal RecyclerView recyclerView;
-            public int ChildCount => recyclerView?.ChildCount ?? 0;
             public int ItemCount => recyclerView?.adapter?.ItemCount ?? 0;
         }
 
@@ -198,13 +195,11 @@ namespace Android.Support.V7.Widget
 
     public class CardView : FrameLayout
     {
-        public CardView(Context context) : base(context) { }
         public CardView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
     }
 
     public class Toolbar : ViewGroup
     {
-        public Toolbar(Context context) : base(context) { }
         public Toolbar(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
     }
 }

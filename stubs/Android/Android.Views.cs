@@ -13,9 +13,9 @@
 // android:text, hint, visibility, checked, enabled, tag and contentDescription are applied
 // (@string/x resolved from Resources/values). <include layout="@layout/x"/> and <merge> work;
 // app:menu="@menu/x" fills a BottomNavigationView, android:entries="@array/x" a Spinner.
-// Menus come from Resources/menu/<name>.xml (<item android:id=... android:title=...>); strings,
-// string arrays (Resources.GetStringArray(Resource.Array.x)) and colours come from the
-// <string>, <string-array> and <color> elements of Resources/values/*.xml. A name that the app's
+// Menus come from Resources/menu/<name>.xml (<item android:id=... android:title=...>); strings and
+// string arrays (Resources.GetStringArray(Resource.Array.x)) come from the <string> and
+// <string-array> elements of Resources/values/*.xml. A name that the app's
 // Resource class lacks still gets an id of its own, so the view can be inflated (but the code
 // cannot refer to it). FindViewById searches the tree: a view missing from the layout is null.
 using System;
@@ -33,19 +33,19 @@ namespace Android.Views
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
     [Flags]
-    public enum GravityFlags { NoGravity = 0, Left = 3, Top = 48, Right = 5, Bottom = 80, Center = 17, CenterHorizontal = 1, CenterVertical = 16, Start = 8388611, End = 8388613 }
+    public enum GravityFlags { Top = 48 }
 
-    public enum FocusSearchDirection { Up = 33, Down = 130, Left = 17, Right = 66 }
-    public enum MeasureSpecMode { Unspecified = 0, AtMost = int.MinValue, Exactly = 1073741824 }
-    public enum TextAlignment { Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4, ViewStart = 5, ViewEnd = 6 }
-    public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
+    public enum FocusSearchDirection { Down = 130 }
+    public enum MeasureSpecMode { AtMost = int.MinValue }
+    public enum TextAlignment { }
+    public enum SurfaceOrientation { Rotation0 = 0, Rotation180 = 2 }
     public enum WindowFeatures { NoTitle = 1 }
 
     [Flags]
-    public enum WindowManagerFlags { NotFocusable = 8, NotTouchable = 16, KeepScreenOn = 128, Fullscreen = 1024, Secure = 8192 }
+    public enum WindowManagerFlags { NotTouchable = 16 }
 
     [Flags]
-    public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustResize = 16, AdjustPan = 32 }
+    public enum SoftInput { StateHidden = 2, AdjustResize = 16 }
 
     public interface IViewParent : IJavaObject { }
 
@@ -58,9 +58,6 @@ namespace Android.Views
 
         public View(Context context) { Context = context; }
         public View(Context context, Android.Util.IAttributeSet attrs) : this(context) { }
-        public View(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : this(context) { }
-        public View(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context) { }
-        public View(IntPtr javaReference, JniHandleOwnership transfer) : this(Android.App.Application.Context) { }
 
         public Context Context { get; }
         public int Id { get; set; } = NoId;
@@ -82,8 +79,6 @@ namespace Android.Views
         public int PaddingBottom { get; private set; }
         public int MeasuredWidth { get; private set; }
         public int MeasuredHeight { get; private set; }
-        public int Width => MeasuredWidth;
-        public int Height => MeasuredHeight;
         public IBinder WindowToken => new Android.OS.Binder();
         public bool IsShown { get { for (View v = this; v != null; v = v.Parent as View) if (v.Visibility != ViewStates.Visible) return false; return true; } }
         public bool HasOnClickListeners => Click != null;
@@ -151,9 +146,7 @@ namespace Android.Views
         public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
         public void SetBackgroundColor(Android.Graphics.Color color) => Background = new Android.Graphics.Drawables.ColorDrawable(color);
         public void SetBackgroundResource(int resid) { }
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) => Background = d;
         public void SetWillNotCacheDrawing(bool willNotCacheDrawing) { }
-        public void RequestLayout() { }
         protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) => SetMeasuredDimension(MeasureSpec.GetSize(widthMeasureSpec), MeasureSpec.GetSize(heightMeasureSpec));
         protected void SetMeasuredDimension(int measuredWidth, int measuredHeight) { MeasuredWidth = measuredWidth; MeasuredHeight = measuredHeight; }
 
@@ -192,7 +185,6 @@ namespace Android.Views
         {
             public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & 0x3fffffff) | ((int)mode & unchecked((int)0xc0000000));
             public static int GetSize(int measureSpec) => measureSpec & 0x3fffffff;
-            public static MeasureSpecMode GetMode(int measureSpec) => (MeasureSpecMode)(measureSpec & unchecked((int)0xc0000000));
         }
     }
 
@@ -200,8 +192,6 @@ namespace Android.Views
     {
         readonly List<View> children = new List<View>();
         protected ViewGroup(Context context) : base(context) { }
-        protected ViewGroup(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-        protected ViewGroup(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
 
         public IReadOnlyList<View> Children => children;
         public int ChildCount => children.Count;
@@ -384,7 +374,6 @@ namespace Android.Views
         string TitleFormatted { get; }
         IMenuItem SetChecked(bool @checked);
         IMenuItem SetVisible(bool visible);
-        IMenuItem SetTitle(string title);
     }
 
     public interface IMenu : IJavaObject
@@ -417,10 +406,9 @@ namespace Android.Views
         public int ItemId { get; }
         public bool IsChecked { get; private set; }
         public bool IsVisible { get; private set; } = true;
-        public string TitleFormatted { get; private set; }
+        public string TitleFormatted { get; }
         public IMenuItem SetChecked(bool @checked) { IsChecked = @checked; return this; }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
-        public IMenuItem SetTitle(string title) { TitleFormatted = title; return this; }
         public override string ToString() => TitleFormatted;
     }
 
@@ -448,13 +436,11 @@ namespace Android.Views
         internal Window() { }
         public WindowManagerFlags Flags { get; private set; }
         public bool NoTitle { get; private set; }
-        public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
         public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
         public bool RequestFeature(WindowFeatures featureId) { NoTitle |= featureId == WindowFeatures.NoTitle; return true; }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) { }
         public void SetLayout(int width, int height) { }
-        public void SetGravity(GravityFlags gravity) { }
     }
 
     public interface ISurfaceHolder : IJavaObject { }
@@ -462,7 +448,6 @@ namespace Android.Views
     /// <summary>The camera preview's surface; nothing is drawn on this device.</summary>
     public class SurfaceView : View
     {
-        public SurfaceView(Context context) : base(context) { }
         public SurfaceView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public ISurfaceHolder Holder { get; } = new SurfaceHolder();
         sealed class SurfaceHolder : Java.Lang.Object, ISurfaceHolder { }
@@ -486,10 +471,10 @@ namespace Android.Views
 
 namespace Android.Views.InputMethods
 {
-    public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6 }
+    public enum ImeAction { Done = 6 }
 
     [Flags]
-    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+    public enum HideSoftInputFlags { }
 
     /// <summary>There is no soft keyboard on this device: showing and hiding it answer without effect.</summary>
     public sealed class InputMethodManager : Java.Lang.Object

@@ -70,7 +70,6 @@ namespace Android.Webkit
     {
         internal WebBackForwardList(int size) { Size = size; }
         public int Size { get; }
-        public int CurrentIndex => Size - 1;
     }
 
     public class WebViewClient : Java.Lang.Object
@@ -97,7 +96,6 @@ namespace Android.Webkit
         WebViewClient client = new WebViewClient();
         int loads;
 
-        public WebView(Context context) : base(context) { }
         public WebView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
 
         public WebSettings Settings { get; } = new Settings();

@@ -16,7 +16,7 @@ using Android.Views;
 namespace Android.Widget
 {
     public enum ToastLength { Short = 0, Long = 1 }
-    public enum LayoutRules { LeftOf = 0, RightOf = 1, Above = 2, Below = 3, AlignParentLeft = 9, AlignParentTop = 10, AlignParentRight = 11, AlignParentBottom = 12, CenterInParent = 13, CenterHorizontal = 14, CenterVertical = 15 }
+    public enum LayoutRules { AlignParentBottom = 12, CenterInParent = 13 }
 
     public class Toast : Java.Lang.Object
     {
@@ -24,8 +24,6 @@ namespace Android.Widget
         public string Text { get; set; }
         public ToastLength Duration { get; set; }
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context) { Text = text, Duration = duration };
-        public static Toast MakeText(Context context, int resId, ToastLength duration) => MakeText(context, context.GetString(resId), duration);
-        public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => MakeText(context, text?.ToString(), duration);
         public void Show() => AndroidSystem.Record(AndroidSystem.Toasts, Text);
     }
 
@@ -45,7 +43,6 @@ namespace Android.Widget
 
         public TextView(Context context) : base(context) { }
         public TextView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-        public TextView(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
 
         public event EventHandler<Android.Text.TextChangedEventArgs> TextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
@@ -123,9 +120,7 @@ namespace Android.Widget
 
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context) { }
         public EditText(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-        public void SetSelection(int index) { }
     }
 
 
@@ -139,7 +134,6 @@ namespace Android.Widget
     {
         bool isChecked;
         protected CompoundButton(Context context) : base(context) { }
-        protected CompoundButton(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
 
         public bool Checked
@@ -179,7 +173,6 @@ namespace Android.Widget
 
     public class CheckBox : CompoundButton
     {
-        public CheckBox(Context context) : base(context) { }
         public CheckBox(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
     }
 
@@ -187,7 +180,6 @@ namespace Android.Widget
 
     public class RadioButton : CompoundButton
     {
-        public RadioButton(Context context) : base(context) { }
         public RadioButton(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public override void Toggle() { if (!Checked) Checked = true; }
     }
@@ -200,20 +192,14 @@ namespace Android.Widget
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
-            public float Weight { get; set; }
-            public GravityFlags Gravity { get; set; }
         }
     }
 
     public class RadioGroup : LinearLayout
     {
-        public RadioGroup(Context context) : base(context) { }
         public RadioGroup(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public int CheckedRadioButtonId => Children.OfType<RadioButton>().FirstOrDefault(r => r.Checked)?.Id ?? -1;
         public void Check(int id) => (FindViewById(id) as RadioButton).Checked = true;
-        public void ClearCheck() { foreach (var r in Children.OfType<RadioButton>()) r.Checked = false; }
 
         internal void OnChildChecked(CompoundButton button)
         {
@@ -239,7 +225,6 @@ namespace Android.Widget
             readonly List<LayoutRules> rules = new List<LayoutRules>();
             public LayoutParams(int width, int height) : base(width, height) { }
             public void AddRule(LayoutRules verb) => rules.Add(verb);
-            public void AddRule(LayoutRules verb, int subject) => rules.Add(verb);
         }
     }
 
@@ -247,13 +232,6 @@ namespace Android.Widget
     {
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-
-        public new class LayoutParams : MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
-            public GravityFlags Gravity { get; set; }
-        }
     }
 
 
@@ -261,7 +239,6 @@ namespace Android.Widget
 
     public class ScrollView : FrameLayout
     {
-        public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public bool FullScroll(FocusSearchDirection direction) => true;
     }
@@ -273,10 +250,8 @@ namespace Android.Widget
         public ImageView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public int ImageResource { get; private set; }
         public Android.Graphics.Bitmap ImageBitmap { get; private set; }
-        public Android.Net.Uri ImageUri { get; private set; }
         public void SetImageResource(int resId) => ImageResource = resId;
         public void SetImageBitmap(Android.Graphics.Bitmap bm) => ImageBitmap = bm;
-        public void SetImageURI(Android.Net.Uri uri) => ImageUri = uri;
         public void SetAdjustViewBounds(bool adjustViewBounds) { }
     }
 
@@ -288,9 +263,7 @@ namespace Android.Widget
 
     public class ProgressBar : View
     {
-        public ProgressBar(Context context) : base(context) { }
         public ProgressBar(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
-        public ProgressBar(Context context, Android.Util.IAttributeSet attrs, int defStyleAttr) : base(context) { }
         public int Max { get; set; } = 100;
         public int Progress { get; set; }
         public int SecondaryProgress { get; set; }
@@ -299,7 +272,6 @@ namespace Android.Widget
     public class TimePicker : FrameLayout
     {
         public TimePicker(Context context) : base(context) { }
-        public TimePicker(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public int Hour { get; set; }
         public int Minute { get; set; }
     }
@@ -307,11 +279,7 @@ namespace Android.Widget
     public class DatePicker : FrameLayout
     {
         public DatePicker(Context context) : base(context) { }
-        public DatePicker(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public DateTime DateTime { get; private set; } = DateTime.Today;
-        public int Year => DateTime.Year;
-        public int Month => DateTime.Month - 1;
-        public int DayOfMonth => DateTime.Day;
         public long MinDate { get; set; }
         public long MaxDate { get; set; }
         public void UpdateDate(int year, int month, int dayOfMonth) => DateTime = new DateTime(year, month + 1, dayOfMonth);
@@ -319,7 +287,6 @@ namespace Android.Widget
 
     public class SearchView : LinearLayout
     {
-        public SearchView(Context context) : base(context) { }
         public SearchView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
         public string Query { get; private set; } = "";
         public event EventHandler<QueryTextChangeEventArgs> QueryTextChange;
@@ -352,20 +319,15 @@ namespace Android.Widget
 
     public interface IListAdapter : IAdapter { }
 
-    public interface ISpinnerAdapter : IAdapter
-    {
-        View GetDropDownView(int position, View convertView, ViewGroup parent);
-    }
+    public interface ISpinnerAdapter : IAdapter { }
 
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
-        internal event Action Changed;
         public abstract int Count { get; }
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        public virtual void NotifyDataSetChanged() => Changed?.Invoke();
     }
 
     public class ArrayAdapter : BaseAdapter
@@ -375,7 +337,6 @@ namespace Android.Widget
         readonly int resource, textViewResourceId;
         int dropDownResource;
 
-        public ArrayAdapter(Context context, int resource) : this(context, resource, 0) { }
         public ArrayAdapter(Context context, int resource, int textViewResourceId) { this.context = context; this.resource = resource; this.textViewResourceId = textViewResourceId; dropDownResource = resource; }
         public ArrayAdapter(Context context, int resource, IList objects) : this(context, resource, 0, objects) { }
         public ArrayAdapter(Context context, int resource, int textViewResourceId, IList objects) : this(context, resource, textViewResourceId) { foreach (var o in objects) items.Add(o); }
@@ -406,11 +367,9 @@ namespace Android.Widget
     {
         public ArrayAdapter(Context context, int textViewResourceId, IList<T> objects) : base(context, textViewResourceId, 0, (IList)objects.ToList()) { }
         public ArrayAdapter(Context context, int textViewResourceId, T[] objects) : base(context, textViewResourceId, 0, objects) { }
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, IList<T> objects) : base(context, resource, textViewResourceId, (IList)objects.ToList()) { }
-        public new T GetItem(int position) => (T)items[position];
     }
 
-    /// <summary>Binds every item of an adapter as a child view, again whenever the adapter reports a change.</summary>
+    /// <summary>Binds every item of an adapter as a child view when the adapter is set.</summary>
     internal sealed class AdapterBinding
     {
         readonly View owner;
@@ -425,16 +384,12 @@ namespace Android.Widget
             get => adapter;
             set
             {
-                if (adapter is BaseAdapter old)
-                    old.Changed -= Bind;
                 adapter = value;
-                if (adapter is BaseAdapter b)
-                    b.Changed += Bind;
                 Bind();
             }
         }
 
-        public void Bind()
+        void Bind()
         {
             var group = owner as ViewGroup;
             group?.RemoveAllViews();
@@ -532,7 +487,6 @@ namespace Android.Widget
     public class ListView : AbsListView
     {
         public ListView(Context context) : base(context) { }
-        public ListView(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
     }
 
 
@@ -555,7 +509,6 @@ namespace Android.Widget
 
     public class Spinner : AbsSpinner
     {
-        public Spinner(Context context) : base(context) { }
         public Spinner(Context context, Android.Util.IAttributeSet attrs) : base(context) { }
 
         protected internal override void ApplyXml(XElement e)

@@ -13,9 +13,7 @@ namespace Java.Lang
     {
         internal object Value;
         public Object() { }
-        public Object(IntPtr handle, JniHandleOwnership transfer) { }
         internal static Object Box(object value) => value == null ? null : value as Object ?? (value is string s ? new String(s) : new Number { Value = value });
-        public IntPtr Handle => IntPtr.Zero;
         public Class Class => new Class(GetType());
         public void Dispose() { Dispose(true); }
         protected virtual void Dispose(bool disposing) { }
@@ -25,9 +23,7 @@ namespace Java.Lang
         public static implicit operator Object(string value) => Box(value);
         public static implicit operator Object(int value) => Box(value);
         public static implicit operator Object(long value) => Box(value);
-        public static explicit operator string(Object value) => value?.ToString();
         public static explicit operator int(Object value) => Convert.ToInt32(value?.Value);
-        public static explicit operator long(Object value) => Convert.ToInt64(value?.Value);
     }
 
     /// <summary>A boxed int, long, double or bool; like Mono.Android's Integer, Long, Double and Boolean,
@@ -72,8 +68,6 @@ namespace Java.Lang
     {
         public Throwable() { }
         public Throwable(string message) : base(message) { }
-        public Throwable(string message, System.Exception inner) : base(message, inner) { }
-        public IntPtr Handle => IntPtr.Zero;
     }
 
     public class Exception : Throwable
@@ -84,7 +78,6 @@ namespace Java.Lang
 
     public class RuntimeException : Exception
     {
-        public RuntimeException() { }
         public RuntimeException(string message) : base(message) { }
     }
 

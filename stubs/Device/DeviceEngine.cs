@@ -168,10 +168,10 @@ namespace Device
                             return "item " + index + " of " + p[1] + " has no shown view " + args[1];
                         child.PerformClick();
                     }
-                    else if (view is AdapterView list && !(view is AbsSpinner))
-                        list.PerformItemClick(item, index, index);
                     else if (view is AbsSpinner spinner)
                         spinner.SetSelection(index);
+                    else if (view is AdapterView list)
+                        list.PerformItemClick(item, index, index);
                     else
                         item.PerformClick();
                     return null;
