@@ -2,7 +2,6 @@ namespace TALRIVIA.Droid
 {
     using System;
     using System.Collections.Generic;
-    using System.Linq;
     using System.Threading;
     using Android.App;
     using Android.Content;
@@ -239,11 +238,6 @@ namespace TALRIVIA.Droid
                     LoginToken = AppPreferences.getInstance().getString(AppConstants.LOGIN_TOKEN)
                 };
 
-                // Work orders accepted offline go through the accept call first; the upload sends no accept.
-                foreach (var workOrder in new BL.WorkOrderManager().GetWorkOrderList(new ViewModel.VMFilterCriteria { AssignEngineerId = EmpId, WoListCount = int.MaxValue }).Where(c => c.IsAccept == 1 && c.IsNetworkConnectivity))
-                {
-                    await new BL.WorkOrderManager().AcceptWorkorderAsync(EmpId, workOrder.GroupWoId, loginParameter);
-                }
                 var response = await new BL.GlobalManager().UploadData(loginParameter);
                 string uploadStatus = response.Item3 == null ? string.Empty : response.Item3.Trim();
                 string failedMessage = GetFailedSyncMessage(response.Item1, response.Item2);

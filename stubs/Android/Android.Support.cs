@@ -1,8 +1,8 @@
 // Stands in for the Android support libraries (Xamarin.Android.Support v4, v7 and design):
 // ContextCompat / ActivityCompat (permissions granted), FileProvider, NotificationCompat,
 // RecyclerView (binding every item of its adapter), its layout managers and decorations, CardView,
-// Toolbar, BottomNavigationView (items from its app:menu, selected by tapping) and Snackbar
-// (recorded like a toast).
+// Toolbar, BottomNavigationView (items from its app:menu, one checked at a time, selected by
+// tapping) and Snackbar (recorded like a toast).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -209,7 +209,7 @@ namespace Android.Support.Design.Widget
     /// <summary>A bar of menu items (from app:menu); tapping an item's view selects it.</summary>
     public class BottomNavigationView : FrameLayout
     {
-        readonly Android.Views.Menu menu = new Android.Views.Menu();
+        readonly Android.Views.Menu menu = new Android.Views.Menu { SingleChoice = true };
         readonly Android.Support.Design.Internal.BottomNavigationMenuView menuView;
 
         public BottomNavigationView(Context context) : base(context)

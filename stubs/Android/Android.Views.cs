@@ -388,9 +388,11 @@ namespace Android.Views
     public class Menu : Java.Lang.Object, IMenu
     {
         public readonly List<MenuItem> Items = new List<MenuItem>();
+        /// <summary>Set by a BottomNavigationView: its items are one single-choice group.</summary>
+        internal bool SingleChoice;
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
-            var item = new MenuItem(itemId, title);
+            var item = new MenuItem(itemId, title) { Owner = this };
             Items.Add(item);
             return item;
         }
@@ -407,7 +409,14 @@ namespace Android.Views
         public bool IsChecked { get; private set; }
         public bool IsVisible { get; private set; } = true;
         public string TitleFormatted { get; }
-        public IMenuItem SetChecked(bool @checked) { IsChecked = @checked; return this; }
+        internal Menu Owner;
+        public IMenuItem SetChecked(bool @checked)
+        {
+            if (@checked && Owner != null && Owner.SingleChoice)
+                Owner.Items.ForEach(i => i.IsChecked = false);
+            IsChecked = @checked;
+            return this;
+        }
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
         public override string ToString() => TitleFormatted;
     }

@@ -214,5 +214,27 @@ namespace TALRIVIA.Tests
             Assert.Equal(1, (int)app.Server.Records.FindWorkOrderByNumber(24501, 1)["accept_status"]);
             Assert.True(new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24501).IsAccept);
         }
+
+        [Fact]
+        public void ServerAddressChangeSendsOfflineAcceptsThenOpensLogin()
+        {
+            TapCard(OpenList(), 24501);
+            app.Run("network off");
+            app.Run("type etAction Offline check");
+            app.RunAndSettle("tap imgbtnSave");
+            app.Run("dialog OK");
+            app.Run("network on");
+            app.Run("tap menu_profile");
+            app.Run("menu menuSettings");
+            for (int i = 0; i < 3; i++)
+                app.Run("tap llUrl");
+            app.Run("type etPassword demo123");
+            app.Run("dialog OK");
+            app.Run("type etUrl " + app.Url + "/");
+            app.RunAndSettle("tap btn_settings_save");
+            Assert.StartsWith("[Login]", app.RunAndSettle("dialog OK"));
+            Assert.Equal(app.Url + "/", new GlobalManager().GetWebURLFromDB());
+            Assert.Equal(1, (int)app.Server.Records.FindWorkOrderByNumber(24501, 1)["accept_status"]);
+        }
     }
 }

@@ -208,6 +208,11 @@ namespace TALRIVIA.BL
 			string response = string.Empty;
 			try
 			{
+				// Work orders accepted offline go through the accept call first; the upload sends no accept.
+				foreach (var workOrder in new WorkOrderManager().GetWorkOrderList(new ViewModel.VMFilterCriteria { AssignEngineerId = objLoginParameter.EmployeeID, WoListCount = int.MaxValue }).Where(c => c.IsAccept == 1 && c.IsNetworkConnectivity))
+				{
+					await new WorkOrderManager().AcceptWorkorderAsync(objLoginParameter.EmployeeID, workOrder.GroupWoId, objLoginParameter);
+				}
 				// The setting is read before the XML is built but is only used when the full XML
 				// is over the size limit.
 				int getXMLUploadSize = ((new SettingHelper().GetSettings()).XMLUploadSize);

@@ -633,7 +633,8 @@ namespace TALRIVIA.DL
 
         /// <summary>
         /// Marks the work order of the group row accepted. isAccepted is false when the device is
-        /// offline: the next Sync then sends the acceptance through WorkOrderManager's accept call.
+        /// offline: the next upload (GlobalManager.UploadData) then sends the acceptance through
+        /// WorkOrderManager's accept call.
         /// </summary>
         internal string AcceptWorkorderAsync(int assignId, int groupWorkId, bool isAccepted)
         {

@@ -1157,6 +1157,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             }
             else if (action == AppConstants.Change_URL)
             {
+                changeURL();
             }
             else if (action == AppConstants.SHOW_INCOMPLETEACTION_ACTION)
             {
