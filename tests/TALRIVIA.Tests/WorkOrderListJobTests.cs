@@ -198,13 +198,19 @@ namespace TALRIVIA.Tests
             Assert.True(new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24511).IsAccept);
         }
 
-        [Fact]
-        public void OfflineSaveAcceptsOnTheDeviceAndTheNextSyncSendsTheAccept()
+        /// <summary>Saves 24501 with the network off (accepted on the device only); answers the save.</summary>
+        string SaveOffline()
         {
             TapCard(OpenList(), 24501);
             app.Run("network off");
             app.Run("type etAction Offline check");
-            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap imgbtnSave"));
+            return app.RunAndSettle("tap imgbtnSave");
+        }
+
+        [Fact]
+        public void OfflineSaveAcceptsOnTheDeviceAndTheNextSyncSendsTheAccept()
+        {
+            Assert.Contains("message: Work order updated successfully.", SaveOffline());
             var stored = new WorkOrderManager().GetWorkOrder().Single(w => w.WONumber == 24501);
             Assert.True(stored.IsAccept && stored.IsSynchData == 1);
             Assert.Equal(0, (int)app.Server.Records.FindWorkOrderByNumber(24501, 1)["accept_status"]);
@@ -218,10 +224,7 @@ namespace TALRIVIA.Tests
         [Fact]
         public void ServerAddressChangeSendsOfflineAcceptsThenOpensLogin()
         {
-            TapCard(OpenList(), 24501);
-            app.Run("network off");
-            app.Run("type etAction Offline check");
-            app.RunAndSettle("tap imgbtnSave");
+            SaveOffline();
             app.Run("dialog OK");
             app.Run("network on");
             app.Run("tap menu_profile");
