@@ -158,7 +158,8 @@ namespace TALRIVIA.Tests
             app.Run("item mRecyclerViewWOCloseList 0 chkselect");
             app.Run("tap btnSaveWO");
             app.Run("tap signaturePad");
-            Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap btnSave"));
+            app.Run("tap btnSave"); // the pending orders close on a worker thread, with no overlay
+            Assert.Contains("message: Work order updated successfully.", app.Run("wait Work order updated successfully."));
             var list = app.Run("dialog negative");
             Assert.DoesNotContain("\"24502\"", list);
             Assert.DoesNotContain("\"1001\"", list);
