@@ -305,11 +305,11 @@ namespace TALRIVIA.BL
 							// An oversize chunk is not sent; its work orders are reported as
 							// failed in the else branch below because response is not "success".
 							lstFailedEquipment.Add(newEqinvList[index].ControlNumber);
+							response = "failed";
 						}
 
-						// response still holds the last call's value, so when this chunk was
-						// oversize a "success" left over from an earlier chunk would take this
-						// branch.
+						// response holds this chunk's result; an oversize chunk sets it to
+						// "failed".
 						if (!string.IsNullOrWhiteSpace(response) && response == "success")
 						{
 							//Remove the uploaded work orders from the rest data
@@ -322,9 +322,10 @@ namespace TALRIVIA.BL
 						{
 							groupEqWO.ForEach(action: c =>
 							{
-								// Throws if the linked work order is not in the list, for example
+								// Skips a linked work order that is not in the list, for example
 								// when it was already removed for an earlier equipment.
 								var wo = workorderList.FirstOrDefault(w => c.WorkOrderId == w.WorkOrderId);
+								if (wo == null) return;
 								workorderList.Remove(wo);
 								lstFailedWorkOrder.Add(wo.WONumber.ToString().Replace("-", string.Empty));
 							});
@@ -349,6 +350,7 @@ namespace TALRIVIA.BL
 							if (response == "success")
 							{
 								objDatabase.DeleteWorkOrder(item.WorkOrderId);
+								workorderList.Remove(item);
 							}
 							else
 							{
@@ -363,9 +365,8 @@ namespace TALRIVIA.BL
 						}
 					}
 
-					// All remaining attachment work orders, including ones sent without error in
-					// the loop above, because a successful send does not remove them from
-					// workorderList.
+					// All remaining attachment work orders; ones sent without error in the loop
+					// above were already removed from workorderList.
 					var singleWorkOrder2 = workorderList.Where(c => c.IsAttchment).ToList();
 					foreach(WorkOrder item in singleWorkOrder2)
 					{
@@ -376,6 +377,7 @@ namespace TALRIVIA.BL
 							if (response == "success")
 							{
 								objDatabase.DeleteWorkOrder(item.WorkOrderId);
+								workorderList.Remove(item);
 							}
 							else
 							{
