@@ -553,6 +553,7 @@ namespace TALRIVIA.BL
             var objEmpWo = new EmployeeWO();
             var objPartWO = new PartWorkOrder();
             objWoHelper = new WorkOrderHelper();
+            bIsWOUpdate = false;
 
             //Control No update for Group Work Order
             SetControlNo(requestOfWorkOrder, ref objGroupWo);
@@ -807,8 +808,8 @@ namespace TALRIVIA.BL
                 objPartWO.WOSDate = requestOfWorkOrder.IssueDate;
                 objPartWO.IsBillable = requestOfWorkOrder.isBillable;
                 // GetParts returns a single Parts object here, and PartNumber is read from it
-                // directly. A part id that is not found locally will throw.
-                objPartWO.PartNumber = GetParts(requestOfWorkOrder.PartId).PartNumber;
+                // when found. A part id that is not found locally leaves PartNumber unset.
+                objPartWO.PartNumber = GetParts(requestOfWorkOrder.PartId)?.PartNumber;
             }
 
 
@@ -1315,7 +1316,7 @@ namespace TALRIVIA.BL
 
         /// <summary>
         /// When online, the web service is called first, and the local row is only marked if it
-        /// replies "success". On any other reply, Message stays unset. When offline, the local row
+        /// replies "success". On any other reply, the reply is returned in Message and Data. When offline, the local row
         /// is marked as not synced. IsAccepted is always true in the result.
         /// </summary>
         public async Task<VMAcceptWorkOrder> AcceptWorkorderAsync(int AssignId, int GroupWorkId, LoginParameter loginParameter, int isAcceptDecline)
@@ -1330,6 +1331,11 @@ namespace TALRIVIA.BL
                 if (res1.Equals("success"))
                 {
                     objAcceptpWo.Message = objWoHelper.AcceptWorkorderAsync(AssignId, GroupWorkId, true);
+                }
+                else
+                {
+                    objAcceptpWo.Message = res1;
+                    objAcceptpWo.Data = res1;
                 }
             }
 
@@ -1426,7 +1432,7 @@ namespace TALRIVIA.BL
             objWoHelper = new WorkOrderHelper();
             var objAcceptpWo = new VMAcceptWorkOrder() { IsAccepted = true };
             // The decline is written locally before the service call. If the service fails,
-            // IsAccepted stays true and the reply is returned. Offline, the decline is kept
+            // the decline is kept locally as not synced, IsAccepted is false and the reply is returned. Offline, the decline is kept
             // locally and IsAccepted is false.
             bool status = await Constants.IDevice.CheckConnectivity();
             if (status)
@@ -1444,9 +1450,10 @@ namespace TALRIVIA.BL
                 }
                 else
                 {
+                    objWoHelper.DeclineWorkorderAsync(AssignId, GroupWorkId, ReasonId, Reason, false);
                     objAcceptpWo.Message = res1;
                     objAcceptpWo.Data = res1;
-                    objAcceptpWo.IsAccepted = true;
+                    objAcceptpWo.IsAccepted = false;
 
 
                 }
@@ -1694,6 +1701,7 @@ namespace TALRIVIA.BL
         public string UpdateFailureWO(WorkOrderRequest requestOfWorkOrder)
         {
             objWoHelper = new WorkOrderHelper();
+            bIsWOUpdate = false;
             //Control No update for Group Work Order
             var objGroupWo = new GroupWorkOrder();
             SetControlNo(requestOfWorkOrder, ref objGroupWo);
