@@ -62,7 +62,7 @@ namespace TALRIVIA.DAL
         internal List<EqDeviceInclusion> GetDeviceInclusionList(Int32 _deviceInclusionId)
         {
             objDatabase = new EQ2Database();
-            return objDatabase.GetDeviceInclusionList(0);
+            return objDatabase.GetDeviceInclusionList(_deviceInclusionId);
         }
 
         /// <summary>
