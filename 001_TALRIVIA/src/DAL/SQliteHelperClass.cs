@@ -69,9 +69,12 @@ namespace TALRIVIA.DAL
 
         public void DeleteSettingInfo()
         {
-            // Changes only the loaded object and never writes it back, so the stored row is
-            // unchanged; FirstOrDefault gives null on an empty table, which makes this line throw.
-            connection.Table<SettingsInfo>().FirstOrDefault().IsDeviceShared = false;
+            // Clears the flag on the stored row, if there is one, and writes it back.
+            var settingsInfo = connection.Table<SettingsInfo>().FirstOrDefault();
+            if (settingsInfo == null)
+                return;
+            settingsInfo.IsDeviceShared = false;
+            connection.Update(settingsInfo);
         }
 
         public void CreateTable<T>()
