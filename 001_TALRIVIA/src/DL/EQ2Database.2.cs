@@ -216,11 +216,10 @@ namespace TALRIVIA.DL
                     case "groups":
                         try
                         {
-                            // Group PM schedules are keyed by groups_id, but the groupeq delete on
-                            // the next line matches its own groupeq_id column against the same
-                            // group id value.
+                            // Group PM schedules and group equipment links are both removed by the
+                            // group id they belong to.
                             connection.Query<MtSchedGroupsPm>("DELETE FROM mtschedgroupspm WHERE groups_id=?", c.PrimaryKeyID);
-                            connection.Query<GroupEq>("DELETE FROM groupeq WHERE groupeq_id=?", c.PrimaryKeyID);
+                            connection.Table<GroupEq>().Delete(cc => cc.GroupID.Equals(c.PrimaryKeyID));
                             connection.Query<Groups>("DELETE FROM groups WHERE groups_id=?", c.PrimaryKeyID);
                         }
                         catch (Exception ex)
@@ -583,10 +582,8 @@ namespace TALRIVIA.DL
                         if (obj != null)
                         {
                             // For this table an existing match is deleted and then inserted again,
-                            // rather than updated. The delete is by frequency id only, so it also
-                            // removes rows with the same id under other procedures or service
-                            // areas.
-                            connection.Query<MtSchedMprocFrequency>("delete from mtschedmprocfreq WHERE mtschedmprocfreq.mt_eqm_fq_id=?", item.MtEqFrequencyId);
+                            // rather than updated. The delete uses the same keys as the match.
+                            connection.Table<MtSchedMprocFrequency>().Delete(cc => cc.MtEqFrequencyId.Equals(item.MtEqFrequencyId) && cc.MProcedureID.Equals(item.MProcedureID) && cc.ServiceAreaId.Equals(item.ServiceAreaId));
                             connection.Insert(item);
                         }
                         else
@@ -681,10 +678,9 @@ namespace TALRIVIA.DL
                         MtSchedEqModelFrequency obj = connection.Table<MtSchedEqModelFrequency>().FirstOrDefault(cc => cc.MtEqModelFrequencyId.Equals(item.MtEqModelFrequencyId) && cc.EqModelId.Equals(item.EqModelId) && cc.ParentId.Equals(item.ParentId) && cc.ServiceAreaId.Equals(item.ServiceAreaId));
                         if (obj != null)
                         {
-                            // The row is deleted by frequency id alone, no matter which model,
-                            // parent or service area it belongs to, and the incoming item is then
-                            // inserted.
-                            connection.Query<MtSchedEqModelFrequency>("delete from mtschedeqmodelfreq WHERE mtschedeqmodelfreq.mt_eqm_fq_id=?", item.MtEqModelFrequencyId);
+                            // The row is deleted by the same keys used to match it, and the
+                            // incoming item is then inserted.
+                            connection.Table<MtSchedEqModelFrequency>().Delete(cc => cc.MtEqModelFrequencyId.Equals(item.MtEqModelFrequencyId) && cc.EqModelId.Equals(item.EqModelId) && cc.ParentId.Equals(item.ParentId) && cc.ServiceAreaId.Equals(item.ServiceAreaId));
                             connection.Insert(item);
                         }
                         else
@@ -773,9 +769,8 @@ namespace TALRIVIA.DL
                         MtSchedGroupsFrequency obj = connection.Table<MtSchedGroupsFrequency>().FirstOrDefault(cc => cc.MtEqFrequencyId.Equals(item.MtEqFrequencyId) && cc.MtEqProcedureId.Equals(item.MtEqProcedureId) && cc.GroupID.Equals(item.GroupID) && cc.ServiceAreaId.Equals(item.ServiceAreaId));
                         if (obj != null)
                         {
-                            // The groups frequency is replaced by frequency id, which also removes
-                            // rows with the same id under other procedures or groups.
-                            connection.Query<MtSchedGroupsFrequency>("delete from mtschedgroupsfreq WHERE mtschedgroupsfreq.mt_eqm_fq_id=?", item.MtEqFrequencyId);
+                            // The groups frequency is replaced using the same keys as the match.
+                            connection.Table<MtSchedGroupsFrequency>().Delete(cc => cc.MtEqFrequencyId.Equals(item.MtEqFrequencyId) && cc.MtEqProcedureId.Equals(item.MtEqProcedureId) && cc.GroupID.Equals(item.GroupID) && cc.ServiceAreaId.Equals(item.ServiceAreaId));
                             connection.Insert(item);
                         }
                         else
