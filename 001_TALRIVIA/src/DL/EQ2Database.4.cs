@@ -61,7 +61,7 @@ namespace TALRIVIA.DL
                     jClass.Description = ReadXMLTag(jSo, "description");
                     jClass.NciCode = ReadXMLTag(jSo, "nci_code");
                     jClass.FdaCode = ReadXMLTag(jSo, "fda_code");
-                    jClass.ParentId = 0;
+                    jClass.ParentId = Convert.ToInt32(ReadXMLTag(jSo, "parentid"));
                     jClass.Issue = ReadXMLTag(jSo, "issue");
                     // is_system separates built-in codes (1) from the placeholder (0).
                     jClass.IsSystem = Convert.ToInt32(ReadXMLTag(jSo, "is_system"));
