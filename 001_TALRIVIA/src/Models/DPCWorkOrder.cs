@@ -6,7 +6,7 @@ namespace TALRIVIA.Models
     /// <summary>
     /// Work order records, keyed locally apart from the server id.
     /// </summary>
-    [Table("dpcwo"), JsonArray("dpcwo")]
+    [Table("dpcwo"), JsonObject("dpcwo")]
     public class DPCWorkOrder
     {
         /// <summary>
