@@ -318,6 +318,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Activities
                 }
                 else if (loginRes.ErrorMessage.Equals("local login"))
                 {
+                    EmpId = loginRes.EmployeeId;
                     CheckEscalationTimeOut(loginRes.EmployeeId);
                     Employee engineer = new WorkOrderManager().GetAssignedEngineer(EmpId);
                     if (engineer != null)
@@ -390,7 +391,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Activities
             objLoginParameter.EmployeeID = EmpId;
             objLoginParameter.UserHostAddress = "local";
             objLoginParameter.Password = "<SERVICE_PASSWORD>";
-            objLoginParameter.LoginToken = LoginToken;
+            objLoginParameter.LoginToken = AppPreferences.getInstance().getString(AppConstants.LOGIN_TOKEN);
             //-----sync method ------//
             response = await new GlobalManager().UploadData(objLoginParameter);
 
@@ -445,6 +446,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Activities
             else
             {
                 ShowProgressBar(false);
+                response.Item3 = response.Item3 ?? string.Empty;
                 if (response.Item3.Trim().Equals("No internet connection to Re-sync the data."))
                     ShowAlertMessage("No internet connection.", AppCommonData.AppConstants.NONE);
                 else if (response.Item3.Trim().Equals("Your connection seems to be slow, please work in offline. Or get the stable internet connection."))
