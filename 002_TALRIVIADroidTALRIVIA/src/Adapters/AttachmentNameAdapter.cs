@@ -55,11 +55,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string imagepath = string.Empty;
             string fileName = lstAttachments[position].EquipmentName;
             // The name is expected to contain a dot; with no dot, splitImgPath has one element and
-            // reading index 1 throws IndexOutOfRangeException. Only the text before the first dot
+            // the extension is left empty. Only the text before the first dot
             // is shown, so "pump.front.jpg" shows as "pump".
             string[] splitImgPath = fileName.Split('.');
             var imgName = splitImgPath[0];
-            var imgExt = splitImgPath[1];
+            var imgExt = splitImgPath.Length > 1 ? splitImgPath[1] : string.Empty;
             vh.AttachmentName.Text = imgName;
             // The row index travels on the close icon as a keyed tag, because a recycled view is
             // bound to a new position.
