@@ -139,8 +139,8 @@ namespace TALRIVIA.Tests
             Assert.Equal(4, ServerStatus(24502));
         }
 
-        [Fact]
-        public void ClosingOffersTheOtherPendingOrdersOfTheEquipment()
+        /// <summary>Creates 1001 on 24502's equipment, quick-closes 24502 and ticks 1001 in the pending list (and unticks it again when untick is set), then signs and saves.</summary>
+        string CloseWithThePendingOrder(bool untick)
         {
             OpenCreateForm();
             app.Run("tap etWOType");
@@ -156,17 +156,34 @@ namespace TALRIVIA.Tests
             Assert.Contains("[dialog WOListCloseControlsDialogFragment]", others);
             Assert.Contains("#txtWorkorder TextView \"1001\"", others);
             app.Run("item mRecyclerViewWOCloseList 0 chkselect");
+            if (untick)
+                app.Run("item mRecyclerViewWOCloseList 0 chkselect");
             app.Run("tap btnSaveWO");
             app.Run("tap signaturePad");
             app.Run("tap btnSave"); // the pending orders close on a worker thread, with no overlay
             Assert.Contains("message: Work order updated successfully.", app.Run("wait Work order updated successfully."));
-            var list = app.Run("dialog negative");
+            return app.Run("dialog negative");
+        }
+
+        [Fact]
+        public void ClosingOffersTheOtherPendingOrdersOfTheEquipment()
+        {
+            var list = CloseWithThePendingOrder(false);
             Assert.DoesNotContain("\"24502\"", list);
             Assert.DoesNotContain("\"1001\"", list);
             app.RunAndSettle("menu sync");
             Assert.Equal(4, ServerStatus(24502));
             Assert.Equal(4, ServerStatus(24515));
             Assert.Equal(12, (int)app.Server.Records.FindWorkOrderByNumber(24515, 1)["employe_id"]);
+        }
+
+        [Fact]
+        public void AnUntickedPendingOrderStaysOpen()
+        {
+            CloseWithThePendingOrder(true);
+            app.RunAndSettle("menu sync");
+            Assert.Equal(4, ServerStatus(24502));
+            Assert.NotEqual(4, ServerStatus(24515));
         }
 
         [Fact]

@@ -35,8 +35,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         }
 
         /// <summary>
-        /// Binds one row and copies a checked state into the model's isSelected. isSelected is only
-        /// ever set to true here, never cleared.
+        /// Binds one row and sets the checkbox from the model's isSelected.
         /// </summary>
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
@@ -58,10 +57,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             vh.Priority.Text = (closeWorkOrderList[position].Priority != null ? closeWorkOrderList[position].Priority.Trim() : string.Empty);
             vh.Status.Text = (closeWorkOrderList[position].Status != null ? closeWorkOrderList[position].Status.Trim() : string.Empty);
 
-            // A recycled checkbox keeps its checked state, so this can mark a different row as
-            // selected.
-            if (vh.chkselect.Checked)
-                closeWorkOrderList[position].isSelected = true;
+            // A recycled checkbox keeps its checked state, so it is reset from the model here.
+            vh.chkselect.Checked = closeWorkOrderList[position].isSelected;
 
             // The position is stored under the checkbox id so the click handler can find its row.
             vh.chkselect.SetTag(Resource.Id.chkselect, position);
@@ -120,8 +117,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             }
 
             /// <summary>
-            /// Reads the row from the tag set in bind. Checking sets isSelected, while unchecking
-            /// leaves it true.
+            /// Reads the row from the tag set in bind. isSelected follows the checkbox state.
             /// </summary>
             private void Chkselect_Click(object sender, System.EventArgs e)
             {
@@ -129,8 +125,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                 listForSelectedItems = new List<int>();
                 var position = (int)((View)sender).GetTag(Resource.Id.chkselect);
 
-                if (chkselect.Checked)
-                    vMPendingWorkOrder[position].isSelected = true;
+                vMPendingWorkOrder[position].isSelected = chkselect.Checked;
             }
         }
     }
