@@ -83,17 +83,18 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         /// <summary>
         /// Called with the holder's LayoutPosition. An item in the current service area opens
         /// directly; any other area goes through the fragment's service-area change popup. A null
-        /// ServiceAreaName throws at Trim.
+        /// ServiceAreaName is passed on as empty.
         /// </summary>
         void OnClick(int pos)
         {
             var serviceArea = AppCommonData.AppConstants.GetCurrentServiceAreaName();
-            if (serviceArea.Equals(equipmentList[pos].ServiceAreaName.Trim()))
+            var itemServiceArea = equipmentList[pos].ServiceAreaName ?? string.Empty;
+            if (serviceArea.Equals(itemServiceArea.Trim()))
             {
-                GetSelectedItemFromList(equipmentList[pos].EqinvID, equipmentList[pos].ServiceAreaName, equipmentList[pos].IsLocallyCreated);
+                GetSelectedItemFromList(equipmentList[pos].EqinvID, itemServiceArea, equipmentList[pos].IsLocallyCreated);
             }
             else
-                equipmentsListFragment.ChangeSericeAreaPopUP(equipmentList[pos].EqinvID, equipmentList[pos].ServiceAreaName, equipmentList[pos].IsLocallyCreated);
+                equipmentsListFragment.ChangeSericeAreaPopUP(equipmentList[pos].EqinvID, itemServiceArea, equipmentList[pos].IsLocallyCreated);
         }
         /// <summary>
         /// Opens UpdateEquipmentFragment. The bundle keys "Fragment", "ServiceArea", "EqinvID" and
