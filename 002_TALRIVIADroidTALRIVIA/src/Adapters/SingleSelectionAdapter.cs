@@ -166,8 +166,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         /// </summary>
         internal void removeItem(int position)
         {
-            mSelectionList.Remove(mSelectionList.Size() - 1);
-            NotifyItemRemoved (mSelectionList.Size()-1);
+            int lastIndex = mSelectionList.Size() - 1;
+            mSelectionList.RemoveAt(lastIndex);
+            NotifyItemRemoved (lastIndex);
             NotifyItemRangeChanged(mSelectionList.Size() - 1, ItemCount);
         }
 

@@ -2902,15 +2902,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         /// <summary>
         /// Runs on the UI thread after a page loader thread finishes. The last row is the null
-        /// placeholder added by the scroll handler, so it is removed first. Remove takes an index
-        /// here, and after removal the old last position equals Size(), which is why
+        /// placeholder added by the scroll handler, so it is removed first by its index, and after
+        /// removal the old last position equals Size(), which is why
         /// NotifyItemRemoved gets Size(). The new rows are then copied from index startCount of the
         /// matching temp list. Example: with offset 99, startCount is 100 and endCount is 200, so
         /// temp rows 100 and up are appended.
         /// </summary>
         private void CloseRecyclerItemLoaderCallback()
         {
-            lstkeyValPair.Remove(lstkeyValPair.Size() - 1);
+            lstkeyValPair.RemoveAt(lstkeyValPair.Size() - 1);
            
             if (recyclerAdapter != null)
             {
