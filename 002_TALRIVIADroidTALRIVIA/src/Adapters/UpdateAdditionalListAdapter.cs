@@ -123,14 +123,16 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         {
             View itemView = LayoutInflater.From(activity).Inflate(Resource.Layout.item_cardview_update_wo, parent, false);
 
-            // OnClick is a no-op listener passed to satisfy the holder's constructor.
+            // OnClick records the tapped card as the selected one and rebinds the list.
             ItemViewHolder vh = new ItemViewHolder(itemView, OnClick, updateAdditionalFragment);
             return vh;
         }
 
         void OnClick(int obj)
         {
-
+            this.selectedPosition = obj;
+            this.isInitiallyLoaded = false;
+            NotifyDataSetChanged();
         }
 
         public class ItemViewHolder : RecyclerView.ViewHolder
