@@ -51,10 +51,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             }
             string fileName = lstAttachments[position].EquipmentName;
             // The name is expected to contain a dot; with no dot, splitImgPath has one element and
-            // reading index 1 throws IndexOutOfRangeException.
+            // the extension is left empty.
             string[] splitImgPath = fileName.Split('.');
             var imgName = splitImgPath[0];
-            var imgExt = splitImgPath[1];
+            var imgExt = splitImgPath.Length > 1 ? splitImgPath[1] : string.Empty;
             vh.AttachmentName.Text = imgName.Trim();
             // Here the position is kept in the view's plain Tag, while the other attachment
             // adapters use a keyed tag.
