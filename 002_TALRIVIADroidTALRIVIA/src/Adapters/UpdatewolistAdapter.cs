@@ -114,16 +114,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             vh.WoNo.Click += LabourAction_Click;
             // The flag is reset to false on every bind.
             AppPreferences.getInstance().PutBoolean("LabourActionFlag", false);
-            // This handler is added on every bind without being removed first, so recycled views
-            // gather several handlers. Each one captures the position from its own bind.
-            vh.ControlNo.Click += delegate
-            {
-                // Only the literal "NONE" triggers the fetch; an empty control number does not.
-                if (vh.ControlNo.Text.Equals("NONE"))
-                {
-                    updateWorkOrderFragment.GetControlNoForListItem(position, workOrderResponse);
-                }
-            };
+            // The position is kept in the view's tag; removing the handler before adding it keeps
+            // exactly one ControlNo handler however often the view is rebound.
+            vh.ControlNo.SetTag(Resource.Id.txtControlNo, position);
+            vh.ControlNo.Click -= ControlNo_Click;
+            vh.ControlNo.Click += ControlNo_Click;
             vh.Asset.SetTag(Resource.Id.txtAssetName, position);
 
             // The expand/collapse lambda is attached once per view and keeps the position from its
@@ -182,6 +177,16 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
 
         }
 
+        private void ControlNo_Click(object sender, System.EventArgs e)
+        {
+            var controlNo = (TextView)sender;
+            // Only the literal "NONE" triggers the fetch; an empty control number does not.
+            if (controlNo.Text.Equals("NONE"))
+            {
+                updateWorkOrderFragment.GetControlNoForListItem((int)controlNo.GetTag(Resource.Id.txtControlNo), workOrderResponse);
+            }
+        }
+
         private void RequestText_Click(object sender, System.EventArgs e)
         {
 
@@ -206,7 +211,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
 
         void OnClick(int obj)
         {
-
+            this.selectedPosition = obj;
+            this.isInitiallyLoaded = false;
+            NotifyDataSetChanged();
         }
 
         /// <summary>
