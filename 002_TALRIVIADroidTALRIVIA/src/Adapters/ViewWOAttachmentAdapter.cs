@@ -64,11 +64,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             int pos = (int)(sender as ImageButton).GetTag(Resource.Id.SyncingImageView);
             var imgInBase64 = attachmentList[pos].AttachmentImage;
             var imageName = attachmentList[pos].AttachmentName != null ? attachmentList[pos].AttachmentName.Trim() : string.Empty;
-            // The name must contain a dot; with no dot, splitImgPath has one element and reading
-            // index 1 throws IndexOutOfRangeException.
+            // With no dot in the name, splitImgPath has one element and the extension is left
+            // empty.
             string[] splitImgPath = imageName.Split('.');
             var imgName = splitImgPath[0];
-            var imgExt = splitImgPath[1];
+            var imgExt = splitImgPath.Length > 1 ? splitImgPath[1] : string.Empty;
             // A flags value of 0 is Base64.Default in Android.Util.Base64.
             var imageBytes = Android.Util.Base64.Decode(imgInBase64, 0);
             var path = global::Android.OS.Environment.ExternalStorageDirectory.AbsolutePath + "/TALRIVIA";
@@ -104,7 +104,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         {
             try
             {
-                Android.Net.Uri data = Android.Net.Uri.Parse(pathToNewFolder);
+                Android.Net.Uri data = Android.Net.Uri.FromFile(new Java.IO.File(pathToNewFolder));
                 Java.IO.File wfile = new Java.IO.File(pathToNewFolder);
                 Android.Content.Intent intent = new Android.Content.Intent();
                 string[] splitImgPath = pathToNewFolder.Split('.');
