@@ -163,11 +163,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             public void OnTextChanged(ICharSequence s, int start, int before, int count)
             {
                 // Empty text is skipped, so clearing the field keeps the last value rather than
-                // setting zero. Convert.ToDecimal uses the current culture and throws on text it
-                // cannot parse, such as a lone ".".
-                if (s != null && s.ToString() != string.Empty)
+                // setting zero. Text that cannot be parsed in the current culture, such as a lone
+                // ".", is skipped as well.
+                if (s != null && s.ToString() != string.Empty && decimal.TryParse(s.ToString(), out decimal value))
                 {
-                    lstPriority[position].EstimateTime = Convert.ToDecimal(s.ToString());
+                    lstPriority[position].EstimateTime = value;
                 }
             }
         }
@@ -197,9 +197,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
 
             public void OnTextChanged(ICharSequence s, int start, int before, int count)
             {
-                if (s != null && s.ToString() != string.Empty)
+                if (s != null && s.ToString() != string.Empty && decimal.TryParse(s.ToString(), out decimal value))
                 {
-                    lstPriority[position].ResponseTime = Convert.ToDecimal(s.ToString());
+                    lstPriority[position].ResponseTime = value;
                 }
             }
         }
@@ -229,9 +229,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
 
             public void OnTextChanged(ICharSequence s, int start, int before, int count)
             {
-                if (s != null && s.ToString() != string.Empty)
+                if (s != null && s.ToString() != string.Empty && decimal.TryParse(s.ToString(), out decimal value))
                 {
-                    lstPriority[position].CloseTime = Convert.ToDecimal(s.ToString());
+                    lstPriority[position].CloseTime = value;
                 }
             }
         }
