@@ -37,9 +37,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
 
         public ICharSequence FilterFormatted(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend)
         {
-            // The candidate is the existing text followed by the new characters, wherever the
-            // cursor is. For example, "12" plus "5" is tested as "125".
-            string filteredStringFromNumericEditText1 = dest.ToString() + source.ToString();
+            // The candidate is the text as it would be after the edit, with the new characters
+            // placed at the cursor. For example, "12" plus "5" typed at the end is tested as "125".
+            string filteredStringFromNumericEditText1 = dest.ToString().Substring(0, dstart) + source.ToString().Substring(start, end - start) + dest.ToString().Substring(dend);
 
             try
             {
@@ -73,13 +73,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
                     }
 
 
-                    // Each partial entry must itself be in range. With min 10 and max 100, "125"
-                    // is rejected, and so is a first digit of 5.
+                    // A partial entry above max is rejected; one below min only once it can no longer
+                    // grow. With min 10 and max 100, "125" is rejected, while a first digit of 5 is allowed.
                     if (System.Convert.ToDouble(filteredStringFromNumericEditText1) > max)
                     {
                         return new String("");
                     }
-                    if (System.Convert.ToDouble(filteredStringFromNumericEditText1) < min)
+                    if (System.Convert.ToDouble(filteredStringFromNumericEditText1) < min
+                        && (filteredStringFromNumericEditText1.Contains(".") || filteredStringFromNumericEditText1.Length >= beforeDecimal))
                     {
                         return new String("");
                     }
