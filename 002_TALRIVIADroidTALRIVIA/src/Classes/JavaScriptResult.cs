@@ -42,11 +42,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
                 // so "\"ok\"" becomes ok.
                 string newJSONResult = Newtonsoft.Json.JsonConvert.DeserializeObject<string>(r);
 
-                source.SetResult(newJSONResult);
+                source.TrySetResult(newJSONResult);
             }
-            catch (Java.Lang.Exception ex)
+            catch (System.Exception ex)
             {
-                source.SetException(ex);
+                // The awaiting caller runs in an async void page callback, so it gets an empty
+                // result, which it skips, rather than an exception that would end the app.
+                global::TALRIVIA.Common.Constants.PrintErrorMessage(ex);
+                source.TrySetResult(string.Empty);
             }
 
 
