@@ -29,7 +29,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
             // 60000 ms later on the elapsed clock and wakes the device even when idle.
             am.SetExactAndAllowWhileIdle(AlarmType.ElapsedRealtimeWakeup, Android.OS.SystemClock.ElapsedRealtime() + 60000, pi);
 
-            CreateBackUpDirectory();
+            try
+            {
+                CreateBackUpDirectory();
+            }
+            catch (Exception ex)
+            {
+                global::TALRIVIA.Common.Constants.PrintErrorMessage(ex);
+            }
 
             Toast.MakeText(context, "repeating_received and after 15s another alarm will be fired", ToastLength.Short).Show();
         }
