@@ -69,9 +69,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
 
             public Java.Lang.Object CreateFromParcel(Parcel source)
             {
-                // Builds through the two-argument constructor, which assigns nothing, so every
-                // property of the copy is at its default.
-                return new VMAddPartListParselable(source.ReadInt(), source.ReadString());
+                // Reads the four strings back in the order they were written.
+                return new VMAddPartListParselable
+                {
+                    Notes = source.ReadString(),
+                    Description = source.ReadString(),
+                    Manufacture = source.ReadString(),
+                    ManufacturePartNo = source.ReadString()
+                };
             }
 
             public Java.Lang.Object[] NewArray(int size)
