@@ -17,6 +17,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
         {
             this.v1 = v1;
             this.v2 = v2;
+            this.EQAttachmentId = v1;
+            this.Path = v2;
         }
         public VMAttachment()
         {
@@ -62,8 +64,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
 
             public Java.Lang.Object CreateFromParcel(Parcel source)
             {
-                // The values land in v1 and v2, not in EQAttachmentId and Path, which stay at
-                // their defaults.
+                // The values land in v1 and v2, and in EQAttachmentId and Path.
                 return new VMAttachment(source.ReadInt(), source.ReadString());
             }
 
