@@ -64,7 +64,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes{
             /// name.
             /// </summary>
             public Java.Lang.Object CreateFromParcel(Parcel source){
-                return new VMEquipParselable(source.ReadInt(), source.ReadString());
+                return new VMEquipParselable { ControlId = source.ReadString(), SerialId = source.ReadString() };
             }
             public Java.Lang.Object[] NewArray(int size){
                 // Android uses this to size typed arrays of this Parcelable. Each slot stays null
@@ -77,7 +77,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes{
 
         }
         /// <summary>
-        /// Constructor used by the creator. Its arguments are not stored, so every property keeps
+        /// Constructor taking two values. Its arguments are not stored, so every property keeps
         /// its default: null strings and lists, zero ids, DateTime.MinValue dates and false flags.
         /// </summary>
         public VMEquipParselable(int v, string v1)
