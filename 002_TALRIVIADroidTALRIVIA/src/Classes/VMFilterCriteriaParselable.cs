@@ -72,9 +72,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
 
             public Java.Lang.Object CreateFromParcel(Parcel source)
             {
-                // Reads the first int and the string into v1 and v2. The trailing ServiceAreaId is
-                // left unread.
-                return new VMFilterCriteriaParselable(source.ReadInt(), source.ReadString());
+                // Reads the int, string and int back into the matching properties.
+                return new VMFilterCriteriaParselable { AssignEngineerId = source.ReadInt(), SearchPattern = source.ReadString(), ServiceAreaId = source.ReadInt() };
             }
 
             public Java.Lang.Object[] NewArray(int size)
