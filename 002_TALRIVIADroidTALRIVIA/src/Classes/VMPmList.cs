@@ -76,9 +76,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
 
             public Java.Lang.Object CreateFromParcel(Parcel source)
             {
-                // Builds through the two-argument constructor, which assigns nothing, so the copy
-                // holds defaults.
-                return new VMPmList(source.ReadInt(), source.ReadString());
+                // Reads the task name, then the reading, in the order they were written.
+                return new VMPmList { MTTaskName = source.ReadString(), Reading = source.ReadString() };
             }
 
             public Java.Lang.Object[] NewArray(int size)
