@@ -112,7 +112,25 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
                 // order and types written in WriteToParcel, because a Parcel is read by position.
                 // Reading past what was written, or reading the wrong type, shifts every later
                 // value.
-                return new VMWorkOrderListParselable(source.ReadInt(), source.ReadString());
+                return new VMWorkOrderListParselable
+                {
+                    ControlNumber = source.ReadString(),
+                    Type = source.ReadString(),
+                    Model = source.ReadString(),
+                    ModelNumber = source.ReadString(),
+                    Department = source.ReadString(),
+                    Location = source.ReadString(),
+                    Speciality = source.ReadString(),
+                    Intials = source.ReadString(),
+                    Priority = source.ReadString(),
+                    Manufacutrer = source.ReadString(),
+                    Status = source.ReadString(),
+                    Failure = source.ReadString(),
+                    WOType = source.ReadString(),
+                    EQType = source.ReadString(),
+                    SpecificName = source.ReadString(),
+                    CategoryName = source.ReadString()
+                };
             }
             public Java.Lang.Object[] NewArray(int size)
             {
