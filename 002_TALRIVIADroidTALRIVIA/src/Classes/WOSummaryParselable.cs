@@ -94,9 +94,37 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
         {
             public Java.Lang.Object CreateFromParcel(Parcel source)
             {
-                // Reads back only the first two written values, WoId and WoNo, into v1 and v2. The
-                // properties keep their defaults.
-                return new WOSummaryParselable(source.ReadInt(), source.ReadString());
+                // Reads back all written values in the same order as WriteToParcel.
+                var summary = new WOSummaryParselable();
+                summary.WoId = source.ReadInt();
+                summary.WoNo = source.ReadString();
+                summary.WoTypeNo = source.ReadInt();
+                summary.EquipmentId = source.ReadInt();
+                summary.ControlNo = source.ReadString();
+                summary.PartId = source.ReadInt();
+                summary.WoType = source.ReadString();
+                string issueDate = source.ReadString();
+                DateTime parsedIssueDate;
+                if (DateTime.TryParse(issueDate, out parsedIssueDate))
+                {
+                    summary.IssueDate = parsedIssueDate;
+                }
+                summary.Priority = source.ReadString();
+                summary.Department = source.ReadString();
+                summary.Location = source.ReadString();
+                summary.ProcedureId = source.ReadInt();
+                summary.Procedure = source.ReadString();
+                summary.EquId = source.ReadInt();
+                summary.LocationNo = source.ReadInt();
+                summary.PriorityNo = source.ReadInt();
+                summary.DepartmentNo = source.ReadInt();
+                summary.Request = source.ReadString();
+                summary.EQType = source.ReadString();
+                summary.Speciality = source.ReadString();
+                summary.SerialId = source.ReadString();
+                summary.SpecialityNo = source.ReadInt();
+                summary.EQTypeId = source.ReadInt();
+                return summary;
             }
 
             public Java.Lang.Object[] NewArray(int size)
