@@ -62,13 +62,17 @@ namespace TALRIVIA.Droid.TALRIVIA
                     {
                         tvProgressText.Text = strLoadingMsg;
                     });
+                    // The check of the destroyed screen is dropped, so it is started again here
+                    // once the entered address has been restored into the field.
+                    etUrl.Post(() => VerifyUrl());
                 }
             }
         }
 
         /// <summary>
-        /// Aborting the worker keeps it from reaching StartActivity or Finish on a destroyed
-        /// activity; the delegate is dropped so it cannot be started again.
+        /// Aborting the worker, together with the destroyed check after the server reply, keeps it
+        /// from reaching StartActivity or Finish on a destroyed activity; the delegate is dropped
+        /// so it cannot be started again.
         /// </summary>
         protected override void OnDestroy()
         {
@@ -144,6 +148,10 @@ namespace TALRIVIA.Droid.TALRIVIA
             objWebUrl.Id = 1;
 
             LoginResponse responseMessage = await loginManager.VerifyUrl(strWebUrl);
+            if (IsDestroyed)
+            {
+                return;
+            }
             // Kept in a field because ShowInvalidAlertMessage reads it later on the UI thread.
             errorMessages = responseMessage.ErrorMessage;
             if (responseMessage.ErrorMessage == "success")

@@ -90,6 +90,7 @@ namespace Android.App
         public Intent Intent { get; set; }
         public Window Window { get; } = new Window();
         public bool IsFinishing { get; internal set; }
+        public bool IsDestroyed { get; private set; }
         public FragmentManager FragmentManager => fragmentManager ?? (fragmentManager = new FragmentManager(this));
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
@@ -180,6 +181,7 @@ namespace Android.App
         internal void Destroy()
         {
             state = 0;
+            IsDestroyed = true;
             FragmentManager.MoveAll();
             OnDestroy();
             lock (AndroidSystem.Dialogs)

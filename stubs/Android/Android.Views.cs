@@ -89,6 +89,7 @@ namespace Android.Views
         public Java.Lang.Object GetTag(int key) => keyedTags != null && keyedTags.TryGetValue(key, out var v) ? v : null;
         public void SetTag(int key, Java.Lang.Object tag) => (keyedTags ?? (keyedTags = new Dictionary<int, Java.Lang.Object>()))[key] = tag;
         public void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
+        public bool Post(Action action) { AndroidSystem.Post(action); return true; }
 
         public virtual bool PerformClick()
         {
