@@ -605,8 +605,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             }
                             else if (requestCode == SELECT_FILE_SINGLE_BACK)
                             {
-                                // This branch uses the shared path field as it stands and does not
-                                // resolve the URI or create imgBackPanel first.
+                                // The URI is resolved and imgBackPanel created before the task runs.
+                                Android.Net.Uri uri = data.Data;
+                                imgBackPanel = new EQImage();
+                                path = GetActualPathFromFile(uri);
+                                if (!string.IsNullOrEmpty(path))
                                 Task.Run(async () =>
                                 {
                                     await Task.Delay(0);
@@ -619,6 +622,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                     Activity.RunOnUiThread(() => { imgBackClose.Visibility = ViewStates.Visible; });
                                     Activity.RunOnUiThread(() => { txtBackImgName.Text = BACK_PANEL; });
                                 });
+                                else
+                                {
+                                    Snackbar.Make(rlMain, SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
+                                    imgBackPanel = null;
+                                }
                             }
                         }
                         else
@@ -689,14 +697,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             }
                             else if (requestCode == SELECT_FILE_SINGLE_FRONT)
                             {
-                                // Path resolution happens inside the task, so a failed lookup
-                                // reaches resizeImage with a null path and is not caught by the
-                                // outer handler.
+                                // Path resolution happens before the task, so a failed lookup
+                                // is reported to the user.
+                                imgFrontPanel = new EQImage();
+                                path = GetActualPathFromFile(uri);
+                                if (!string.IsNullOrEmpty(path))
                                 Task.Run(async () =>
                                 {
                                     await Task.Delay(0);
-                                    imgFrontPanel = new EQImage();
-                                    path = GetActualPathFromFile(uri);
                                     imgFrontPanel.EquipmentImage = AppConstants.resizeImage(path);
                                     imgFrontPanel.IsFront = true;
                                     isFront = false;
@@ -708,6 +716,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                     Activity.RunOnUiThread(() => { txtFrontImgName.Visibility = ViewStates.Visible; });
                                     Activity.RunOnUiThread(() => { imgFrontClose.Visibility = ViewStates.Visible; });
                                 });
+                                else
+                                {
+                                    Snackbar.Make(rlMain, SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
+                                    imgFrontPanel = null;
+                                }
                             }
                             else if (requestCode == SELECT_FILE_SINGLE_BACK)
                             {
