@@ -264,7 +264,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             {
                 Log.Info(TAG, "Received response for Read File permission request.");
                 // The attachment chooser opens only when exactly two results come back and the
-                // first, storage, is granted. The camera result at index 1 is not examined here.
+                // first, storage, is granted. The camera result at index 1 is checked when Camera
+                // is picked.
                 // An empty result array, which Android can deliver when the request is
                 // interrupted, goes to the settings prompt.
                 if (grantResults.Length == 2 && grantResults[0] == Android.Content.PM.Permission.Granted)
@@ -280,10 +281,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                         dialog.SetTitle(AppConstants.ATTACHMENT_UPLOAD);
                         dialog.SetItems(itemArray, (d, args) =>
                         {
-                            if (args.Which == 0) //Camera
+                            if (args.Which == 0 && grantResults[1] == Android.Content.PM.Permission.Granted) //Camera
                             {
                                 isMultipleCameraSelected = true;
                                 SelectMultipleCamera();
+                            }
+                            else if (args.Which == 0)
+                            {
+                                AlertOpenPermissionSupported("Permission was not granted,Open setting to allow Camera access.");
                             }
                             else if (args.Which == 1) //Photos
                             {

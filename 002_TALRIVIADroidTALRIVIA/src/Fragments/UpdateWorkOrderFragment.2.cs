@@ -665,10 +665,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             {
                                 // The item index must match the order of the items array above: 0
                                 // is Camera, 1 is Photos.
-                                if (args.Which == 0)
+                                if (args.Which == 0 && grantResults[1] == Permission.Granted)
                                 {
                                     isMultipleCameraSelected = true;
                                     SelectSingleCameraImage();
+                                }
+                                else if (args.Which == 0)
+                                {
+                                    AlertOpenPermissionSupported();
                                 }
                                 else if (args.Which == 1)
                                 {
