@@ -305,7 +305,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     // The front and back panel images are added to the same list as the ordinary
                     // attachments, so they are saved through one AddNewEquipment call. If the save
-                    // runs again after a failure, they are added a second time.
+                    // fails, the items added here are removed from the list again.
+                    int attachmentCountBeforeSave = lstAttachment == null ? 0 : lstAttachment.Count;
                     if (imgFrontPanel != null)
                     {
                         if (lstAttachment == null)
@@ -368,6 +369,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     }
                     else
                     {
+                        if (lstAttachment != null)
+                        {
+                            lstAttachment.RemoveRange(attachmentCountBeforeSave, lstAttachment.Count - attachmentCountBeforeSave);
+                        }
                         Activity.RunOnUiThread(() =>
                         {
                             StopLoader();
@@ -452,7 +457,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 Description = attachment.EquipmentDescription,
                 EqinvLocalId = attachment.EQImageLocalId,
                 IsBack = attachment.IsBack,
-                IsFront = attachment.IsBack,
+                IsFront = attachment.IsFront,
                 IsSync = attachment.IsSync
             };
             string combineNames = attachment.EquipmentName;

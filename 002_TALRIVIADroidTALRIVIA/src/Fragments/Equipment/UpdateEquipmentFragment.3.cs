@@ -117,19 +117,21 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                 equipmentInventory.WOStatus = string.IsNullOrWhiteSpace(etWoStatus.Text) ? string.Empty : etWoStatus.Text;
                 equipmentInventory.WoActionText = string.IsNullOrWhiteSpace(etWoActionText.Text) ? string.Empty : etWoActionText.Text;
 
-                // Panel images are appended to ImglstAttachment on every call without clearing it
-                // first. A second save in the same session sends each panel image again.
+                // Panel images are appended to ImglstAttachment once, so a save repeated after a
+                // failure does not send them again.
                 if (imgFrontPanel != null)
                 {
                     if (ImglstAttachment == null)
                         ImglstAttachment = new List<EQImage>();
-                    ImglstAttachment.Add(imgFrontPanel);
+                    if (!ImglstAttachment.Contains(imgFrontPanel))
+                        ImglstAttachment.Add(imgFrontPanel);
                 }
                 if (imgBackPanel != null)
                 {
                     if (ImglstAttachment == null)
                         ImglstAttachment = new List<EQImage>();
-                    ImglstAttachment.Add(imgBackPanel);
+                    if (!ImglstAttachment.Contains(imgBackPanel))
+                        ImglstAttachment.Add(imgBackPanel);
                 }
                 // Inspection attachments are flagged and added to lstAttachment. Only
                 // ImglstAttachment is passed to UpdateEquipment below.
