@@ -449,20 +449,45 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         /// </summary>
         private void GetEquipmentData()
         {
-            Activity.RunOnUiThread(() =>
+            var activity = Activity;
+            if (activity == null)
             {
-                StartLoader();
+                return;
+            }
+            activity.RunOnUiThread(() =>
+            {
+                if (Activity != null)
+                {
+                    StartLoader();
+                }
             });
 
-            // Reads etControl.Text from the worker thread.
-            equipmentList = equipmentManager.GetEqInvSearcheResults(etControl.Text.Trim(), modelId, venderId, eqTypeId, costcenId);
-            Activity.RunOnUiThread(() =>
+            try
             {
-                GetEqListCallback();
+                // Reads etControl.Text from the worker thread.
+                equipmentList = equipmentManager.GetEqInvSearcheResults(etControl.Text.Trim(), modelId, venderId, eqTypeId, costcenId);
+            }
+            catch (Exception)
+            {
+                equipmentList = null;
+            }
+            activity.RunOnUiThread(() =>
+            {
+                if (Activity != null)
+                {
+                    GetEqListCallback();
+                }
             });
-            Activity.RunOnUiThread(() =>
+            activity.RunOnUiThread(() =>
             {
-                StopLoader();
+                if (Activity != null)
+                {
+                    StopLoader();
+                }
+                else
+                {
+                    activity.Window.ClearFlags(WindowManagerFlags.NotTouchable);
+                }
             });
         }
 
