@@ -53,6 +53,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             View view = LayoutInflater.From(this.Activity).Inflate(Resource.Layout.alert_dialog_layout, null);
 
             title = view.FindViewById<TextView>(Resource.Id.alert_title);
+            title.Text = Alerttitle;
 
             opt_one = view.FindViewById<TextView>(Resource.Id.opt_one);
             opt_two = view.FindViewById<TextView>(Resource.Id.opt_two);
