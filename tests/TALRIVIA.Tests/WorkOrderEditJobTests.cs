@@ -35,6 +35,9 @@ namespace TALRIVIA.Tests
             app.Run("dialog negative");
             app.Run("tap etStatus");
             Assert.Contains("#etStatus EditText \"ON HOLD\"", app.Run("item recycler_view 2"));
+            app.Run("tap etWoType");
+            app.Run("type searchview INS");
+            Assert.Contains("#etWoType EditText \"INSPECTION\"", app.Run("item recycler_view 0"));
             app.Run("tap lblAction");
             Assert.Contains("all checks passed.", app.Run("item recyclerViewActionTestList 0 tv_Title"));
             app.Run("tap btnStopTimer");
@@ -44,6 +47,7 @@ namespace TALRIVIA.Tests
             Assert.Equal(2, ServerStatus(24502));
             app.RunAndSettle("menu sync");
             Assert.Equal(3, ServerStatus(24502));
+            Assert.Equal(3, (int)app.Server.Records.FindWorkOrderByNumber(24502, 1)["wotype_id"]);
             Assert.Equal(new DateTime(2026, 12, 15, 17, 0, 0), (DateTime)app.Server.Records.FindWorkOrderByNumber(24502, 1)["duedate"]);
         }
 

@@ -178,7 +178,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             ClickEvents(searchview, btnok, btncancel);
             
             layoutManager = new LinearLayoutManager(mContext);
-            // Both recyclers share this layout manager and scroll listener. They are recreated
+            // The main recycler uses this layout manager and scroll listener. They are recreated
             // with every view, while the data fields survive because the instance is retained.
             onScrollListener = new RecyclerViewOnScrollListener(layoutManager);
 
@@ -1232,9 +1232,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     }
                     else if (strField == AppConstants.WOTYPE)
                     {
-                        IsWOCodeSelected = true;
+                        IsWOTypeSelected = true;
                         //WO Code    
-                        tempWOCode.Clear();
+                        tempWOType.Clear();
                         GetWOTypeInitial(orderManager);
                     }
                     else if (strField == AppConstants.STATUS)
@@ -1350,27 +1350,27 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     // hidden for these levels.
                     if (strField == "Campus")
                     {
-                        searchview.Visibility = ViewStates.Gone;
+                        Activity.RunOnUiThread(() => searchview.Visibility = ViewStates.Gone);
                         IsCampus = true;
                         campusID.Clear();
                         GetCampusInitial(orderManager,corp_id);
                     }
                     else if (strField == "Building")
                     {
-                        searchview.Visibility = ViewStates.Gone;
+                        Activity.RunOnUiThread(() => searchview.Visibility = ViewStates.Gone);
                         ListBuilding.Clear();
                         GetBuildingInitial(orderManager);
 
                     }
                     else if (strField == "Floor")
                     {
-                        searchview.Visibility = ViewStates.Gone;
+                        Activity.RunOnUiThread(() => searchview.Visibility = ViewStates.Gone);
                         ListFloor.Clear();
                         GetFloorInitial(orderManager);
                     }
                     else if (strField == "Room")
                     {
-                        searchview.Visibility = ViewStates.Gone;
+                        Activity.RunOnUiThread(() => searchview.Visibility = ViewStates.Gone);
                         ListRoom.Clear();
                         GetRoomInitial(orderManager);
                     }
@@ -1675,7 +1675,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             }
             if (IsNotifyDataSetChange)
             {
-                recyclerAdapter.AddToList(lstkeyValPair);
+                if (strSelection == AppConstants.MULTI)
+                    recyclerAdapterMultiSelect.AddToList(lstkeyValPair);
+                else
+                    recyclerAdapter.AddToList(lstkeyValPair);
             }
         }
 
@@ -2272,7 +2275,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     {
                         multiSelectRecyclerview.Visibility = ViewStates.Visible;
                         multiSelectRecyclerview.HasFixedSize = true;
-                        multiSelectRecyclerview.SetLayoutManager(layoutManager);
+                        multiSelectRecyclerview.SetLayoutManager(new LinearLayoutManager(mContext));
                         // The selected items panel is built only when a preselection exists, so
                         // MultiSelectionDisplay stays null otherwise. The multi-select callback
                         // checks for that before using it.
@@ -2525,8 +2528,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             // currentIndex is the page number passed to the manager. It starts at 1 and is reset
             // to 1 on each search change, so the first scroll asks for page 2.
             currentIndex = currentIndex + 1;
-            // This call passes the active flag rather than currentIndex as its first argument.
-            var objReqType = new PartRequestManager().GetRequestType((int)eEqIsActive.Active, searchKey);
+            // This call passes currentIndex as its first argument.
+            var objReqType = new PartRequestManager().GetRequestType(currentIndex, searchKey);
             tempPartRequesterType.AddRange(objReqType);
             activity.RunOnUiThread(() =>
             {
@@ -2847,8 +2850,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         private void GetRequesterData()
         {
             currentIndex = currentIndex + 1;
-            // This call passes the active flag rather than currentIndex as its first argument.
-            var objRequesters = new WorkOrderManager().GetRequestersList((int)eEqIsActive.Active, searchKey);
+            // This call passes currentIndex as its first argument.
+            var objRequesters = new WorkOrderManager().GetRequestersList(currentIndex, searchKey);
             tempRequester.AddRange(objRequesters);
             activity.RunOnUiThread(() =>
             {
@@ -3384,7 +3387,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     var objData = new KeyValData
                     {
-                        Id = tempSpecific[i].WebimageID,
+                        Id = tempSpecific[i].WISID,
                         Value = tempSpecific[i].SpecificsName
 
                     };
