@@ -172,6 +172,8 @@ namespace TALRIVIA.Tests
                 && update.Contains("#et_start_date EditText \"01/01/2024\" (disabled)") && update.Contains("#et_service_date EditText \"12/31/2026\" (disabled)"), update);
             app.RunAndSettle("tap et_department");
             app.Run("item recycler_view 0");
+            app.Run("tap cb_wo_create");
+            app.Run("type et_wo_totaltime");
             app.Run("tap btnEquipmentSave");
             app.Run("wait message: Equipment updated successfully.");
             Assert.Contains("fragments: EquipmentsListFragment", app.Run("dialog negative"));

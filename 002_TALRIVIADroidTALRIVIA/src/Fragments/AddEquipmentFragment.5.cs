@@ -288,7 +288,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     isInspectionWOCreated = cbWoCreate.Checked,
                     LaborInitials = string.IsNullOrWhiteSpace(etWoLaborInitials.Text) ? string.Empty : etWoLaborInitials.Text,
                     LaborInitialsId = Convert.ToInt32(etWoLaborInitials.Tag) != 0 ? Convert.ToInt32(etWoLaborInitials.Tag) : woLaborInitialsId,
-                    WOTotalTime = Convert.ToDouble(etWoTotalTime.Text),
+                    WOTotalTime = string.IsNullOrWhiteSpace(etWoTotalTime.Text) ? 0 : Convert.ToDouble(etWoTotalTime.Text.Trim()),
                     IssueDate = AppConstants.GetDateFromString(etWoIssueDate.Text, etWoIssueTime.Text),
                     WOStatusId = Convert.ToInt32(etWoStatus.Tag) != 0 ? Convert.ToInt32(etWoStatus.Tag) : woStatusId,
                     WOStatus = string.IsNullOrWhiteSpace(etWoStatus.Text) ? string.Empty : etWoStatus.Text,

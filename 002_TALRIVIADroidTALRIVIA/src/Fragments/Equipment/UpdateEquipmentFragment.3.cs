@@ -57,8 +57,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         /// <summary>
         /// Copies every form field into equipmentInventory, saves it with the collected images,
         /// then either goes on to the incoming-inspection work order or shows a success alert,
-        /// depending on action. Any exception, including a failed number or date parse, is only
-        /// logged. In that case the loader is not stopped and nothing is saved.
+        /// depending on action. Any exception, including a failed number or date parse, is
+        /// logged. In that case the loader is stopped, an error message is shown and nothing is saved.
         /// </summary>
         void UpdateEquipment(string action)
         {
@@ -110,8 +110,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                 equipmentInventory.isInspectionWOCreated = cbWoCreate.Checked;
                 equipmentInventory.LaborInitials = string.IsNullOrWhiteSpace(etWoLaborInitials.Text) ? string.Empty : etWoLaborInitials.Text;
                 equipmentInventory.LaborInitialsId = Convert.ToInt32(etWoLaborInitials.Tag) != 0 ? Convert.ToInt32(etWoLaborInitials.Tag) : woLaborInitialsId;
-                // This has no empty check, so a blank total-time field throws and stops the save.
-                equipmentInventory.WOTotalTime = Convert.ToDouble(etWoTotalTime.Text);
+                // A blank total-time field is stored as 0.
+                equipmentInventory.WOTotalTime = string.IsNullOrWhiteSpace(etWoTotalTime.Text) ? 0 : Convert.ToDouble(etWoTotalTime.Text.Trim());
                 equipmentInventory.IssueDate = AppConstants.GetDateFromString(etWoIssueDate.Text, etWoIssueTime.Text);
                 equipmentInventory.WOStatusId = Convert.ToInt32(etWoStatus.Tag) != 0 ? Convert.ToInt32(etWoStatus.Tag) : woStatusId;
                 equipmentInventory.WOStatus = string.IsNullOrWhiteSpace(etWoStatus.Text) ? string.Empty : etWoStatus.Text;
@@ -189,6 +189,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             catch (Exception ex)
             {
                 ex.PrintErrorMessage();
+                Activity?.RunOnUiThread(() =>
+                {
+                    StopLoader();
+                    Toast.MakeText(Activity, "Unable to update equipment.", ToastLength.Short).Show();
+                });
             }
         }
 
