@@ -657,10 +657,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                     });
                                 else
                                 {
-                                    // An unresolved pick here also clears both panel images.
                                     Snackbar.Make(rlMain, SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
-                                    imgFrontPanel = null;
-                                    imgBackPanel = null;
                                 }
                             }
                             else if (requestCode == SELECT_FILE_MULTIPLE)
@@ -691,8 +688,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                 else
                                 {
                                     Snackbar.Make(rlMain, SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
-                                    imgFrontPanel = null;
-                                    imgBackPanel = null;
                                 }
                             }
                             else if (requestCode == SELECT_FILE_SINGLE_FRONT)

@@ -366,8 +366,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 else if (string.IsNullOrEmpty(path))
                                 {
                                     Snackbar.Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
-                                    imgFrontPanel = null;
-                                    imgBackPanel = null;
                                 }
                             }
                             else if (requestCode == AppConstants.SELECT_FILE_MULTIPLE)
@@ -377,10 +375,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                     ImglstAttachment = new List<EQImage>();
                                 }
 
-                                // The cap is checked against ImglstAttachment before a path is
+                                // The cap is checked against lstAttachment before a path is
                                 // resolved, so a full list refuses the pick without touching the
                                 // file.
-                                if (ImglstAttachment.Count >= 6)
+                                if (lstAttachment != null && lstAttachment.Count >= 6)
                                 {
                                     ShowAlertMessage("You have reached the limit to upload attachments.");
                                     return;
@@ -394,9 +392,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 else if (string.IsNullOrEmpty(path))
                                 {
                                     Snackbar.Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
-                                    imgFrontPanel = null;
-                                    imgBackPanel = null;
-
                                 }
                             }
                             else if (requestCode == AppConstants.SELECT_FILE_SINGLE_FRONT)
