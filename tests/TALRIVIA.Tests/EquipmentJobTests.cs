@@ -195,6 +195,8 @@ namespace TALRIVIA.Tests
             app.Run("tap et_btn_select_attachment");
             update = app.Run("tap opt_one");
             Assert.True(update.Contains("#recycler_images RecyclerView (2 items)") && !update.Contains("\"old\""), update);
+            app.Run("item recycler_images 0");
+            app.Run("tap btnSaveImg");
             app.Run("tap btnEquipmentSave");
             app.Run("wait message: Equipment updated successfully.");
             app.Run("dialog negative");

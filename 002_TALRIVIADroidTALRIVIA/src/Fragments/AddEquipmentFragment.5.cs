@@ -461,12 +461,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 IsSync = attachment.IsSync
             };
             string combineNames = attachment.EquipmentName;
-            // Splits the stored file name at '.', for example "photo.jpg" becomes the name "photo"
-            // and the extension "jpg". With a name like "a.b.jpg" only "a" and "b" are kept, and a
-            // name with no dot throws on splitName[1].
-            string[] splitName = combineNames.Split('.');
-            attach.Name = splitName[0];
-            attach.Ext = splitName[1];
+            // Splits the stored file name at its last '.', for example "photo.jpg" becomes the name
+            // "photo" and the extension "jpg"; a name with no dot gets an empty extension.
+            int dotIndex = combineNames.LastIndexOf('.');
+            attach.Name = dotIndex >= 0 ? combineNames.Substring(0, dotIndex) : combineNames;
+            attach.Ext = dotIndex >= 0 ? combineNames.Substring(dotIndex + 1) : string.Empty;
 
 
             Bundle args = new Bundle();

@@ -239,14 +239,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 				EQAttachmentId = eQAttachment.EQImageLocalId,
 				AttachmentString = eQAttachment.EquipmentImage,
 				Description = eQAttachment.EquipmentDescription,
+				EqinvLocalId = eQAttachment.EQImageLocalId,
 			};
-			// The stored name is split on '.', so it must contain at least one dot or strName[1]
-			// throws; for "pump.front.jpg" the name becomes "pump" and the extension "front", and
-			// the rest is dropped.
+			// The stored name is split at its last '.' into name and extension; a name with no
+			// dot keeps the whole name and gets an empty extension.
 			imgName = eQAttachment.EquipmentName;
-			var strName = imgName.Split('.');
-			model.Name = strName[0];
-			model.Ext = strName[1];
+			int dotIndex = imgName.LastIndexOf('.');
+			model.Name = dotIndex >= 0 ? imgName.Substring(0, dotIndex) : imgName;
+			model.Ext = dotIndex >= 0 ? imgName.Substring(dotIndex + 1) : string.Empty;
 
 			Bundle bundle = new Bundle();
 			bundle.PutParcelable(AppConstants.KEY_VMATTACHMENT, model);
