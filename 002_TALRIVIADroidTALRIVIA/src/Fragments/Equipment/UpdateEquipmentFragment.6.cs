@@ -127,8 +127,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         {
             if (requestCode == AppConstants.WRITE_FILE_REQUEST || requestCode == AppConstants.CAMERA_REQUEST)
             {
-                // Needs exactly two results and checks only the first (storage); the camera result
-                // at index 1 is not examined here. An empty array, such as from a cancelled
+                // Needs exactly two results and checks the first (storage); the camera result
+                // at index 1 is checked when Camera is picked. An empty array, such as from a cancelled
                 // prompt, falls through to the permission alert.
                 if (grantResults.Length == 2 && grantResults[0] == Permission.Granted)
                 {
@@ -142,10 +142,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                         alert.SetItems(items, (d, args) =>
                         {
                             // Which is the index into items: 0 is "Camera" and 1 is "Photos".
-                            if (args.Which == 0)
+                            if (args.Which == 0 && grantResults[1] == Permission.Granted)
                             {
                                 isMultipleCameraSelected = true;
                                 SelectMultipleCamera();
+                            }
+                            else if (args.Which == 0)
+                            {
+                                AlertOpenPermissionSupported();
                             }
                             else if (args.Which == 1)
                             {
