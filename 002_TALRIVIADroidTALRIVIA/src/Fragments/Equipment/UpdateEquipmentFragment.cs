@@ -248,12 +248,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         public override void OnDestroy()
         {
             base.OnDestroy();
-            // The save runs on loginThread; aborting it here stops a save still in progress from
-            // touching this fragment after it is destroyed.
+            // The save runs on loginThread; a save still in progress is left to finish so the
+            // equipment update is written whole, and only the reference is dropped here.
             if (loginThread != null)
             {
                 
-                loginThread.Abort();
+                loginThread = null;
             }
             // Dropping the delegate releases its reference to SaveMethod and, through it, to this
             // fragment.
@@ -683,8 +683,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                     StartLoader(false);
                 });
 
-                // The thread is kept in a field so that OnDestroy can abort it. Tapping save again
-                // replaces the reference, and the earlier thread then can no longer be aborted.
+                // The thread is kept in a field, which OnDestroy releases while the save runs on.
                 loginThreadDelegate = new ThreadStart(SaveMethod);
                 loginThread = new Thread(loginThreadDelegate);
                 loginThread.Start();
