@@ -62,8 +62,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Scan
             Clickevnts();
             // Stored preferences run after GetIntentData, so a saved scan location overwrites any
             // location passed in the arguments whenever the stored string is not null.
-            receivedLocation = AppPreferences.getInstance().getString("scan_location");
-            location_id = AppPreferences.getInstance().getInt("scan_location_id");
+            receivedLocation = AppPreferences.getInstance().getString("scan_location") ?? receivedLocation;
+            var storedLocationId = AppPreferences.getInstance().getInt("scan_location_id");
+            location_id = storedLocationId != 0 ? storedLocationId : location_id;
             // Zero means no stored location id, so the tag is left unset in that case.
             if (location_id != 0)
             {
@@ -294,9 +295,17 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Scan
             var wom = new WorkOrderManager();
             var device_id = AppPreferences.getInstance().getString(AppConstants.DEVICE_ID);
             var token = AppPreferences.getInstance().getString(AppConstants.LOGIN_TOKEN);
-            var Dresp = await wom.CreatWorkOrder(control_id, wo_type_id, mproc_id, empID, token,0, 0,device_id);
-            // Zero from the conversion is treated as failure and reported with an alert.
-            var wo_no = Convert.ToInt32(Dresp);
+            // Zero from the conversion, or a failed call, is treated as failure and reported with an alert.
+            int wo_no;
+            try
+            {
+                var Dresp = await wom.CreatWorkOrder(control_id, wo_type_id, mproc_id, empID, token,0, 0,device_id);
+                wo_no = Convert.ToInt32(Dresp);
+            }
+            catch (System.Exception)
+            {
+                wo_no = 0;
+            }
             if (wo_no != 0)
             {
                 var bundle = new Bundle();
