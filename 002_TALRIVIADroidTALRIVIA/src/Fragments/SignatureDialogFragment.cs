@@ -85,13 +85,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             btnSave.Click +=
                 (sender, e) =>
                 {
-                    // IsBlank is not checked; an empty pad still produces a white image and is
-                    // saved.
+                    // IsBlank is checked; an empty pad is not saved and the user is asked to
+                    // sign.
                     var signed = signature.IsBlank;
                     points = signature.Points;
 
                     var image = signature.GetImage(Color.Black, Color.White, true, true);
-                    if (image != null)
+                    if (!signed && image != null)
                     {
                         using (var stream = new MemoryStream())
                         {
