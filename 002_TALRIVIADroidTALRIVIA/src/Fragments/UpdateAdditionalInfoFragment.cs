@@ -88,7 +88,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             txtTitleMenu.Visibility = ViewStates.Invisible;
             // The work order is loaded only on first creation. RetainInstance keeps the fields
             // across a configuration change, but the views are inflated anew, so on recreation the
-            // new views are not rebound.
+            // new views are rebound from the retained fields.
             if (savedInstanceState == null)
             {
                 Bundle bundle = Arguments;
@@ -135,6 +135,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     rvUpdateWOSummary.SetAdapter(updateAddWOListAdapter);
                 }
                 BindUIFields();
+            }
+            else if (workOrderResponse != null)
+            {
+                updateAddWOListAdapter = new UpdateAdditionalListAdapter(this, Activity, workOrderResponse, rvUpdateWOSummary, empID);
+                rvUpdateWOSummary.SetLayoutManager(new LinearLayoutManager(rvUpdateWOSummary.Context));
+                rvUpdateWOSummary.SetItemAnimator(new DefaultItemAnimator());
+                rvUpdateWOSummary.SetAdapter(updateAddWOListAdapter);
+                GroupWO(AppPreferences.getInstance().getInt("GroupPosition"));
             }
             return view;
         }
@@ -236,8 +244,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
             // The Tag holds the assigned engineer's id as set by BindUIFields, GroupWO or
             // updateResult. When it equals the logged-in employee, the order is handled as the
-            // user's own; otherwise isMatch becomes 1 and empID is replaced for the rest of this
-            // fragment's life.
+            // user's own; otherwise isMatch becomes 1 and the assigned engineer's id is used for
+            // this save.
+            int saveEmpID = empID;
             if (Convert.ToInt32(etAssignedEng.Tag) == empID)
             {
                 var empInfo = new ProfileManager().GetEmployeeInfo(empID);
@@ -246,18 +255,16 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             else
             {
                 isMatch = 1;
-                // This overwrites the field, not a local. Later reads of empID, including
-                // acceptWOAlreadyAccepted, see the assigned engineer's id rather than the
-                // logged-in user's.
-                empID = Convert.ToInt32(etAssignedEng.Tag);
-                Employee assEmp = new WorkOrderManager().GetAssignedEngineer(empID);
+                // This sets a local, so empID keeps the logged-in user's id.
+                saveEmpID = Convert.ToInt32(etAssignedEng.Tag);
+                Employee assEmp = new WorkOrderManager().GetAssignedEngineer(saveEmpID);
                 loginParameter.UserName = !string.IsNullOrEmpty(assEmp.EmployeeName) ? assEmp.EmployeeName.Trim() : string.Empty;
             }
 
             string deviceMac = AppPreferences.getInstance().getString(AppConstants.DEVICE_ID);
             string token = AppPreferences.getInstance().getString(AppConstants.LOGIN_TOKEN);
             loginParameter.DeviceMac = deviceMac;
-            loginParameter.EmployeeID = empID;
+            loginParameter.EmployeeID = saveEmpID;
 
             loginParameter.UserHostAddress = "local";
             loginParameter.LoginToken = token;
@@ -274,7 +281,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                           ShowProgressBar(false);
                       });
 
-                AdditionalInfo(isMatch);
+                Activity.RunOnUiThread(() => AdditionalInfo(isMatch));
 
             }
             else
@@ -287,7 +294,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 if (isMatch == 1)
                     isOpenOrder = 0;
 
-                var acceptResult = await new WorkOrderManager().AcceptWorkorderAsync(empID, groupId, loginParameter, isOpenOrder);
+                var acceptResult = await new WorkOrderManager().AcceptWorkorderAsync(saveEmpID, groupId, loginParameter, isOpenOrder);
 
                 if (acceptResult != null)
                 {
@@ -303,11 +310,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     // null result stops the save.
                     if (acceptResult.Message == "success" || !acceptResult.IsOnline)
                     {
-                        AdditionalInfo(isMatch);
+                        Activity.RunOnUiThread(() => AdditionalInfo(isMatch));
                     }
                     else
                     {
-                        AdditionalInfo(isMatch);
+                        Activity.RunOnUiThread(() => AdditionalInfo(isMatch));
                     }
                 }
                 else
@@ -535,12 +542,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         }
         /// <summary>
         /// Fields are only ever disabled here, never re-enabled. A null settings object leaves all
-        /// of them editable. empID is still 0 when this runs from OnCreateView, because it is read
-        /// from preferences afterwards.
+        /// of them editable. The employee id is read from preferences here, because empID is
+        /// loaded only afterwards in OnCreateView.
         /// </summary>
         private void SettingVisilibility()
         {
-            var settings = new SettingManager().GetAppSettingsDetails(empID);
+            var settings = new SettingManager().GetAppSettingsDetails(AppPreferences.getInstance().getInt(AppConstants.EMPLOYEE_ID));
            
             if (settings != null)
             {
@@ -775,9 +782,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         {
             if (action.Trim().Equals(AppConstants.UPDATE_ADDITIONAL_ACTION))
             {
-                // This uses the field empID rather than the empId parameter. After a reassignment
-                // it holds the engineer id taken from the Tag.
-                string result = new WorkOrderManager().AcceptWorkorder(empID, groupId, isaccepted);
+                // This uses the empId parameter carried back by the dialog.
+                string result = new WorkOrderManager().AcceptWorkorder(empId, groupId, isaccepted);
                 if (result.Trim().Equals("success"))
                 {
                     isAccepted = 1;
