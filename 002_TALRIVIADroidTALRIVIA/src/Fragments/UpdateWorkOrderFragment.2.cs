@@ -386,7 +386,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 TimeSpan timeSpan = dateTimeEnd.Subtract(Convert.ToDateTime(StartDate));
                 double dateTotalSeconds = timeSpan.TotalSeconds;
                 int actualSeconds = Convert.ToInt32(dateTotalSeconds);
-                timerCountInSeconds += actualSeconds + startTimeNew;
+                timerCountInSeconds += actualSeconds + (isTimer ? 0 : startTimeNew);
                 startDateNew = actualSeconds;
             }
             isTimer = false;
