@@ -355,7 +355,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             VMAcceptWorkOrder vMAcceptWorkOrder = await new WorkOrderManager().AcceptWorkorderAsync(empID, groupId, loginParameter);
             Activity.RunOnUiThread(() =>
             {
-                ShowProgressBar(true);
+                ShowProgressBar(false);
             });
             if (vMAcceptWorkOrder != null)
             {
@@ -512,9 +512,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             InsertMandatoryData(item, etHours, lblHour_Req);
                             break;
                         case "wocodes_id":
-                            // The wocodes_id rule checks the start date field and marks the
-                            // status-date required label.
-                            InsertMandatoryData(item, etStartDate, lblStatusDate_Req);
+                            // The wocodes_id rule checks the work order code field and marks
+                            // its required label.
+                            InsertMandatoryData(item, etWoCode, lblWoCode_Req);
                             break;
                             
                     }
