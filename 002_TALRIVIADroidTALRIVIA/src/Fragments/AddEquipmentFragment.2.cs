@@ -969,8 +969,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     {
 
                         string id = DocumentsContract.GetDocumentId(uri);
-                        // The downloads id must parse as a long. A non-numeric id throws and ends
-                        // with a null path through the catch.
+                        // A "raw:" prefixed id is the path itself. Otherwise the id must parse as a
+                        // long; a non-numeric id throws and ends with a null path through the catch.
+                        if (id != null && id.StartsWith("raw:", System.StringComparison.Ordinal))
+                        {
+                            return id.Substring(4);
+                        }
                         Android.Net.Uri contentUri = ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://downloads/public_downloads"), long.Parse(id));
 
                         path = GetDataColumn(Activity, contentUri, null, null);

@@ -54,12 +54,21 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 }
                 else if (IsDownloadsDocument(uri))
                 {
-                    // The downloads provider uses a numeric id, so long.Parse throws a
-                    // FormatException if the id is anything but digits.
+                    // The downloads provider uses either a numeric id or a "raw:" prefixed path;
+                    // any other id is not resolved and null is returned.
                     string id = DocumentsContract.GetDocumentId(uri);
+                    if (id != null && id.StartsWith("raw:", StringComparison.Ordinal))
+                    {
+                        return id.Substring(4);
+                    }
+                    long numericId;
+                    if (!long.TryParse(id, out numericId))
+                    {
+                        return null;
+                    }
                     // The numeric id is appended to the public downloads content URI, so the _data
                     // column can be queried from the downloads provider.
-                    Android.Net.Uri contentUri = ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://downloads/public_downloads"), long.Parse(id));
+                    Android.Net.Uri contentUri = ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://downloads/public_downloads"), numericId);
                     return GetDataColumn(Activity, contentUri, null, null);
                 }
                 else if (IsMediaDocument(uri))

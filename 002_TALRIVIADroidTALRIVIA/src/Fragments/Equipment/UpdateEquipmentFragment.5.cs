@@ -92,9 +92,18 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 				else if (IsDownloadsDocument(uri))
 				{
 					string id = DocumentsContract.GetDocumentId(uri);
-					// The downloads document id is parsed as a number and appended to the public
-					// downloads URI; long.Parse throws if the id is not purely numeric.
-					Android.Net.Uri contentUri = ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://downloads/public_downloads"), long.Parse(id));
+					// The downloads document id is either a "raw:" prefixed path or a number that is
+					// appended to the public downloads URI; any other id is not resolved.
+					if (id != null && id.StartsWith("raw:", System.StringComparison.Ordinal))
+					{
+						return id.Substring(4);
+					}
+					long numericId;
+					if (!long.TryParse(id, out numericId))
+					{
+						return null;
+					}
+					Android.Net.Uri contentUri = ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://downloads/public_downloads"), numericId);
 					return GetDataColumn(Activity, contentUri, null, null);
 				}
 				else if (IsMediaDocument(uri))
