@@ -133,6 +133,9 @@ namespace TALRIVIA.Tests
         {
             OpenWorkOrder(0);
             app.Run("tap btnQuickClose");
+            app.Run("wait SignatureDialogFragment");
+            Assert.Contains("#etStatus EditText \"IN PROGRESS\"", app.Run("tap btnCancel"));
+            app.Run("tap btnQuickClose");
             var screen = app.Run("wait SignatureDialogFragment");
             Assert.Contains("#etStatus EditText \"CLOSED\"", screen);
             Assert.Contains("[dialog SignatureDialogFragment]", screen);

@@ -312,12 +312,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
                 List<WorkOrder> lstFailureWO = new WorkOrderManager().GetFailureWOList(workOrderId, pmTask.TaskWoId);
                 string strData = string.Empty;
-                // The failure list is checked before building the request, but the update call
-                // below still reads the first item, so an empty or null list throws there.
+                // The failure list is checked before building the request and calling the update,
+                // so an empty or null list does nothing.
                 if (lstFailureWO != null && lstFailureWO.Count > 0)
                 {
                     strData = GetUpdatedRequest(pmTask, lstFailureWO[0].WorkOrderId).Request;
-                }
 
                 string strResponse = new WorkOrderManager().UpdateFailureWorkOrder(lstFailureWO[0].WorkOrderId, strData);
                 // The manager reports success with the exact string "success"; any other reply
@@ -329,6 +328,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 else
                 {
                     ShowAlertMessage("Unable to update work order.");
+                }
                 }
             }
             else if (action.Equals(AppConstants.ATTATCHMENT_ACTION))
@@ -450,9 +450,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         public void SelectedStatusCallback(string name, int id)
         {
             etStatus.Text = name;
-            // The status id is stored in the view Id here, while other paths read the status id
-            // from Tag.
-            etStatus.Id = id;
+            // The status id is stored in Tag, where other paths read the status id.
+            etStatus.Tag = id;
             strSaveActionType = AppConstants.ACTION_SAVE;
             isCloseSelected = false;
             try
