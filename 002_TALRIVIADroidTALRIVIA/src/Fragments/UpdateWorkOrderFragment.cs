@@ -443,9 +443,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     {
                         workOrderResponse = new WorkOrderManager().GetWorkOrderDetails(workOrderId, eqinvID);
                     }
-                    // Index 0 of the related-orders summary is read before the null check that
-                    // follows, so the response is expected to hold at least one summary row.
-                    controlNumber = workOrderResponse.OthersWorkordersSummary[0].ControlNo;
+                    // Index 0 of the related-orders summary is read only when the response holds
+                    // at least one summary row.
+                    if (workOrderResponse != null && workOrderResponse.OthersWorkordersSummary != null && workOrderResponse.OthersWorkordersSummary.Any())
+                        controlNumber = workOrderResponse.OthersWorkordersSummary[0].ControlNo;
                     var listOutcomes = new WorkOrderManager().GetOutcomes();
 
                     if (workOrderResponse != null)
@@ -481,7 +482,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 }
                 catch (Exception ex)
                 {
-
+                    ex.PrintErrorMessage();
                 }
             }
             else
@@ -594,14 +595,18 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             List<Roles> lstRoles = new SettingManager().GetRoles();
             if (lstRoles != null)
             {
-                DisableUI();
+                bool canEdit = false;
                 foreach (Roles item in lstRoles)
                 {
                     // Role names are compared by exact, case-sensitive match.
-                    if (!item.RoleName.Equals("FRMWORKORDEDIT"))
+                    if (item.RoleName.Equals("FRMWORKORDEDIT"))
                     {
-                        DisableUI();
+                        canEdit = true;
                     }
+                }
+                if (!canEdit)
+                {
+                    DisableUI();
                 }
             }
         }
