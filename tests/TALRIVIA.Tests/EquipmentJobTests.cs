@@ -150,6 +150,7 @@ namespace TALRIVIA.Tests
             app.Run("wait message: Equipment saved successfully.");
             var form = app.RunAndSettle("dialog negative");
             Assert.True(form.Contains("fragments: CreateWorkOrderFragment") && form.Contains("#txtControlValue TextView \"EQ-77\"") && form.Contains("#etWOType EditText \"INSPECTION\""), form);
+            app.Run("type etAction Inspected");
             app.Run("tap btnSave");
             app.Run("wait message: Work order created successfully.");
             app.Run("dialog negative");

@@ -106,6 +106,22 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void CreatingAClosedWorkOrderAsksForASignatureAndSyncsItClosed()
+        {
+            OpenCreateForm();
+            app.Run("tap etStatus");
+            app.Run("item recycler_view 0");
+            app.Run("type etAction Replaced battery");
+            app.Run("type etRequest Battery low");
+            Assert.Contains("[dialog SignatureDialogFragment]", app.Run("tap btnSave"));
+            app.Run("tap signaturePad");
+            Assert.Contains("message: Work order created successfully.", app.RunAndSettle("tap btnSave"));
+            app.Run("dialog negative");
+            app.RunAndSettle("menu sync");
+            Assert.Equal(4, ServerStatus(24515));
+        }
+
+        [Fact]
         public void CancelOnTheCreateFormKeepsItOrDiscardsIt()
         {
             OpenCreateForm();

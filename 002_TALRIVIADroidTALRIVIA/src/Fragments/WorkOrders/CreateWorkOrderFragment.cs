@@ -34,7 +34,7 @@ using TALRIVIA.Droid.TALRIVIA.Fragments.Scan;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 {
-    public class CreateWorkOrderFragment : Fragment, FragmentBackPressedListener, SendDataFromDialogListener, IYesAlertNoListener, SendDataFromDialogLocation, IMultiSelectAlertListner
+    public class CreateWorkOrderFragment : Fragment, FragmentBackPressedListener, SendDataFromDialogListener, IYesAlertNoListener, SendDataFromDialogLocation, IMultiSelectAlertListner, IGetSignatureString, ISetClosedStatus
 
     {
 
@@ -337,7 +337,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                     ShowProgressBar(true);
             }
 
-            issuedate = DateTime.Now;
+            if (Arguments != null)
+                issuedate = DateTime.Now;
             userId = AppPreferences.getInstance().getInt(AppConstants.EMPLOYEE_ID);
             objGetAppSetting = new SettingManager().GetAppSettingsDetails(userId);
 
@@ -351,6 +352,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             }
 
             objGetAppSetting = new SettingManager().GetAppSettingsDetails(userId);
+            if (objGetAppSetting != null)
+                ISEnableWoRequiredFields = objGetAppSetting.ISEnableWoRequiredFields;
 
             Areas area = new SettingManager().GetSelectedArea();
 
@@ -389,6 +392,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                     else
                     {
                         ((TextView)etDueDate).Text = vmCreateWO.DueDate.ToString(Constants.DATE_FORMAT);
+                        duedate = vmCreateWO.DueDate.ToLongTimeString().Equals("00:00:00") ? vmCreateWO.DueDate.Date + duedate.TimeOfDay : vmCreateWO.DueDate;
                     }
 
                     string dueTime = vmCreateWO.DueDate.ToLongTimeString();
@@ -417,6 +421,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                     else
                     {
                         ((TextView)etIssueDate).Text = vmCreateWO.IssueDate.ToString(Constants.DATE_FORMAT);
+                        issuedate = vmCreateWO.IssueDate.ToLongTimeString().Equals("00:00:00") ? vmCreateWO.IssueDate.Date + issuedate.TimeOfDay : vmCreateWO.IssueDate;
                     }
 
                     string issueTime = vmCreateWO.IssueDate.ToLongTimeString();
@@ -454,6 +459,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                     else
                     {
                         ((TextView)etStatusDate).Text = vmCreateWO.StatusDate.ToString(Constants.DATE_FORMAT);
+                        statusdate = vmCreateWO.StatusDate.ToLongTimeString().Equals("00:00:00") ? vmCreateWO.StatusDate.Date + issuedate.TimeOfDay : vmCreateWO.StatusDate;
                     }
 
                     string statusTime = vmCreateWO.StatusDate.ToLongTimeString();
@@ -1215,9 +1221,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 
         /// <summary>
         /// Without a CLOSED status, this saves straight away. With CLOSED and signatures enabled,
-        /// it only sets tempStatus and tempStatusId here. Signing and saving then continue through
-        /// GetSignatureData. With CLOSED and signatures off, it only records a quick-save action
-        /// type. Nothing is saved here when the app settings are null.
+        /// it sets tempStatus and tempStatusId and opens the signature dialog. Saving then
+        /// continues through GetSignatureData. With CLOSED and signatures off, it starts a quick
+        /// save. Nothing is saved here when the app settings are null.
         /// </summary>
         private void BtnSave_Click(object sender, EventArgs e)
         {
@@ -1237,14 +1243,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                         {
                             if (ISEnableWoRequiredFields)
                             {
-                                // Required fields are recomputed before checking here. The branch
-                                // with signatures off checks lstMandatoryFields as last built.
+                                // Required fields are recomputed before checking here, as in the
+                                // branch with signatures off.
                                 SetDynamicValidation();
 
                                 if (CheckDynamicValidated())
                                 {
                                     tempStatus = "CLOSED";
                                     tempStatusId = new WorkOrderManager().GetCloseStatus();
+                                    onYes(AppConstants.WO_STATUS_COMPLETED_ACTION, string.Empty, 0);
                                 }
                                 else
                                 {
@@ -1255,20 +1262,28 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                             {
                                 tempStatus = "CLOSED";
                                 tempStatusId = new WorkOrderManager().GetCloseStatus();
+                                onYes(AppConstants.WO_STATUS_COMPLETED_ACTION, string.Empty, 0);
                             }
                         }
                         else
                         {
                             if (ISEnableWoRequiredFields)
                             {
+                                SetDynamicValidation();
+
                                 if (CheckDynamicValidated())
                                 {
                                     strSaveActionType = AppConstants.ACTION_QUICK_SAVE;
+                                    QuickSaveWorkOrder(string.Empty);
                                 }
                                 else
                                 {
                                     ShowAlertMessage("Please fill all the mandatory fields.", AppConstants.VALIDATION);
                                 }
+                            }
+                            else
+                            {
+                                QuickSaveWorkOrder(string.Empty);
                             }
                             
                         }
@@ -2366,6 +2381,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         }
 
         /// <summary>
+        /// Cancel on the signature dialog: nothing is saved and the form stays as it is.
+        /// </summary>
+        public void SelectedStatusCallback(string name, int id)
+        {
+        }
+
+        /// <summary>
         /// Receives the choice made in the list-selection dialog. strField is the field name that
         /// CallFragmentForListSelection put in the bundle. Every call marks the form as changed, so
         /// leaving with Back will ask for confirmation.
@@ -2415,7 +2437,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 // Unless the work order type is SCHEDULED, picking a priority resets the due date
                 // to now plus the hours that Constants.getDueDate returns for that priority id.
                 // For example, 24 hours picked at 10:00 on the 3rd gives 10:00 on the 4th.
-                if (!strWOType.Equals("SCHEDULED") )
+                if (!((TextView)txtWOType).Text.Trim().Equals("SCHEDULED"))
                 {
                     ((TextView)txtPriority).Text = data;
                     woprior_id = id;
