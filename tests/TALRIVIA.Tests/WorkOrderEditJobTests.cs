@@ -233,6 +233,17 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void ARoomTypedInTheLocationDialogThatMatchesNoLocationIsReported()
+        {
+            OpenWorkOrder(0);
+            app.Run("tap imgbtnUpdateAddinfo");
+            app.Run("tap imgLocation");
+            app.Run("tap btnRoom");
+            app.Run("type editRoom 12");
+            Assert.Contains("message: Unable to find location", app.Run("done editRoom"));
+        }
+
+        [Fact]
         public void CameraAttachmentsUpToSixAreSavedWithTheWorkOrder()
         {
             OpenWorkOrder(0);

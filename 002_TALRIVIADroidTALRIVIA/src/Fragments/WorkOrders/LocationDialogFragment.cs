@@ -189,11 +189,17 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             txtroom.Text = string.Empty;
             RoomID = -1;
             SettingManager settingMgrObj = new SettingManager();
+            try
+            {
            List<Location> LocationIDResult= settingMgrObj.GetLocations(this.Corp_id, this.CampusID, this.BuildingID, this.FloorID, this.RoomID);
-            // Only the first result is used; an empty result throws here, since this path has no
-            // catch.
+            // Only the first result is used; an empty result shows a popup.
             txtlocation.Text = LocationIDResult[0].LocationDescription;
             this.LocationId = LocationIDResult[0].LocationId;
+            }
+            catch (System.Exception)
+            {
+                ShowPopUP("Unable to find location", AppConstants.NONE_ACTION);
+            }
         }
 
         private void BtnRoom_Click(object sender, EventArgs e)
@@ -280,10 +286,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 SettingManager settingMgrObj = new SettingManager();
                 if (strField == "Campus")
                 {
-                    // Only the text of the lower levels is cleared; their ids stay and are sent
-                    // with later dropdown requests until they are chosen again.
+                    // The text and ids of the lower levels are cleared, so later dropdown
+                    // requests fit the new campus.
                     campustext.Text = data;
                     this.CampusID = id;
+                    this.BuildingID = 0;
+                    this.FloorID = 0;
+                    this.RoomID = 0;
                     txtbuilding.Text = string.Empty;
                     txtfloor.Text = string.Empty;
                     txtroom.Text = string.Empty;
@@ -296,6 +305,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 {
                     txtbuilding.Text = data;
                     this.BuildingID = id;
+                    this.FloorID = 0;
+                    this.RoomID = 0;
                     txtfloor.Text = string.Empty;
                     txtroom.Text = string.Empty;
                     List<Location> LocationIDResult = settingMgrObj.GetLocations(this.Corp_id, this.CampusID, this.BuildingID, 0, 0);
