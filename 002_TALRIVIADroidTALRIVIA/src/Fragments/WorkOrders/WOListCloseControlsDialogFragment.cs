@@ -54,15 +54,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         }
 
         /// <summary>
-        /// The save thread is aborted when the fragment is destroyed so it does not run on after
-        /// the dialog has gone.
+        /// The save thread is released when the fragment is destroyed but left to run to completion,
+        /// so every selected work order is updated.
         /// </summary>
         public override void OnDestroy()
         {
             base.OnDestroy();
             if (loginThread != null)
             {
-                loginThread.Abort();
+                loginThread = null;
                 loginThreadDelegate = null;
             }
         }
