@@ -87,6 +87,10 @@ namespace TALRIVIA.Tests
         {
             OpenList();
             app.Run("menu advanced_search");
+            app.Run("tap radioControlNumber");
+            app.Run("type txtSearch C-1001");
+            app.RunAndSettle("tap search_search");
+            app.Run("menu advanced_search");
             app.Run("tap radioWONumber");
             app.Run("type txtSearch 24508");
             var byNumber = app.RunAndSettle("tap search_search");

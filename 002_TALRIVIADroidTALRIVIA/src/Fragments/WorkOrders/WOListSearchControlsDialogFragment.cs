@@ -593,10 +593,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             if (rbWoNumber.Checked)
             {
                 control_wo = 1;
-                // The test runs on key, which still holds the previous search or the value from
-                // the arguments, not on the new text. The text box is only read into key when that
-                // old value passes the signed-digits pattern.
-                if (Regex.IsMatch(key, @"^[-|+]?[0-9]*$"))
+                // The test runs on the newly typed text. The text box is only read into key when
+                // that text passes the signed-digits pattern.
+                if (Regex.IsMatch(txtSearch.Text != null ? txtSearch.Text.ToString().Trim() : string.Empty, @"^[-|+]?[0-9]*$"))
                 {
                     key = txtSearch.Text != null ? txtSearch.Text.ToString().Trim() : string.Empty;
                     
