@@ -96,6 +96,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             // Cleared here and set in OnCreateView, so the static flag is true only while this
             // fragment has a view.
             ActiveWOlistingFragment = false;
+            if (mReceiver != null)
+            {
+                Activity.UnregisterReceiver(mReceiver);
+                mReceiver = null;
+            }
         }
 
         public override void OnDestroy()
@@ -832,7 +837,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             btnNext.Visibility = ViewStates.Visible;
             spPageIndex.Visibility = ViewStates.Visible;
             BindSpinner();
-            List<WOPriority> priorityList = new List<WOPriority>();
+            priorityList = new List<WOPriority>();
             priorityList = new SettingManager().GetAllPriorities();
             // The exact one-row case goes to the else branch so a barcode match can open its order
             // directly instead of being listed.
@@ -983,8 +988,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                             i = ++i;
                         }
                     }
-                    // The handler is added on every rebuild, so each rebuild adds another
+                    // The handler is removed before it is added, so each rebuild keeps a single
                     // subscription to the same handler.
+                    spPageIndex.ItemSelected -= Spinner_ItemSelected;
                     spPageIndex.ItemSelected += Spinner_ItemSelected;
 
                     ArrayAdapter countryAdapter = new ArrayAdapter(Activity, Android.Resource.Layout.SimpleSpinnerItem, countryList);
