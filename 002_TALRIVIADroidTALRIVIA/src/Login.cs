@@ -317,6 +317,7 @@ namespace TALRIVIA.Droid.TALRIVIA
                 }
                 else if (loginRes.ErrorMessage.Equals("local login"))
                 {
+                    EmpId = loginRes.EmployeeId;
                     CheckEscalationTimeOut(loginRes.EmployeeId);
                     var employee = new BL.WorkOrderManager().GetAssignedEngineer(EmpId);
                     if (employee != null)
@@ -355,6 +356,10 @@ namespace TALRIVIA.Droid.TALRIVIA
                 {
                     ShowAlertMessage(loginRes.ErrorMessage, AppCommonData.AppConstants.ERROR_ACTION);
                 }
+            }
+            else
+            {
+                ShowProgressBar(false);
             }
         }
 
@@ -454,6 +459,11 @@ namespace TALRIVIA.Droid.TALRIVIA
                                     " Internal Storage/TALRIVIA_Database/";
                 ShowProgressBar(false);
                 ShowAlertMessageForSync(displayMessage, AppCommonData.AppConstants.SYNC_INCOMPLETEACTION_ACTION);
+            }
+            else if (response.Item3 == null)
+            {
+                ShowProgressBar(false);
+                ShowAlertMessage("Error occurred while uploading data.", AppCommonData.AppConstants.NONE);
             }
             else if (response.Item3.Trim().Equals("No internet connection to Re-sync the data."))
             {
