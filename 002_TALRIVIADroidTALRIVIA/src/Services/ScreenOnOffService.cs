@@ -69,12 +69,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Services
         [return: GeneratedEnum]
         public override StartCommandResult OnStartCommand(Android.Content.Intent intent, [GeneratedEnum] StartCommandFlags flags, int startId)
         {
-            // Every start command creates and registers a new receiver, but only the latest one is
-            // kept in mReceiver for unregistering.
-            mReceiver = new PowerButtonBroadcastReceiver();
-            var screenStateFilter = new IntentFilter(Android.Content.Intent.ActionScreenOn);
-            screenStateFilter.AddAction(Android.Content.Intent.ActionScreenOff);
-            RegisterReceiver(mReceiver, screenStateFilter);
+            // The receiver is created and registered once, on the first start command, and kept
+            // in mReceiver for unregistering.
+            if (mReceiver == null)
+            {
+                mReceiver = new PowerButtonBroadcastReceiver();
+                var screenStateFilter = new IntentFilter(Android.Content.Intent.ActionScreenOn);
+                screenStateFilter.AddAction(Android.Content.Intent.ActionScreenOff);
+                RegisterReceiver(mReceiver, screenStateFilter);
+            }
             // A missing extra is read as false, which means the screen is off.
             bool screenOn = intent.GetBooleanExtra("screen_state", false);
             if (!screenOn)
