@@ -423,9 +423,24 @@ namespace TALRIVIA.Droid.Resources.layout
                               orderby f.CreationTime
                               select f).First();
                 System.IO.File.Delete(myFile.FullName);
-                // CreateBackUP runs here on the UI thread, because onYes is called from the alert
-                // dialog, not from the worker thread.
-                CreateBackUP();
+                // onYes is called from the alert dialog on the UI thread, so CreateBackUP runs on a
+                // worker thread with the connection closed, as in StoreDatabaseToDevice.
+                ShowProgressBar(true);
+                settingThreadDelegate = new System.Threading.ThreadStart(() =>
+                {
+                    global::TALRIVIA.Common.Constants.CloseOpenConnection(false);
+                    try
+                    {
+                        CreateBackUP();
+                    }
+                    finally
+                    {
+                        global::TALRIVIA.Common.Constants.CloseOpenConnection(true);
+                    }
+                    ShowProgressBar(false);
+                });
+                settingThread = new System.Threading.Thread(settingThreadDelegate);
+                settingThread.Start();
 
             }
             else if (action.Equals(AppConstants.NONE_ACTION))
