@@ -1219,6 +1219,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 IS_CANCLE_BUTTON_SELECTED = false;
                 ShowPopUP(displayMessage, AppConstants.SHOW_INCOMPLETEACTION_ACTION, IS_CANCLE_BUTTON_SELECTED);
             }
+            responses_new.Item3 = responses_new.Item3 ?? string.Empty;
             if (responses_new.Item3.Trim().Equals("success") || responses_new.Item3.Trim().Equals("Not Found"))
             {
                 DownloadData();
