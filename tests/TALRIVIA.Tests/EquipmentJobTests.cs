@@ -150,6 +150,7 @@ namespace TALRIVIA.Tests
             app.Run("wait message: Equipment saved successfully.");
             var form = app.RunAndSettle("dialog negative");
             Assert.True(form.Contains("fragments: CreateWorkOrderFragment") && form.Contains("#txtControlValue TextView \"EQ-77\"") && form.Contains("#etWOType EditText \"INSPECTION\""), form);
+            app.Run("type etAction Inspected");
             app.Run("tap btnSave");
             app.Run("wait message: Work order created successfully.");
             app.Run("dialog negative");
@@ -172,6 +173,8 @@ namespace TALRIVIA.Tests
                 && update.Contains("#et_start_date EditText \"01/01/2024\" (disabled)") && update.Contains("#et_service_date EditText \"12/31/2026\" (disabled)"), update);
             app.RunAndSettle("tap et_department");
             app.Run("item recycler_view 0");
+            app.Run("tap cb_wo_create");
+            app.Run("type et_wo_totaltime");
             app.Run("tap btnEquipmentSave");
             app.Run("wait message: Equipment updated successfully.");
             Assert.Contains("fragments: EquipmentsListFragment", app.Run("dialog negative"));
@@ -193,6 +196,8 @@ namespace TALRIVIA.Tests
             app.Run("tap et_btn_select_attachment");
             update = app.Run("tap opt_one");
             Assert.True(update.Contains("#recycler_images RecyclerView (2 items)") && !update.Contains("\"old\""), update);
+            app.Run("item recycler_images 0");
+            app.Run("tap btnSaveImg");
             app.Run("tap btnEquipmentSave");
             app.Run("wait message: Equipment updated successfully.");
             app.Run("dialog negative");

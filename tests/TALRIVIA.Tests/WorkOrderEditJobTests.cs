@@ -35,6 +35,9 @@ namespace TALRIVIA.Tests
             app.Run("dialog negative");
             app.Run("tap etStatus");
             Assert.Contains("#etStatus EditText \"ON HOLD\"", app.Run("item recycler_view 2"));
+            app.Run("tap etWoType");
+            app.Run("type searchview INS");
+            Assert.Contains("#etWoType EditText \"INSPECTION\"", app.Run("item recycler_view 0"));
             app.Run("tap lblAction");
             Assert.Contains("all checks passed.", app.Run("item recyclerViewActionTestList 0 tv_Title"));
             app.Run("tap btnStopTimer");
@@ -44,6 +47,7 @@ namespace TALRIVIA.Tests
             Assert.Equal(2, ServerStatus(24502));
             app.RunAndSettle("menu sync");
             Assert.Equal(3, ServerStatus(24502));
+            Assert.Equal(3, (int)app.Server.Records.FindWorkOrderByNumber(24502, 1)["wotype_id"]);
             Assert.Equal(new DateTime(2026, 12, 15, 17, 0, 0), (DateTime)app.Server.Records.FindWorkOrderByNumber(24502, 1)["duedate"]);
         }
 
@@ -102,6 +106,22 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public void CreatingAClosedWorkOrderAsksForASignatureAndSyncsItClosed()
+        {
+            OpenCreateForm();
+            app.Run("tap etStatus");
+            app.Run("item recycler_view 0");
+            app.Run("type etAction Replaced battery");
+            app.Run("type etRequest Battery low");
+            Assert.Contains("[dialog SignatureDialogFragment]", app.Run("tap btnSave"));
+            app.Run("tap signaturePad");
+            Assert.Contains("message: Work order created successfully.", app.RunAndSettle("tap btnSave"));
+            app.Run("dialog negative");
+            app.RunAndSettle("menu sync");
+            Assert.Equal(4, ServerStatus(24515));
+        }
+
+        [Fact]
         public void CancelOnTheCreateFormKeepsItOrDiscardsIt()
         {
             OpenCreateForm();
@@ -129,6 +149,9 @@ namespace TALRIVIA.Tests
         {
             OpenWorkOrder(0);
             app.Run("tap btnQuickClose");
+            app.Run("wait SignatureDialogFragment");
+            Assert.Contains("#etStatus EditText \"IN PROGRESS\"", app.Run("tap btnCancel"));
+            app.Run("tap btnQuickClose");
             var screen = app.Run("wait SignatureDialogFragment");
             Assert.Contains("#etStatus EditText \"CLOSED\"", screen);
             Assert.Contains("[dialog SignatureDialogFragment]", screen);
@@ -139,8 +162,8 @@ namespace TALRIVIA.Tests
             Assert.Equal(4, ServerStatus(24502));
         }
 
-        [Fact]
-        public void ClosingOffersTheOtherPendingOrdersOfTheEquipment()
+        /// <summary>Creates 1001 on 24502's equipment, quick-closes 24502 and ticks 1001 in the pending list (and unticks it again when untick is set), then signs and saves.</summary>
+        string CloseWithThePendingOrder(bool untick)
         {
             OpenCreateForm();
             app.Run("tap etWOType");
@@ -156,17 +179,34 @@ namespace TALRIVIA.Tests
             Assert.Contains("[dialog WOListCloseControlsDialogFragment]", others);
             Assert.Contains("#txtWorkorder TextView \"1001\"", others);
             app.Run("item mRecyclerViewWOCloseList 0 chkselect");
+            if (untick)
+                app.Run("item mRecyclerViewWOCloseList 0 chkselect");
             app.Run("tap btnSaveWO");
             app.Run("tap signaturePad");
             app.Run("tap btnSave"); // the pending orders close on a worker thread, with no overlay
             Assert.Contains("message: Work order updated successfully.", app.Run("wait Work order updated successfully."));
-            var list = app.Run("dialog negative");
+            return app.Run("dialog negative");
+        }
+
+        [Fact]
+        public void ClosingOffersTheOtherPendingOrdersOfTheEquipment()
+        {
+            var list = CloseWithThePendingOrder(false);
             Assert.DoesNotContain("\"24502\"", list);
             Assert.DoesNotContain("\"1001\"", list);
             app.RunAndSettle("menu sync");
             Assert.Equal(4, ServerStatus(24502));
             Assert.Equal(4, ServerStatus(24515));
             Assert.Equal(12, (int)app.Server.Records.FindWorkOrderByNumber(24515, 1)["employe_id"]);
+        }
+
+        [Fact]
+        public void AnUntickedPendingOrderStaysOpen()
+        {
+            CloseWithThePendingOrder(true);
+            app.RunAndSettle("menu sync");
+            Assert.Equal(4, ServerStatus(24502));
+            Assert.NotEqual(4, ServerStatus(24515));
         }
 
         [Fact]
@@ -190,6 +230,17 @@ namespace TALRIVIA.Tests
             var wo = app.Server.Records.FindWorkOrderByNumber(24502, 1);
             Assert.Equal(2, (int)wo["woprior_id"]);
             Assert.Equal(2, (int)wo["locatio_id"]);
+        }
+
+        [Fact]
+        public void ARoomTypedInTheLocationDialogThatMatchesNoLocationIsReported()
+        {
+            OpenWorkOrder(0);
+            app.Run("tap imgbtnUpdateAddinfo");
+            app.Run("tap imgLocation");
+            app.Run("tap btnRoom");
+            app.Run("type editRoom 12");
+            Assert.Contains("message: Unable to find location", app.Run("done editRoom"));
         }
 
         [Fact]

@@ -605,8 +605,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             }
                             else if (requestCode == SELECT_FILE_SINGLE_BACK)
                             {
-                                // This branch uses the shared path field as it stands and does not
-                                // resolve the URI or create imgBackPanel first.
+                                // The URI is resolved and imgBackPanel created before the task runs.
+                                Android.Net.Uri uri = data.Data;
+                                imgBackPanel = new EQImage();
+                                path = GetActualPathFromFile(uri);
+                                if (!string.IsNullOrEmpty(path))
                                 Task.Run(async () =>
                                 {
                                     await Task.Delay(0);
@@ -619,6 +622,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                     Activity.RunOnUiThread(() => { imgBackClose.Visibility = ViewStates.Visible; });
                                     Activity.RunOnUiThread(() => { txtBackImgName.Text = BACK_PANEL; });
                                 });
+                                else
+                                {
+                                    Snackbar.Make(rlMain, SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
+                                    imgBackPanel = null;
+                                }
                             }
                         }
                         else
@@ -649,10 +657,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                     });
                                 else
                                 {
-                                    // An unresolved pick here also clears both panel images.
                                     Snackbar.Make(rlMain, SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
-                                    imgFrontPanel = null;
-                                    imgBackPanel = null;
                                 }
                             }
                             else if (requestCode == SELECT_FILE_MULTIPLE)
@@ -683,20 +688,18 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                 else
                                 {
                                     Snackbar.Make(rlMain, SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
-                                    imgFrontPanel = null;
-                                    imgBackPanel = null;
                                 }
                             }
                             else if (requestCode == SELECT_FILE_SINGLE_FRONT)
                             {
-                                // Path resolution happens inside the task, so a failed lookup
-                                // reaches resizeImage with a null path and is not caught by the
-                                // outer handler.
+                                // Path resolution happens before the task, so a failed lookup
+                                // is reported to the user.
+                                imgFrontPanel = new EQImage();
+                                path = GetActualPathFromFile(uri);
+                                if (!string.IsNullOrEmpty(path))
                                 Task.Run(async () =>
                                 {
                                     await Task.Delay(0);
-                                    imgFrontPanel = new EQImage();
-                                    path = GetActualPathFromFile(uri);
                                     imgFrontPanel.EquipmentImage = AppConstants.resizeImage(path);
                                     imgFrontPanel.IsFront = true;
                                     isFront = false;
@@ -708,6 +711,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                     Activity.RunOnUiThread(() => { txtFrontImgName.Visibility = ViewStates.Visible; });
                                     Activity.RunOnUiThread(() => { imgFrontClose.Visibility = ViewStates.Visible; });
                                 });
+                                else
+                                {
+                                    Snackbar.Make(rlMain, SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
+                                    imgFrontPanel = null;
+                                }
                             }
                             else if (requestCode == SELECT_FILE_SINGLE_BACK)
                             {
@@ -961,8 +969,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     {
 
                         string id = DocumentsContract.GetDocumentId(uri);
-                        // The downloads id must parse as a long. A non-numeric id throws and ends
-                        // with a null path through the catch.
+                        // A "raw:" prefixed id is the path itself. Otherwise the id must parse as a
+                        // long; a non-numeric id throws and ends with a null path through the catch.
+                        if (id != null && id.StartsWith("raw:", System.StringComparison.Ordinal))
+                        {
+                            return id.Substring(4);
+                        }
                         Android.Net.Uri contentUri = ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://downloads/public_downloads"), long.Parse(id));
 
                         path = GetDataColumn(Activity, contentUri, null, null);

@@ -288,7 +288,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     isInspectionWOCreated = cbWoCreate.Checked,
                     LaborInitials = string.IsNullOrWhiteSpace(etWoLaborInitials.Text) ? string.Empty : etWoLaborInitials.Text,
                     LaborInitialsId = Convert.ToInt32(etWoLaborInitials.Tag) != 0 ? Convert.ToInt32(etWoLaborInitials.Tag) : woLaborInitialsId,
-                    WOTotalTime = Convert.ToDouble(etWoTotalTime.Text),
+                    WOTotalTime = string.IsNullOrWhiteSpace(etWoTotalTime.Text) ? 0 : Convert.ToDouble(etWoTotalTime.Text.Trim()),
                     IssueDate = AppConstants.GetDateFromString(etWoIssueDate.Text, etWoIssueTime.Text),
                     WOStatusId = Convert.ToInt32(etWoStatus.Tag) != 0 ? Convert.ToInt32(etWoStatus.Tag) : woStatusId,
                     WOStatus = string.IsNullOrWhiteSpace(etWoStatus.Text) ? string.Empty : etWoStatus.Text,
@@ -305,7 +305,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     // The front and back panel images are added to the same list as the ordinary
                     // attachments, so they are saved through one AddNewEquipment call. If the save
-                    // runs again after a failure, they are added a second time.
+                    // fails, the items added here are removed from the list again.
+                    int attachmentCountBeforeSave = lstAttachment == null ? 0 : lstAttachment.Count;
                     if (imgFrontPanel != null)
                     {
                         if (lstAttachment == null)
@@ -368,6 +369,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     }
                     else
                     {
+                        if (lstAttachment != null)
+                        {
+                            lstAttachment.RemoveRange(attachmentCountBeforeSave, lstAttachment.Count - attachmentCountBeforeSave);
+                        }
                         Activity.RunOnUiThread(() =>
                         {
                             StopLoader();
@@ -452,16 +457,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 Description = attachment.EquipmentDescription,
                 EqinvLocalId = attachment.EQImageLocalId,
                 IsBack = attachment.IsBack,
-                IsFront = attachment.IsBack,
+                IsFront = attachment.IsFront,
                 IsSync = attachment.IsSync
             };
             string combineNames = attachment.EquipmentName;
-            // Splits the stored file name at '.', for example "photo.jpg" becomes the name "photo"
-            // and the extension "jpg". With a name like "a.b.jpg" only "a" and "b" are kept, and a
-            // name with no dot throws on splitName[1].
-            string[] splitName = combineNames.Split('.');
-            attach.Name = splitName[0];
-            attach.Ext = splitName[1];
+            // Splits the stored file name at its last '.', for example "photo.jpg" becomes the name
+            // "photo" and the extension "jpg"; a name with no dot gets an empty extension.
+            int dotIndex = combineNames.LastIndexOf('.');
+            attach.Name = dotIndex >= 0 ? combineNames.Substring(0, dotIndex) : combineNames;
+            attach.Ext = dotIndex >= 0 ? combineNames.Substring(dotIndex + 1) : string.Empty;
 
 
             Bundle args = new Bundle();

@@ -57,8 +57,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         /// <summary>
         /// Copies every form field into equipmentInventory, saves it with the collected images,
         /// then either goes on to the incoming-inspection work order or shows a success alert,
-        /// depending on action. Any exception, including a failed number or date parse, is only
-        /// logged. In that case the loader is not stopped and nothing is saved.
+        /// depending on action. Any exception, including a failed number or date parse, is
+        /// logged. In that case the loader is stopped, an error message is shown and nothing is saved.
         /// </summary>
         void UpdateEquipment(string action)
         {
@@ -110,26 +110,28 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                 equipmentInventory.isInspectionWOCreated = cbWoCreate.Checked;
                 equipmentInventory.LaborInitials = string.IsNullOrWhiteSpace(etWoLaborInitials.Text) ? string.Empty : etWoLaborInitials.Text;
                 equipmentInventory.LaborInitialsId = Convert.ToInt32(etWoLaborInitials.Tag) != 0 ? Convert.ToInt32(etWoLaborInitials.Tag) : woLaborInitialsId;
-                // This has no empty check, so a blank total-time field throws and stops the save.
-                equipmentInventory.WOTotalTime = Convert.ToDouble(etWoTotalTime.Text);
+                // A blank total-time field is stored as 0.
+                equipmentInventory.WOTotalTime = string.IsNullOrWhiteSpace(etWoTotalTime.Text) ? 0 : Convert.ToDouble(etWoTotalTime.Text.Trim());
                 equipmentInventory.IssueDate = AppConstants.GetDateFromString(etWoIssueDate.Text, etWoIssueTime.Text);
                 equipmentInventory.WOStatusId = Convert.ToInt32(etWoStatus.Tag) != 0 ? Convert.ToInt32(etWoStatus.Tag) : woStatusId;
                 equipmentInventory.WOStatus = string.IsNullOrWhiteSpace(etWoStatus.Text) ? string.Empty : etWoStatus.Text;
                 equipmentInventory.WoActionText = string.IsNullOrWhiteSpace(etWoActionText.Text) ? string.Empty : etWoActionText.Text;
 
-                // Panel images are appended to ImglstAttachment on every call without clearing it
-                // first. A second save in the same session sends each panel image again.
+                // Panel images are appended to ImglstAttachment once, so a save repeated after a
+                // failure does not send them again.
                 if (imgFrontPanel != null)
                 {
                     if (ImglstAttachment == null)
                         ImglstAttachment = new List<EQImage>();
-                    ImglstAttachment.Add(imgFrontPanel);
+                    if (!ImglstAttachment.Contains(imgFrontPanel))
+                        ImglstAttachment.Add(imgFrontPanel);
                 }
                 if (imgBackPanel != null)
                 {
                     if (ImglstAttachment == null)
                         ImglstAttachment = new List<EQImage>();
-                    ImglstAttachment.Add(imgBackPanel);
+                    if (!ImglstAttachment.Contains(imgBackPanel))
+                        ImglstAttachment.Add(imgBackPanel);
                 }
                 // Inspection attachments are flagged and added to lstAttachment. Only
                 // ImglstAttachment is passed to UpdateEquipment below.
@@ -187,6 +189,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             catch (Exception ex)
             {
                 ex.PrintErrorMessage();
+                Activity?.RunOnUiThread(() =>
+                {
+                    StopLoader();
+                    Toast.MakeText(Activity, "Unable to update equipment.", ToastLength.Short).Show();
+                });
             }
         }
 

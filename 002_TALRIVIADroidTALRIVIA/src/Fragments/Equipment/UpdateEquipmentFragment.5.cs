@@ -92,9 +92,18 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 				else if (IsDownloadsDocument(uri))
 				{
 					string id = DocumentsContract.GetDocumentId(uri);
-					// The downloads document id is parsed as a number and appended to the public
-					// downloads URI; long.Parse throws if the id is not purely numeric.
-					Android.Net.Uri contentUri = ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://downloads/public_downloads"), long.Parse(id));
+					// The downloads document id is either a "raw:" prefixed path or a number that is
+					// appended to the public downloads URI; any other id is not resolved.
+					if (id != null && id.StartsWith("raw:", System.StringComparison.Ordinal))
+					{
+						return id.Substring(4);
+					}
+					long numericId;
+					if (!long.TryParse(id, out numericId))
+					{
+						return null;
+					}
+					Android.Net.Uri contentUri = ContentUris.WithAppendedId(Android.Net.Uri.Parse("content://downloads/public_downloads"), numericId);
 					return GetDataColumn(Activity, contentUri, null, null);
 				}
 				else if (IsMediaDocument(uri))
@@ -239,14 +248,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 				EQAttachmentId = eQAttachment.EQImageLocalId,
 				AttachmentString = eQAttachment.EquipmentImage,
 				Description = eQAttachment.EquipmentDescription,
+				EqinvLocalId = eQAttachment.EQImageLocalId,
 			};
-			// The stored name is split on '.', so it must contain at least one dot or strName[1]
-			// throws; for "pump.front.jpg" the name becomes "pump" and the extension "front", and
-			// the rest is dropped.
+			// The stored name is split at its last '.' into name and extension; a name with no
+			// dot keeps the whole name and gets an empty extension.
 			imgName = eQAttachment.EquipmentName;
-			var strName = imgName.Split('.');
-			model.Name = strName[0];
-			model.Ext = strName[1];
+			int dotIndex = imgName.LastIndexOf('.');
+			model.Name = dotIndex >= 0 ? imgName.Substring(0, dotIndex) : imgName;
+			model.Ext = dotIndex >= 0 ? imgName.Substring(dotIndex + 1) : string.Empty;
 
 			Bundle bundle = new Bundle();
 			bundle.PutParcelable(AppConstants.KEY_VMATTACHMENT, model);
