@@ -8,7 +8,7 @@ using Xunit;
 namespace TALRIVIA.Tests
 {
     /// <summary>
-    /// Jobs 28, 30 and 31 (list, add and update equipment) as a user runs them on the Device,
+    /// Listing, adding and updating equipment as a user does it on the Device,
     /// logged in against the server stand-in (AppTestHost).
     /// </summary>
     public class EquipmentJobTests : IDisposable

@@ -9,7 +9,7 @@ using Xunit;
 namespace TALRIVIA.Tests
 {
     /// <summary>
-    /// Jobs 25, 26, 27 and 32 as a user runs them after logging in: the Device engine on the app,
+    /// The profile, settings, backups and background services as a user reaches them after logging in: the Device engine on the app,
     /// against the server stand-in (AppTestHost).
     /// </summary>
     public class ProfileSettingsJobTests : IDisposable

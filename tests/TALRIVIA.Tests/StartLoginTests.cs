@@ -8,7 +8,7 @@ using Xunit;
 namespace TALRIVIA.Tests
 {
     /// <summary>
-    /// Jobs 1-5, 21 and 22 as a user runs them from the launcher: the Device engine on the app,
+    /// Start, login, sync and logout as a user runs them from the launcher: the Device engine on the app,
     /// against the server stand-in (AppTestHost). Seed data: "demo" (John, employee 12) holds 8
     /// work orders: 7 not closed, 4 of them accepted, 2 neither accepted nor declined.
     /// </summary>

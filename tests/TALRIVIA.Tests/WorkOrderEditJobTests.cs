@@ -4,7 +4,7 @@ using Xunit;
 namespace TALRIVIA.Tests
 {
     /// <summary>
-    /// Jobs 13-19, 23, 24 and 29 as a user runs them on the Device: logged in as demo against the
+    /// Updating, creating and closing work orders as a user does it on the Device: logged in as demo against the
     /// server stand-in, each change sent with the toolbar Sync. Seed: WO 24502 (area 1, IN
     /// PROGRESS, accepted by demo) is the first row of the Work orders tab.
     /// </summary>

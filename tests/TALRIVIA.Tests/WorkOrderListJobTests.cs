@@ -10,7 +10,7 @@ using Xunit;
 namespace TALRIVIA.Tests
 {
     /// <summary>
-    /// Jobs 6-11 as a user runs them from the Work Orders tab: the Device engine on the app,
+    /// The work order list, its search, sort and accepting as a user runs them from the Work Orders tab: the Device engine on the app,
     /// against the server stand-in (AppTestHost). Seed data: "demo" holds 24501-24505, 24508 (area
     /// 1, 24505 closed), 24511 and the declined 24512 (area 2); demo's selected area is 1.
     /// </summary>
