@@ -87,11 +87,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     // IsBlank is checked; an empty pad is not saved and the user is asked to
                     // sign.
-                    var signed = signature.IsBlank;
+                    var isBlank = signature.IsBlank;
                     points = signature.Points;
 
                     var image = signature.GetImage(Color.Black, Color.White, true, true);
-                    if (!signed && image != null)
+                    if (!isBlank && image != null)
                     {
                         using (var stream = new MemoryStream())
                         {
