@@ -186,8 +186,8 @@ namespace TALRIVIA.Service_Access_Layer
                 if (isConnected)
                 {
                     string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                    bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                    if (isConnectionSlow)
+                    bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                    if (isConnectionFast)
                     {
                         // Post http request
                         StringBuilder webServiceURL = new StringBuilder();
@@ -255,8 +255,8 @@ namespace TALRIVIA.Service_Access_Layer
             try
             {
                 string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                if (isConnectionSlow)
+                bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                if (isConnectionFast)
                 {
                     xmlToUpload = xmlToUpload.Replace("\"", "'");
 
@@ -314,8 +314,8 @@ namespace TALRIVIA.Service_Access_Layer
             try
             {
                 string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                if (isConnectionSlow)
+                bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                if (isConnectionFast)
                 {
                     xmlToUpload = xmlToUpload.Replace("\"", "'");
 
@@ -386,8 +386,8 @@ namespace TALRIVIA.Service_Access_Layer
                 if (isConnected && objLoginParameter != null)
                 {
                     string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                    bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                    if (isConnectionSlow)
+                    bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                    if (isConnectionFast)
                     {
                         xmlToUpload = xmlToUpload.Replace("\"", "'");
 
@@ -461,8 +461,8 @@ namespace TALRIVIA.Service_Access_Layer
                     if (isConnected)
                     {
                         string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                        bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                        if (isConnectionSlow || sendFull == false)
+                        bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                        if (isConnectionFast || sendFull == false)
                         {
                             StringBuilder loginWebService = new StringBuilder();
                             loginWebService.Append(loginWebURL.Trim()).Append("/api/HERemoteSync/postpartsdata?").Append("employe_id=").Append(empID).Append("&devicemac=").
@@ -575,8 +575,8 @@ namespace TALRIVIA.Service_Access_Layer
                 if (isConnected)
                 {
                     string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                    bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                    if (isConnectionSlow || sendFull == false)
+                    bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                    if (isConnectionFast || sendFull == false)
                     {
                         StringBuilder loginWebService = new StringBuilder();
                         loginWebService.Append(loginWebURL).Append("/api/HERemoteSync/post?").Append("employe_id=").Append(empID).Append("&devicemac=").
@@ -686,8 +686,8 @@ namespace TALRIVIA.Service_Access_Layer
                 if (isConnected)
                 {
                     string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                    bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                    if (isConnectionSlow)
+                    bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                    if (isConnectionFast)
                     {
                         StringBuilder loginWebService = new StringBuilder();
                         loginWebService.Append(loginWebURL.Trim()).Append("/api/new_user_setup/?").Append("username=").Append(UserName).Append("&devicemac=").Append(DeviceMac);
@@ -747,8 +747,8 @@ namespace TALRIVIA.Service_Access_Layer
             try
             {
                 string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                if (isConnectionSlow)
+                bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                if (isConnectionFast)
                 {
                     xmlToUpload = xmlToUpload.Replace("\"", "'");
 
@@ -810,8 +810,8 @@ namespace TALRIVIA.Service_Access_Layer
             try
             {
                 string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                if (isConnectionSlow)
+                bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                if (isConnectionFast)
                 {
                     xmlToUpload = xmlToUpload.Replace("\"", "'");
 
@@ -872,8 +872,8 @@ namespace TALRIVIA.Service_Access_Layer
                 if (isConnected)
                 {
                     string loginWebURL = new GlobalHelper().GetWebURLFromDB();
-                    bool isConnectionSlow = await IsConnenctionFast(loginWebURL);
-                    if (isConnectionSlow)
+                    bool isConnectionFast = await IsConnenctionFast(loginWebURL);
+                    if (isConnectionFast)
                     {
                         StringBuilder webServiceURL = new StringBuilder();
                         webServiceURL.Append(loginWebURL.Trim()).Append("/api/HERemoteWOAccess/woaccess?employe_id=").Append(loginParameter.EmployeeID).Append("&wonumber=").Append(wonumber).Append("&corp_id=").Append(corp_id);
