@@ -260,7 +260,6 @@ namespace TALRIVIA.Service_Access_Layer
                 {
                     xmlToUpload = xmlToUpload.Replace("\"", "'");
 
-                    var jsoncontents = Convert.ToString(xmlToUpload);
                     // Post http request
                     StringBuilder webServiceURL = new StringBuilder();
                     webServiceURL.Append(loginWebURL.Trim()).Append("/api/HERemoteUpload/he_upload?employe_id=").Append(loginParameter.EmployeeID).Append("&devicemac=").Append(loginParameter.DeviceMac).Append("&syncuser=").Append(loginParameter.UserName);
@@ -391,15 +390,13 @@ namespace TALRIVIA.Service_Access_Layer
                     {
                         xmlToUpload = xmlToUpload.Replace("\"", "'");
 
-                        var jsoncontents = Convert.ToString(xmlToUpload);
                         // Post http request
                         StringBuilder webServiceURL = new StringBuilder();
                         webServiceURL.Append(loginWebURL.Trim()).Append("/api/HERemoteUpload/post?employe_id=").Append(objLoginParameter.EmployeeID).Append("&devicemac=").Append(objLoginParameter.DeviceMac).Append("&syncuser=").Append(objLoginParameter.UserName);
                        
-                        HttpContent content = new StringContent("\"" + jsoncontents + "\"", System.Text.Encoding.UTF8, "application/json");
+                        HttpContent content = new StringContent("\"" + xmlToUpload + "\"", System.Text.Encoding.UTF8, "application/json");
                         using (HttpClient client = new HttpClient())
                         {
-                            var URLData = Convert.ToString(xmlToUpload);
                             //Accept Headers Content Type
                             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
@@ -752,7 +749,6 @@ namespace TALRIVIA.Service_Access_Layer
                 {
                     xmlToUpload = xmlToUpload.Replace("\"", "'");
 
-                    var jsoncontents = Convert.ToString(xmlToUpload);
                     // Post http request
                     StringBuilder webServiceURL = new StringBuilder();
                     webServiceURL.Append(loginWebURL.Trim()).Append("/api/GetHe_UpdateEmployee");
@@ -815,7 +811,6 @@ namespace TALRIVIA.Service_Access_Layer
                 {
                     xmlToUpload = xmlToUpload.Replace("\"", "'");
 
-                    var jsoncontents = Convert.ToString(xmlToUpload);
                     // Post http request
                     StringBuilder webServiceURL = new StringBuilder();
                     webServiceURL.Append(loginWebURL.Trim()).Append("/api/GetHe_Pendingwos");                    
