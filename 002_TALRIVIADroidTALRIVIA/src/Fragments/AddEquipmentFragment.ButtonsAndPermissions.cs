@@ -66,9 +66,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 // user cannot act on the form mid-save.
                 Activity.RunOnUiThread(() => { StartLoader(false); });
 
-                loginThreadDelegate = new ThreadStart(SavingEquipment);
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                saveThreadDelegate = new ThreadStart(SavingEquipment);
+                saveThread = new Thread(saveThreadDelegate);
+                saveThread.Start();
             }
             else
             {
@@ -167,9 +167,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             {
                 Activity.RunOnUiThread(() => { StartLoader(false); });
 
-                loginThreadDelegate = new ThreadStart(SavingCpyingEquipment);
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                saveThreadDelegate = new ThreadStart(SavingCpyingEquipment);
+                saveThread = new Thread(saveThreadDelegate);
+                saveThread.Start();
             }
             else
             {

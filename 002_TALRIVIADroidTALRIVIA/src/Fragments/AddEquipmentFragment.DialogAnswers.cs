@@ -297,9 +297,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             else if (action == AppConstants.SAVE_EQU_CRE_Wo_ACTION)
             {
                 Activity.RunOnUiThread(() => { StartLoader(false); });
-                loginThreadDelegate = new ThreadStart(() => SaveEquipment(AppConstants.KEY_INCOM_INSP));
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                saveThreadDelegate = new ThreadStart(() => SaveEquipment(AppConstants.KEY_INCOM_INSP));
+                saveThread = new Thread(saveThreadDelegate);
+                saveThread.Start();
             }
             else if (action == AppConstants.PERMISSION_ACTION)
             {

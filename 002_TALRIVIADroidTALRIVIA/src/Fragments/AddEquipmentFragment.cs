@@ -151,8 +151,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         bool isWarranty, isServiceExp, isServiceDate, isPurchase, isSchedule;
 
-        public ThreadStart loginThreadDelegate;
-        public Thread loginThread;
+        public ThreadStart saveThreadDelegate;
+        public Thread saveThread;
 
         CheckBox cbWoCreate;
         LinearLayout llWoCreate;
@@ -196,11 +196,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         public override void OnDestroy()
         {
             base.OnDestroy();
-            if (loginThread != null)
+            if (saveThread != null)
             {
-                loginThread.Abort();
+                saveThread.Abort();
             }
-            loginThreadDelegate = null;
+            saveThreadDelegate = null;
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -59,8 +59,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         private int empID;
         string Roomdesc = string.Empty;
 
-        public ThreadStart dditionalSaveDelegate;
-        public Thread loginThread;
+        public ThreadStart additionalSaveDelegate;
+        public Thread saveThread;
         private UpdateWorkOrderFragment updateWorkOrderFragment;
 
         public UpdateAdditionalInfoFragment(UpdateWorkOrderFragment updateWorkOrderFragment)
@@ -220,11 +220,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             });
 
 
-            dditionalSaveDelegate = new ThreadStart(AdditionalSaveMethodAsync);
+            additionalSaveDelegate = new ThreadStart(AdditionalSaveMethodAsync);
 
 
-            loginThread = new Thread(dditionalSaveDelegate);
-            loginThread.Start();
+            saveThread = new Thread(additionalSaveDelegate);
+            saveThread.Start();
         }
 
         /// <summary>

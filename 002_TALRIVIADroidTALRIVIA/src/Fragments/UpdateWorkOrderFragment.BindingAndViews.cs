@@ -325,9 +325,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     {
                         ShowProgressBar(true);
                     });
-                    loginThreadDelegate = UpdateDailyWorkOrderAsync;
-                    loginThread = new System.Threading.Thread(loginThreadDelegate);
-                    loginThread.Start();
+                    saveThreadDelegate = UpdateDailyWorkOrderAsync;
+                    saveThread = new System.Threading.Thread(saveThreadDelegate);
+                    saveThread.Start();
                 }
             }
             catch (System.Exception ex)

@@ -705,9 +705,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     else
                     {
                         Activity.RunOnUiThread(() => this.ShowProgressBar(true));
-                        this.loginThreadDelegate = new ThreadStart(SaveMethod);
-                        this.loginThread = new Thread(this.loginThreadDelegate);
-                        this.loginThread.Start();
+                        this.saveThreadDelegate = new ThreadStart(SaveMethod);
+                        this.saveThread = new Thread(this.saveThreadDelegate);
+                        this.saveThread.Start();
                     }
                 }
                 else
@@ -732,9 +732,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 else
                 {
                     Activity.RunOnUiThread(() => this.ShowProgressBar(true));
-                    this.loginThreadDelegate = new ThreadStart(SaveMethod);
-                    this.loginThread = new Thread(this.loginThreadDelegate);
-                    this.loginThread.Start();
+                    this.saveThreadDelegate = new ThreadStart(SaveMethod);
+                    this.saveThread = new Thread(this.saveThreadDelegate);
+                    this.saveThread.Start();
                 }
             }
         }
@@ -813,9 +813,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
                 strSaveActionType = global::TALRIVIA.Droid.TALRIVIA.AppCommonData.AppConstants.ACTION_QUICK_SAVE;
                 Activity.RunOnUiThread(() => this.ShowProgressBar(true));
-                this.loginThreadDelegate = new ThreadStart(SaveMethod);
-                this.loginThread = new Thread(this.loginThreadDelegate);
-                this.loginThread.Start();
+                this.saveThreadDelegate = new ThreadStart(SaveMethod);
+                this.saveThread = new Thread(this.saveThreadDelegate);
+                this.saveThread.Start();
             }
         }
 

@@ -285,9 +285,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             ShowProgressBar(true);
                         });
 
-                        loginThreadDelegate = new ThreadStart(SaveMethod); 
-                        loginThread = new Thread(loginThreadDelegate);
-                        loginThread.Start();
+                        saveThreadDelegate = new ThreadStart(SaveMethod); 
+                        saveThread = new Thread(saveThreadDelegate);
+                        saveThread.Start();
                     }
 
                 }
@@ -423,10 +423,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             base.OnDestroy();
             // The save thread runs SaveMethod off the UI thread; it is aborted here so it does not
             // touch the fragment after destroy.
-            if (loginThread != null)
+            if (saveThread != null)
             {
-                loginThread.Abort();
-                loginThreadDelegate = null;
+                saveThread.Abort();
+                saveThreadDelegate = null;
             }
         }
 

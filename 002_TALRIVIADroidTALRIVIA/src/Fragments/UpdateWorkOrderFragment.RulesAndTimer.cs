@@ -451,9 +451,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     ShowProgressBar(true);
                 });
-                loginThreadDelegate = new global::System.Threading.ThreadStart(SaveMethod);
-                loginThread = new global::System.Threading.Thread(loginThreadDelegate);
-                loginThread.Start();
+                saveThreadDelegate = new global::System.Threading.ThreadStart(SaveMethod);
+                saveThread = new global::System.Threading.Thread(saveThreadDelegate);
+                saveThread.Start();
             }
         }
 
@@ -768,9 +768,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     {
                         ShowProgressBar(true);
                     });
-                    loginThreadDelegate = new global::System.Threading.ThreadStart(SaveMethod);
-                    loginThread = new global::System.Threading.Thread(loginThreadDelegate);
-                    loginThread.Start();
+                    saveThreadDelegate = new global::System.Threading.ThreadStart(SaveMethod);
+                    saveThread = new global::System.Threading.Thread(saveThreadDelegate);
+                    saveThread.Start();
                 }
             }
         }

@@ -540,9 +540,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     {
                         ShowProgressBar(true);
                     });
-                    loginThreadDelegate = new ThreadStart(SavewithAcceptAsync);
-                    loginThread = new Thread(loginThreadDelegate);
-                    loginThread.Start();
+                    saveThreadDelegate = new ThreadStart(SavewithAcceptAsync);
+                    saveThread = new Thread(saveThreadDelegate);
+                    saveThread.Start();
                 }
             }
             catch (Exception ex)
@@ -618,9 +618,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             ShowProgressBar(true);
                         });
                     }
-                    loginThreadDelegate = new ThreadStart(SaveMethod);
-                    loginThread = new Thread(loginThreadDelegate);
-                    loginThread.Start();
+                    saveThreadDelegate = new ThreadStart(SaveMethod);
+                    saveThread = new Thread(saveThreadDelegate);
+                    saveThread.Start();
                 }
                 else
                 {
@@ -635,9 +635,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     ShowProgressBar(true);
                 });
-                loginThreadDelegate = new ThreadStart(SaveMethod);
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                saveThreadDelegate = new ThreadStart(SaveMethod);
+                saveThread = new Thread(saveThreadDelegate);
+                saveThread.Start();
             }
         }
         #region Check WO Accepted or Not

@@ -164,8 +164,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         WOAttachment woAttachment;
         string path;
         static VMAppSettings objGetAppSetting;
-        System.Threading.ThreadStart loginThreadDelegate;
-        System.Threading.Thread loginThread;
+        System.Threading.ThreadStart saveThreadDelegate;
+        System.Threading.Thread saveThread;
         bool submitPressed;
 
         public override void OnCreate(Bundle savedInstanceState)

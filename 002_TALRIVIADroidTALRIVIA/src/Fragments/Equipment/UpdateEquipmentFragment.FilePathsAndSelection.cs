@@ -565,9 +565,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 				// separate thread so it does not block the UI thread.
 				this.Activity.RunOnUiThread(() => { this.StartLoader(false); });
 
-				this.loginThreadDelegate = new ThreadStart(this.EquipmentInsp);
-				this.loginThread = new System.Threading.Thread(this.loginThreadDelegate);
-				this.loginThread.Start();
+				this.saveThreadDelegate = new ThreadStart(this.EquipmentInsp);
+				this.saveThread = new System.Threading.Thread(this.saveThreadDelegate);
+				this.saveThread.Start();
 			}
 		}
 

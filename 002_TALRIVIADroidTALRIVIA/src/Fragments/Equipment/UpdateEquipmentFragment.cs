@@ -213,8 +213,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         private string path;
         private EQImage objAttachment;
       
-        public ThreadStart loginThreadDelegate;
-        public Thread loginThread;
+        public ThreadStart saveThreadDelegate;
+        public Thread saveThread;
 
         private CheckBox cbWoCreate;
 		private LinearLayout llWoCreate;
@@ -240,7 +240,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             StrictMode.VmPolicy.Builder builder = new StrictMode.VmPolicy.Builder();
             StrictMode.SetVmPolicy(builder.Build());
 
-            // The fragment instance survives configuration changes, so fields such as loginThread
+            // The fragment instance survives configuration changes, so fields such as saveThread
             // and the id fields keep their values across rotation.
             RetainInstance = true;
         }
@@ -248,16 +248,16 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         public override void OnDestroy()
         {
             base.OnDestroy();
-            // The save runs on loginThread; a save still in progress is left to finish so the
+            // The save runs on saveThread; a save still in progress is left to finish so the
             // equipment update is written whole, and only the reference is dropped here.
-            if (loginThread != null)
+            if (saveThread != null)
             {
                 
-                loginThread = null;
+                saveThread = null;
             }
             // Dropping the delegate releases its reference to SaveMethod and, through it, to this
             // fragment.
-            loginThreadDelegate = null;
+            saveThreadDelegate = null;
         }
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container,
             Bundle savedInstanceState)
@@ -684,9 +684,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                 });
 
                 // The thread is kept in a field, which OnDestroy releases while the save runs on.
-                loginThreadDelegate = new ThreadStart(SaveMethod);
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                saveThreadDelegate = new ThreadStart(SaveMethod);
+                saveThread = new Thread(saveThreadDelegate);
+                saveThread.Start();
             }
             else
             {

@@ -140,9 +140,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 
         VMCreateWorkOrderDetails vmCreateWO = null;
 
-        public ThreadStart loginThreadDelegate;
+        public ThreadStart saveThreadDelegate;
         public ThreadStart deleteThreadDelegate;
-        public Thread loginThread;
+        public Thread saveThread;
         public Thread deleteThread;
 
         WorkOrderManager orderManager;
@@ -197,10 +197,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 
             // Background saves are stopped when the fragment is destroyed, so a save callback
             // cannot touch a fragment that is gone.
-            if (loginThread != null)
+            if (saveThread != null)
             {
-                loginThread.Abort();
-                loginThreadDelegate = null;
+                saveThread.Abort();
+                saveThreadDelegate = null;
             }
             if (deleteThread != null)
             {
@@ -1312,9 +1312,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             strSaveActionType = AppConstants.ACTION_QUICK_SAVE;
             this.base64sign = base64Sign;
             ShowProgressBar(true);
-            loginThreadDelegate = new ThreadStart(SaveMethod);
-            loginThread = new Thread(loginThreadDelegate);
-            loginThread.Start();
+            saveThreadDelegate = new ThreadStart(SaveMethod);
+            saveThread = new Thread(saveThreadDelegate);
+            saveThread.Start();
         }
 
         /// <summary>
@@ -1392,9 +1392,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 if (CheckDynamicValidated())
                 {
                     ShowProgressBar(true);
-                    loginThreadDelegate = new ThreadStart(SaveMethod);
-                    loginThread = new Thread(loginThreadDelegate);
-                    loginThread.Start();
+                    saveThreadDelegate = new ThreadStart(SaveMethod);
+                    saveThread = new Thread(saveThreadDelegate);
+                    saveThread.Start();
                 }
                 else
                 {
@@ -1404,9 +1404,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             else
             {
                 ShowProgressBar(true);
-                loginThreadDelegate = new ThreadStart(SaveMethod);
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                saveThreadDelegate = new ThreadStart(SaveMethod);
+                saveThread = new Thread(saveThreadDelegate);
+                saveThread.Start();
             }
         }
 

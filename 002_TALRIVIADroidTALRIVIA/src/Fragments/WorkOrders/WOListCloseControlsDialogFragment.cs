@@ -45,8 +45,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         public bool ISEnableWoRequiredFields;
         public bool ISLEnableSignature;
 
-        public ThreadStart loginThreadDelegate;
-        public Thread loginThread;
+        public ThreadStart saveThreadDelegate;
+        public Thread saveThread;
 
         public override void OnCreate(Bundle savedInstanceState)
         {
@@ -60,10 +60,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         public override void OnDestroy()
         {
             base.OnDestroy();
-            if (loginThread != null)
+            if (saveThread != null)
             {
-                loginThread = null;
-                loginThreadDelegate = null;
+                saveThread = null;
+                saveThreadDelegate = null;
             }
         }
 
@@ -137,11 +137,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             {
                 base64signature = string.Empty;
                 strCurrentStatus = "CLOSED";
-                loginThreadDelegate = new ThreadStart(SaveMethod);
+                saveThreadDelegate = new ThreadStart(SaveMethod);
                 // Saving runs off the UI thread because it queries and updates work orders.
-                loginThread = new Thread(loginThreadDelegate);
+                saveThread = new Thread(saveThreadDelegate);
 
-                loginThread.Start();
+                saveThread.Start();
             }
 
         }
@@ -299,10 +299,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         {
             base64signature = base64sign;
             strCurrentStatus = "CLOSED";
-            loginThreadDelegate = new ThreadStart(SaveMethod);
-            loginThread = new Thread(loginThreadDelegate);
+            saveThreadDelegate = new ThreadStart(SaveMethod);
+            saveThread = new Thread(saveThreadDelegate);
 
-            loginThread.Start();
+            saveThread.Start();
         }
 
         /// <summary>
