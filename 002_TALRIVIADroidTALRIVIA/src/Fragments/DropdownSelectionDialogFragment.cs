@@ -117,9 +117,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         private RecyclerViewOnScrollListener onScrollListener;
         private bool isOrientationChange;
         SearchView searchview;        
-        public ThreadStart loginThreadDelegate;
+        public ThreadStart loadThreadDelegate;
         public ThreadStart threadStart;
-        public Thread loginThread;
+        public Thread loadThread;
         public Thread thread;
 
         /// <summary>
@@ -140,10 +140,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         public override void OnDestroy()
         {
             base.OnDestroy();
-            if (null != loginThread)
+            if (null != loadThread)
             {
-                loginThread.Abort();
-                loginThreadDelegate = null;
+                loadThread.Abort();
+                loadThreadDelegate = null;
             }
             if (thread != null)
             {
@@ -224,9 +224,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     ShowProgressBar(true);
                 }
-                loginThreadDelegate = new ThreadStart(GetDropDownData);
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                loadThreadDelegate = new ThreadStart(GetDropDownData);
+                loadThread = new Thread(loadThreadDelegate);
+                loadThread.Start();
                 
             }
             else

@@ -75,8 +75,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         private DialogFragment WOListSearch = null;
         private DialogFragment WoListSort = null;
         private ProgressDialogFragment dialogFragment;
-        public ThreadStart loginThreadDelegate;
-        public Thread loginThread;
+        public ThreadStart loadThreadDelegate;
+        public Thread loadThread;
         bool isBckgoundFlag, isLandscape;
         private global::Android.Content.BroadcastReceiver mReceiver;
         private static Activity myActivity;
@@ -111,12 +111,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             AppCommonData.AppConstants.isPaused = true;
             // Stops any loader thread still running, so LoadWOList does not go on to post UI work
             // for a fragment that is being destroyed.
-            if (loginThread != null)
+            if (loadThread != null)
             {
-                loginThread.Abort();
+                loadThread.Abort();
             }
 
-            loginThreadDelegate = null;
+            loadThreadDelegate = null;
 
         }
 
@@ -1215,7 +1215,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         
         /// <summary>
         /// Starts a background load. The overlay is shown only if it is not already up, so a
-        /// restored overlay is not shown twice. Each call replaces loginThread, so OnDestroy can
+        /// restored overlay is not shown twice. Each call replaces loadThread, so OnDestroy can
         /// stop only the latest load.
         /// </summary>
         internal void GetWOListAndBind()
@@ -1225,9 +1225,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 Log.Debug("***********************************&&&&&&&&&&&&&&", "LOADER START  " + System.DateTime.Now.ToString());
                 ShowProgressBar(true);
             }
-            loginThreadDelegate = new ThreadStart(LoadWOList);
-            loginThread = new Thread(loginThreadDelegate);
-            loginThread.Start();
+            loadThreadDelegate = new ThreadStart(LoadWOList);
+            loadThread = new Thread(loadThreadDelegate);
+            loadThread.Start();
         }
 
         internal void GetWOListUpdateAccepted(int itemPosition, int workOrderId)
@@ -1236,9 +1236,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             {
                 ShowProgressBar(true);
             }
-            loginThreadDelegate = new ThreadStart(LoadWOList);
-            loginThread = new Thread(loginThreadDelegate);
-            loginThread.Start();
+            loadThreadDelegate = new ThreadStart(LoadWOList);
+            loadThread = new Thread(loadThreadDelegate);
+            loadThread.Start();
         }
 
         internal void ViewAttachmentList(int WOId)
@@ -1262,9 +1262,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 workOrderList.Remove(workOrderList[itemPosition]);
                 adapterWOList.NotifyItemRemoved(itemPosition);
                 adapterWOList.NotifyDataSetChanged();
-                loginThreadDelegate = new ThreadStart(LoadWOList);
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                loadThreadDelegate = new ThreadStart(LoadWOList);
+                loadThread = new Thread(loadThreadDelegate);
+                loadThread.Start();
 
             }
             else
@@ -1273,9 +1273,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 {
                     ShowProgressBar(true);
                 }
-                loginThreadDelegate = new ThreadStart(LoadWOList);
-                loginThread = new Thread(loginThreadDelegate);
-                loginThread.Start();
+                loadThreadDelegate = new ThreadStart(LoadWOList);
+                loadThread = new Thread(loadThreadDelegate);
+                loadThread.Start();
             }
         }
 
