@@ -35,8 +35,8 @@ namespace TALRIVIA.Droid.TALRIVIA
         private string strWebUrl = string.Empty;
         private string errorMessages = string.Empty;
         private TextView tvProgressText;
-        ThreadStart loginThreadDelegate;
-        Thread loginThread;
+        ThreadStart verifyThreadDelegate;
+        Thread verifyThread;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -77,8 +77,8 @@ namespace TALRIVIA.Droid.TALRIVIA
         protected override void OnDestroy()
         {
             base.OnDestroy();
-            loginThread?.Abort();
-            loginThreadDelegate = null;
+            verifyThread?.Abort();
+            verifyThreadDelegate = null;
         }
 
         protected override void OnRestoreInstanceState(Bundle savedInstanceState)
@@ -128,9 +128,9 @@ namespace TALRIVIA.Droid.TALRIVIA
 
             // The check runs on a separate thread, so every view change after this point must go
             // through RunOnUiThread.
-            loginThreadDelegate = new ThreadStart(MethodNew);
-            loginThread = new Thread(loginThreadDelegate);
-            loginThread.Start();
+            verifyThreadDelegate = new ThreadStart(VerifyWebServiceUrl);
+            verifyThread = new Thread(verifyThreadDelegate);
+            verifyThread.Start();
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace TALRIVIA.Droid.TALRIVIA
         /// opens the normal login, the no-internet text shows an alert, an address containing the
         /// sign-on host is stored as AdfsURL, and any other text is shown as an error.
         /// </summary>
-        async void MethodNew()
+        async void VerifyWebServiceUrl()
         {
             GlobalManager globalManager = new GlobalManager();
             LoginManager loginManager = new LoginManager();
