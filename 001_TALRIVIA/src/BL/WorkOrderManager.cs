@@ -1327,15 +1327,15 @@ namespace TALRIVIA.BL
             if (status)
             {
                 var acceptWOXMl = new GlobalManager().AcceptDeclineWOXML(GroupWorkId, isAcceptDecline, AssignId);
-                string res1 = await new Webservice().CallAcceptWOService(AssignId, GroupWorkId, loginParameter, acceptWOXMl);
-                if (res1.Equals("success"))
+                string serviceReply = await new Webservice().CallAcceptWOService(AssignId, GroupWorkId, loginParameter, acceptWOXMl);
+                if (serviceReply.Equals("success"))
                 {
                     objAcceptpWo.Message = objWoHelper.AcceptWorkorderAsync(AssignId, GroupWorkId, true);
                 }
                 else
                 {
-                    objAcceptpWo.Message = res1;
-                    objAcceptpWo.Data = res1;
+                    objAcceptpWo.Message = serviceReply;
+                    objAcceptpWo.Data = serviceReply;
                 }
             }
 
@@ -1398,9 +1398,9 @@ namespace TALRIVIA.BL
                 objWoHelper.AcceptWorkorderAsync(AssignId, GroupWorkId, true);
                 var acceptWOXMl = new GlobalManager().AcceptDeclineWOXML(GroupWorkId, (int)Enums.AcceptDecline.Accept, AssignId);
 
-                string res1 = await new Webservice().CallAcceptWOService(AssignId, GroupWorkId, loginParameter, acceptWOXMl);
+                string serviceReply = await new Webservice().CallAcceptWOService(AssignId, GroupWorkId, loginParameter, acceptWOXMl);
 
-                if (res1.Equals("success"))
+                if (serviceReply.Equals("success"))
                 {
                     objAcceptpWo.Message = objWoHelper.AcceptWorkorderAsync(AssignId, GroupWorkId, true);
 
@@ -1408,8 +1408,8 @@ namespace TALRIVIA.BL
                 }
                 else
                 {
-                    objAcceptpWo.Message = res1;
-                    objAcceptpWo.Data=res1;
+                    objAcceptpWo.Message = serviceReply;
+                    objAcceptpWo.Data=serviceReply;
 
                 }
 
@@ -1441,8 +1441,8 @@ namespace TALRIVIA.BL
                 objWoHelper.DeclineWorkorderAsync(AssignId, GroupWorkId, ReasonId, Reason, true);
 
                 var acceptWOXMl = new GlobalManager().AcceptDeclineWOXML(GroupWorkId, (int)Enums.AcceptDecline.Decline, AssignId);
-                string res1 = await new Webservice().CallDeclineWOService(AssignId, GroupWorkId, ReasonId, Reason, loginParameter, acceptWOXMl); ;
-                if (res1.Equals("success"))
+                string serviceReply = await new Webservice().CallDeclineWOService(AssignId, GroupWorkId, ReasonId, Reason, loginParameter, acceptWOXMl); ;
+                if (serviceReply.Equals("success"))
                 {
                     objAcceptpWo.Message = objWoHelper.DeclineWorkorderAsync(AssignId, GroupWorkId, ReasonId, Reason, true);
                     objAcceptpWo.IsAccepted = false;
@@ -1451,8 +1451,8 @@ namespace TALRIVIA.BL
                 else
                 {
                     objWoHelper.DeclineWorkorderAsync(AssignId, GroupWorkId, ReasonId, Reason, false);
-                    objAcceptpWo.Message = res1;
-                    objAcceptpWo.Data = res1;
+                    objAcceptpWo.Message = serviceReply;
+                    objAcceptpWo.Data = serviceReply;
                     objAcceptpWo.IsAccepted = false;
 
 
