@@ -82,7 +82,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         /// <summary>
         /// Back panel image from a file path already resolved; imgBackPanel is set by the caller.
         /// </summary>
-        async Task Singlebackk(string path)
+        async Task SingleBackFromPath(string path)
         {
             await Photo_single_back(path);
         }

@@ -403,7 +403,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 imgBackPanel = new EQImage();
                                 path = GetActualPathFromFile(uri);
                                 if (!(string.IsNullOrEmpty(path)))
-                                    Task.Run(() => Singlebackk(path));
+                                    Task.Run(() => SingleBackFromPath(path));
                                 else if (string.IsNullOrEmpty(path))
                                 {
                                     Snackbar.Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
