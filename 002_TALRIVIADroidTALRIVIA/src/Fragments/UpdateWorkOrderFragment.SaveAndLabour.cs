@@ -468,7 +468,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         {
             // Called for its side effect: it sets DisplayTime, which the DUEDATETIME entry below
             // reads. The returned flag is not used.
-            bool hasTime = getCurrentTime();
+            bool hasTime = SetDueDisplayTime();
 
             Dictionary<string, string> Labour = new Dictionary<string, string>
             {
@@ -481,18 +481,18 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             return Labour;
         }
 
-        private bool getCurrentTime()
+        private bool SetDueDisplayTime()
         {
-            string CurrentDateT = System.DateTime.Now.ToString(Constants.DATE_FORMAT).Trim();
-            string CurrentTMeT = System.DateTime.Now.ToString(Constants.TIME_FORMAT).Trim();
+            string today = System.DateTime.Now.ToString(Constants.DATE_FORMAT).Trim();
+            string nowTime = System.DateTime.Now.ToString(Constants.TIME_FORMAT).Trim();
 
-            string ntw = etDueDate.Text + " " + CurrentTMeT;
-            string nok = CurrentDateT + " " + etDueTime.Text;
-            string wtf = etDueDate.Text + " " + etDueTime.Text;
+            string dueDateWithNowTime = etDueDate.Text + " " + nowTime;
+            string todayWithDueTime = today + " " + etDueTime.Text;
+            string dueDateAndTime = etDueDate.Text + " " + etDueTime.Text;
 
             if (!string.IsNullOrEmpty(etDueDate.Text) && !string.IsNullOrEmpty(etDueTime.Text))
             {
-                DisplayTime = wtf;
+                DisplayTime = dueDateAndTime;
                 return true;
             }
             else if (string.IsNullOrEmpty(etDueDate.Text) && string.IsNullOrEmpty(etDueTime.Text))
@@ -504,12 +504,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             }
             else if (!string.IsNullOrEmpty(etDueDate.Text))
             {
-                DisplayTime = ntw;
+                DisplayTime = dueDateWithNowTime;
                 return true;
             }
             else if (!string.IsNullOrEmpty(etDueTime.Text))
             {
-                DisplayTime = nok;
+                DisplayTime = todayWithDueTime;
                 return true;
             }
             else

@@ -1548,7 +1548,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
 
             // Called for its side effect of filling DisplayTime, which the DUEDATETIME entry reads
             // just below.
-            getCurrentTime();
+            SetDueDisplayTime();
 
             Dictionary<string, string> values = new Dictionary<string, string>
                 {
@@ -1571,7 +1571,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         /// an empty time box at 14:20 gives "05/03 14:20" in the configured formats. The first
         /// three branches cover every case, so the final else is never reached.
         /// </summary>
-        private bool getCurrentTime()
+        private bool SetDueDisplayTime()
         {
 
             string standardDate = DateTime.Now.ToString(Constants.DATE_FORMAT).Trim();
