@@ -405,8 +405,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 // Only a field named exactly "Request Text" gets the highlight
                                 // colour and a tap handler. The handler opens the full request
                                 // text.
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt01, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt01, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt01.SetTextColor(Color.ParseColor("#69D2AA"));
                                     // The position is stored under the view's own resource id as
@@ -428,8 +428,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt20.Visibility = ViewStates.Visible;
                                 vh.Txt21.Visibility = ViewStates.Visible;
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt20, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt20, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt20.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt20.SetTag(Resource.Id.txt_20, position);
@@ -446,8 +446,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt31.Visibility = ViewStates.Visible;
                                 vh.Txt30.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt30, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt30, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt30.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt30.SetTag(Resource.Id.txt_30, position);
@@ -463,8 +463,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt41.Visibility = ViewStates.Visible;
                                 vh.Txt40.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt40, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt40, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt40.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt40.SetTag(Resource.Id.txt_40, position);
@@ -480,8 +480,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt51.Visibility = ViewStates.Visible;
                                 vh.Txt50.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt50, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt50, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt50.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt50.SetTag(Resource.Id.txt_50, position);
@@ -497,8 +497,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt61.Visibility = ViewStates.Visible;
                                 vh.Txt60.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt60, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt60, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt60.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt60.SetTag(Resource.Id.txt_60, position);
@@ -514,8 +514,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt71.Visibility = ViewStates.Visible;
                                 vh.Txt70.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt70, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt70, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt70.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt70.SetTag(Resource.Id.txt_70, position);
@@ -531,8 +531,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt81.Visibility = ViewStates.Visible;
                                 vh.Txt80.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt80, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt80, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt80.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt80.SetTag(Resource.Id.txt_80, position);
@@ -548,8 +548,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt91.Visibility = ViewStates.Visible;
                                 vh.Txt90.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt90, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt90, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt90.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt90.SetTag(Resource.Id.txt_90, position);
@@ -565,8 +565,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt101.Visibility = ViewStates.Visible;
                                 vh.Txt100.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt100, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt100, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt100.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt100.SetTag(Resource.Id.txt_100, position);
@@ -582,8 +582,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt111.Visibility = ViewStates.Visible;
                                 vh.Txt110.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt110, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt110, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt110.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt110.SetTag(Resource.Id.txt_110, position);
@@ -599,8 +599,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt121.Visibility = ViewStates.Visible;
                                 vh.Txt120.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt120, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt120, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt120.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt120.SetTag(Resource.Id.txt_120, position);
@@ -616,8 +616,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt131.Visibility = ViewStates.Visible;
                                 vh.Txt130.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt130, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt130, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt130.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt130.SetTag(Resource.Id.txt_130, position);
@@ -633,8 +633,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt141.Visibility = ViewStates.Visible;
                                 vh.Txt140.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt140, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt140, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt140.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt140.SetTag(Resource.Id.txt_140, position);
@@ -650,8 +650,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt151.Visibility = ViewStates.Visible;
                                 vh.Txt150.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt150, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt150, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt150.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt150.SetTag(Resource.Id.txt_150, position);
@@ -667,8 +667,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt161.Visibility = ViewStates.Visible;
                                 vh.Txt160.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt160, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt160, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt160.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt160.SetTag(Resource.Id.txt_160, position);
@@ -684,8 +684,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt171.Visibility = ViewStates.Visible;
                                 vh.Txt170.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt170, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt170, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt170.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt170.SetTag(Resource.Id.txt_170, position);
@@ -701,8 +701,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt181.Visibility = ViewStates.Visible;
                                 vh.Txt180.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt180, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt180, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt180.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt180.SetTag(Resource.Id.txt_180, position);
@@ -718,8 +718,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt191.Visibility = ViewStates.Visible;
                                 vh.Txt190.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt190, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt190, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt190.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt190.SetTag(Resource.Id.txt_190, position);
@@ -735,8 +735,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt210.Visibility = ViewStates.Visible;
                                 vh.Txt200.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt200, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt200, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt200.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt200.SetTag(Resource.Id.txt_200, position);
@@ -752,8 +752,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt230.Visibility = ViewStates.Visible;
                                 vh.Txt220.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt220, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt220, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt220.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt220.SetTag(Resource.Id.txt_220, position);
@@ -769,8 +769,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt241.Visibility = ViewStates.Visible;
                                 vh.Txt240.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt240, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt240, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt240.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt240.SetTag(Resource.Id.txt_240, position);
@@ -786,8 +786,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt251.Visibility = ViewStates.Visible;
                                 vh.Txt250.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt250, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt250, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt250.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt250.SetTag(Resource.Id.txt_250, position);
@@ -803,8 +803,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt261.Visibility = ViewStates.Visible;
                                 vh.Txt260.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt260, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt260, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt260.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt260.SetTag(Resource.Id.txt_260, position);
@@ -820,8 +820,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                                 vh.Txt271.Visibility = ViewStates.Visible;
                                 vh.Txt270.Text = sortWorkOrderListItem[i];
 
-                                bool isRTLScondition = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt270, position);
-                                if (isRTLScondition == true)
+                                bool isRequestTextColumn = checkIfrequestText(sortWorkOrderListItem[i], vh.Txt270, position);
+                                if (isRequestTextColumn == true)
                                 {
                                     vh.Txt270.SetTextColor(Color.ParseColor("#69D2AA"));
                                     vh.Txt270.SetTag(Resource.Id.txt_270, position);
