@@ -969,7 +969,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
             
         }
@@ -980,7 +980,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -990,7 +990,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1000,7 +1000,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1010,7 +1010,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1020,7 +1020,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1030,7 +1030,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1040,7 +1040,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1050,7 +1050,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1060,7 +1060,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1070,7 +1070,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1080,7 +1080,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1090,7 +1090,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1100,7 +1100,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1111,7 +1111,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = workOrderListings[postion].RequestText;
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1121,7 +1121,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1131,7 +1131,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1141,7 +1141,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1151,7 +1151,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1161,7 +1161,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[position].RequestText) ? string.Empty : workOrderListings[position].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1171,7 +1171,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1181,7 +1181,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1191,7 +1191,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1201,7 +1201,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
 
@@ -1211,7 +1211,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
             if (!string.IsNullOrEmpty(text1))
             {
-                WorkOrdersListFragment.DislayAgeOfDevice(text1);
+                WorkOrdersListFragment.ShowRequestText(text1);
             }
         }
         /// <summary>

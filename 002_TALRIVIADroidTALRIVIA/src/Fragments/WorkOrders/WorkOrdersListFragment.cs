@@ -1061,7 +1061,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             mRecyclerViewWOList.SetAdapter(adapterWOList);
         }
 
-        internal void DislayAgeOfDevice(string result)
+        internal void ShowRequestText(string result)
         {
             Bundle args = new Bundle();
             args.PutString(AppConstants.ALERT_TITLE, result);
