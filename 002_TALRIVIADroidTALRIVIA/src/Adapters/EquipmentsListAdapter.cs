@@ -70,8 +70,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             int pos = (int)((View)sender).GetTag(Resource.Id.eqDelete);
             // EqinvID, not the control number, is passed as the identifier, together with the
             // position so the fragment can update the list.
-            int delcontrolno = this.equipmentList[pos].EqinvID;
-            ((EquipmentsListFragment)this.equipmentsListFragment).DeleteEquipment(delcontrolno, pos);
+            int eqinvId = this.equipmentList[pos].EqinvID;
+            ((EquipmentsListFragment)this.equipmentsListFragment).DeleteEquipment(eqinvId, pos);
         }
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {

@@ -1328,10 +1328,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             {
                 string ageOfDatemessage1 = new WorkOrderManager().GetAgeOfDeviceMessage(workOrderListings[position].ControlId);
                 int controlId = workOrderListings[position].ControlId;
-                int customerId = workOrderListings[position].WorkOrderId;
                 if (workOrderListings[position].IsDecline == 0)
                 {
-                    WorkOrdersListFragment.GetAttachmentHistory(customerId, controlId);
+                    WorkOrdersListFragment.GetAttachmentHistory(workOrderId, controlId);
                 }
             }
         }
