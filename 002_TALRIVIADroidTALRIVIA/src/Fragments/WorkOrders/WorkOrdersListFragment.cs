@@ -128,13 +128,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         /// </summary>
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View viewmy = inflater.Inflate(Resource.Layout.WoListingLayout, container, false);
+            View rootView = inflater.Inflate(Resource.Layout.WoListingLayout, container, false);
             ActiveWOlistingFragment = true;
             activity = Activity;
             // The static copy lets other code reach the host activity through GetActivity without
             // holding this fragment.
             myActivity = Activity;
-            InitView(viewmy);
+            InitView(rootView);
 
             global::TALRIVIA.Common.Constants.SetDateTimeFormat();
             ClickEvents();
@@ -463,7 +463,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             } else {
                 vMFilterCriteria.WoListCount = wolistcount_init;
             }
-            return viewmy;
+            return rootView;
         }
 
         private void GetTimeIntervals()
@@ -906,13 +906,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                                     args.PutString(AppConstants.SUB_ACTION, workOrderList[0].SA);
                                     args.PutInt("Pos", workOrderList[0].WorkOrderId);
                                     FragmentTransaction transaction = FragmentManager.BeginTransaction();
-                                    CustomAlertDeleteDialogFragment planetFragment = new CustomAlertDeleteDialogFragment
+                                    CustomAlertDeleteDialogFragment alertDialog = new CustomAlertDeleteDialogFragment
                                     {
                                         Arguments = args
                                     };
-                                    planetFragment.SetTargetFragment(this, 1);
-                                    planetFragment.Cancelable = false;
-                                    planetFragment.Show(transaction, "custom_dilog_fragment");
+                                    alertDialog.SetTargetFragment(this, 1);
+                                    alertDialog.Cancelable = false;
+                                    alertDialog.Show(transaction, "custom_dilog_fragment");
                                     return;
                                 }
                                 else
@@ -979,12 +979,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 if (!isFormNext && !isFromPrevious)
                 {
                     int i = 1;
-                    List<String> countryList = new List<String>();
+                    List<String> pageLabels = new List<String>();
                     for (int j = 1; j <= spinnerLimit; j++)
                     {
                         if (i <= spinnerLimit)
                         {
-                            countryList.Add("Page " + i);
+                            pageLabels.Add("Page " + i);
                             i = ++i;
                         }
                     }
@@ -993,9 +993,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                     spPageIndex.ItemSelected -= Spinner_ItemSelected;
                     spPageIndex.ItemSelected += Spinner_ItemSelected;
 
-                    ArrayAdapter countryAdapter = new ArrayAdapter(Activity, Android.Resource.Layout.SimpleSpinnerItem, countryList);
-                    countryAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-                    spPageIndex.Adapter = countryAdapter;
+                    ArrayAdapter pageAdapter = new ArrayAdapter(Activity, Android.Resource.Layout.SimpleSpinnerItem, pageLabels);
+                    pageAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+                    spPageIndex.Adapter = pageAdapter;
                 }
             }
             catch (System.Exception ex)
@@ -1069,13 +1069,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             args.PutBoolean(AppConstants.IS_OK_BUTTON_SELECTED, true);
             args.PutBoolean(AppConstants.IS_CANCLE_BUTTON_SELECTED, false);
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
-            CustomAlertDialogFragment planetFragment = new CustomAlertDialogFragment
+            CustomAlertDialogFragment alertDialog = new CustomAlertDialogFragment
             {
                 Arguments = args
             };
-            planetFragment.SetTargetFragment(this, 1);
-            planetFragment.Cancelable = false;
-            planetFragment.Show(transaction, "custom_dilog_fragment");
+            alertDialog.SetTargetFragment(this, 1);
+            alertDialog.Cancelable = false;
+            alertDialog.Show(transaction, "custom_dilog_fragment");
         }
 
         /// <summary>
@@ -1159,13 +1159,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             args.PutInt("Pos", position);
             args.PutInt(AppConstants.EQID, workorder_Id);
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
-            CustomAlertDeleteDialogFragment planetFragment = new CustomAlertDeleteDialogFragment
+            CustomAlertDeleteDialogFragment alertDialog = new CustomAlertDeleteDialogFragment
             {
                 Arguments = args
             };
-            planetFragment.SetTargetFragment(this, 1);
-            planetFragment.Cancelable = false;
-            planetFragment.Show(transaction, "custom_dilog_fragment");
+            alertDialog.SetTargetFragment(this, 1);
+            alertDialog.Cancelable = false;
+            alertDialog.Show(transaction, "custom_dilog_fragment");
         }
 
         internal void DisplayRTLS(int saID, int workOrederId)
@@ -1193,13 +1193,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
                 args.PutBoolean(AppConstants.IS_OK_BUTTON_SELECTED, true);
                 args.PutBoolean(AppConstants.IS_CANCLE_BUTTON_SELECTED, false);
                 FragmentTransaction transaction = FragmentManager.BeginTransaction();
-                CustomAlertDialogFragment planetFragment = new CustomAlertDialogFragment
+                CustomAlertDialogFragment alertDialog = new CustomAlertDialogFragment
                 {
                     Arguments = args
                 };
-                planetFragment.SetTargetFragment(this, 1);
-                planetFragment.Cancelable = false;
-                planetFragment.Show(transaction, "custom_dilog_fragment");
+                alertDialog.SetTargetFragment(this, 1);
+                alertDialog.Cancelable = false;
+                alertDialog.Show(transaction, "custom_dilog_fragment");
             }
         }
 
@@ -1358,12 +1358,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             else if (action.Equals(AppConstants.CHANGE_SA_ACTION))
             {
                 ShowProgressBar(true);
-                string SAXID = subAction;
-                int woIDX = pos;
                 UpdateWorkOrderFragment frgmentWorkOrder = new UpdateWorkOrderFragment();
                 Bundle bundle = new Bundle();
-                bundle.PutInt(AppConstants.WO_NO, woIDX);
-                bundle.PutString("serviceAreaId", SAXID);
+                bundle.PutInt(AppConstants.WO_NO, pos);
+                bundle.PutString("serviceAreaId", subAction);
                 bundle.PutString("Fragment", AppConstants.CHANGE_SERVICE_AREA);
                 frgmentWorkOrder.Arguments = bundle;
                 ((MainActivity)activity).LoadFragmentManager(frgmentWorkOrder, true);
@@ -1451,13 +1449,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             args.PutBoolean(AppConstants.IS_OK_BUTTON_SELECTED, true);
             args.PutBoolean(AppConstants.IS_CANCLE_BUTTON_SELECTED, false);
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
-            CustomAlertDeleteDialogFragment planetFragment = new CustomAlertDeleteDialogFragment
+            CustomAlertDeleteDialogFragment alertDialog = new CustomAlertDeleteDialogFragment
             {
                 Arguments = args
             };
-            planetFragment.SetTargetFragment(this, 1);
-            planetFragment.Cancelable = false;
-            planetFragment.Show(transaction, "custom_dilog_fragment");
+            alertDialog.SetTargetFragment(this, 1);
+            alertDialog.Cancelable = false;
+            alertDialog.Show(transaction, "custom_dilog_fragment");
         }
 
         public void showAlertAccept(string wo_no, string name)
