@@ -238,13 +238,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         internal void ChangeSericeAreaPopUP(int eqinvID, string serviceArea, bool isLocallyCreated)
         {
             var bundle = new Bundle();
-            int falsecheck = 0; 
-            falsecheck = (isLocallyCreated == true ? 1 : 0);
+            int isLocallyCreatedFlag = 0; 
+            isLocallyCreatedFlag = (isLocallyCreated == true ? 1 : 0);
             bundle.PutString(AppConstants.ALERT_TITLE, "If you want to view this equipment, your default service area will be changed. Do you want to continue?");
             bundle.PutString(AppConstants.ACTION, AppConstants.CHANGE_SA_ACTION);
             bundle.PutBoolean(AppConstants.ISEDITTEXT_SELECTED, false);
             bundle.PutBoolean(AppConstants.IS_OK_BUTTON_SELECTED, true);
-            bundle.PutInt("Pos", falsecheck);
+            bundle.PutInt("Pos", isLocallyCreatedFlag);
             bundle.PutBoolean(AppConstants.IS_CANCLE_BUTTON_SELECTED, true);
             bundle.PutInt(AppConstants.EQID, eqinvID);
             bundle.PutString(AppConstants.SUB_ACTION, serviceArea);
@@ -416,16 +416,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             }
             if (action.Equals(AppConstants.CHANGE_SA_ACTION))
             {
-                bool boolvalue = false;
+                bool locallyCreated = false;
                 if (pos == 1)
-                { boolvalue = true; }
+                { locallyCreated = true; }
 
-                string sactivityother = subAction;
                 UpdateEquipmentFragment update = new UpdateEquipmentFragment();
                 Bundle bundle = new Bundle();
-                bundle.PutBoolean("IsLocallyCreated", boolvalue);
+                bundle.PutBoolean("IsLocallyCreated", locallyCreated);
                 bundle.PutString("Fragment", AppConstants.UPDATE_EQUIPMENT);
-                bundle.PutString("ServiceArea", sactivityother);
+                bundle.PutString("ServiceArea", subAction);
                 bundle.PutInt("EqinvID", id);
                 update.Arguments = bundle;
                 ((MainActivity)activity).LoadFragmentManager(update, true);
@@ -469,8 +468,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
 
 
                 case Resource.Id.action_refresh:
-                    var main1 = (MainActivity)Activity;
-                    main1.HomeSync("Equipment");
+                    var mainActivity = (MainActivity)Activity;
+                    mainActivity.HomeSync("Equipment");
                     return true;
                 case Resource.Id.action_barcode:
                     if (item.ItemId == Resource.Id.action_barcode)
