@@ -60,7 +60,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         public TextView btnstoreRestore, btnDraftEmail;
         public bool SingleSignOn;
         public SettingsInfo settingsInfo;
-        public GlobalManager LoginManager;
+        public GlobalManager globalManager;
         public Spinner time_interval,compress_img,dayofweek,wolistcount;
         bool IS_CANCLE_BUTTON_SELECTED = false;
         bool isShared = false;
@@ -129,7 +129,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             // Drop down adrapter for time interval...
             SetSpinnerAdapter();
             SetCompressionAdapter();
-            SetCompressionAdapterDay();
+            SetDayOfWeekAdapter();
             SetWolistcount();
             mContext = Android.App.Application.Context;
 
@@ -216,8 +216,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         void Spinner_ItemSelected_wolistcount(object sender, Android.Widget.AdapterView.ItemSelectedEventArgs e)
         {
             Spinner spinner = (Spinner)sender;
-            var toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
-            wolistcount_val = Convert.ToInt32(toast);
+            var selectedText = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
+            wolistcount_val = Convert.ToInt32(selectedText);
 
         }
 
@@ -233,26 +233,26 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         void Spinner_ItemSelected_compression(object sender, Android.Widget.AdapterView.ItemSelectedEventArgs e)
         {
             Spinner spinner = (Spinner)sender;
-            var toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
-            toast = toast.Replace("%", "");
-            compression_val = Convert.ToInt32(toast);
+            var selectedText = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
+            selectedText = selectedText.Replace("%", "");
+            compression_val = Convert.ToInt32(selectedText);
 
         }
 
-        private void SetCompressionAdapterDay()
+        private void SetDayOfWeekAdapter()
         {
-            dayofweek.ItemSelected += Spinner_ItemSelected_compressionday;
+            dayofweek.ItemSelected += DayOfWeekSpinner_ItemSelected;
             dayofweek_adapter = ArrayAdapter.CreateFromResource(
                     Activity, Resource.Array.day_of_week_array, Android.Resource.Layout.SimpleSpinnerItem);
 
             dayofweek_adapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             dayofweek.Adapter = dayofweek_adapter;
         }
-        void Spinner_ItemSelected_compressionday(object sender, Android.Widget.AdapterView.ItemSelectedEventArgs e)
+        void DayOfWeekSpinner_ItemSelected(object sender, Android.Widget.AdapterView.ItemSelectedEventArgs e)
         {
             Spinner spinner = (Spinner)sender;
-            String toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position)).ToString();
-            dayofweek_val = toast;
+            String selectedText = string.Format("{0}", spinner.GetItemAtPosition(e.Position)).ToString();
+            dayofweek_val = selectedText;
 
         }
 
@@ -269,8 +269,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         void Spinner_ItemSelected(object sender, Android.Widget.AdapterView.ItemSelectedEventArgs e)
         {
             Spinner spinner = (Spinner)sender;
-            var toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
-            timmer_val = Convert.ToInt32(toast);
+            var selectedText = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
+            timmer_val = Convert.ToInt32(selectedText);
 
         }
 
@@ -1166,7 +1166,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         private async void changeURL()
         {
-            LoginManager = new GlobalManager();
+            globalManager = new GlobalManager();
 
             if (response.ErrorMessage.Contains("https://www.cloud-service.example"))
             {
