@@ -41,7 +41,7 @@ namespace TALRIVIA.Droid.TALRIVIA
         Models.LoginParameter objLoginParameter;
         Context mContext;
         string destExact, pathToSubFolder, destPath;
-        int is_seven_FolderCreated;
+        int backupFolderCount;
         Models.LoginParameter loginParam;
         string pathToNewFolder;
         public bool configFlagLogin, isDownloadFailed, isSessionTimeOut;
@@ -511,8 +511,8 @@ namespace TALRIVIA.Droid.TALRIVIA
                     if (IsZipFileExist == true)
                     {
                         AppCommonData.AppConstants.KeepRecentSeven();
-                        is_seven_FolderCreated = AppCommonData.AppConstants.NumberOfFolder();
-                        if (is_seven_FolderCreated >= 7)
+                        backupFolderCount = AppCommonData.AppConstants.NumberOfFolder();
+                        if (backupFolderCount >= 7)
                         {
                             var directory = new DirectoryInfo(pathToNewFolder);
                             var myfile = (from f in directory.GetFileSystemInfos()
@@ -523,7 +523,7 @@ namespace TALRIVIA.Droid.TALRIVIA
                             System.IO.File.Delete(myfile.FullName);
                             CreateBackUP();
                         }
-                        else if (is_seven_FolderCreated <= 6)
+                        else if (backupFolderCount <= 6)
                         {
                             CreateBackUP();
                         }

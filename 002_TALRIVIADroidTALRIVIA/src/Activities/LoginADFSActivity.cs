@@ -75,7 +75,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Activities
         public bool isSessionTimeOut;
         bool isDataAvailable;
         string pathToNewFolder;
-        int is_seven_FolderCreated;
+        int backupFolderCount;
 
         public static LoginADFSActivity objLoginADFSActivity;
 
@@ -508,8 +508,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Activities
                     if (isavailable)
                     {
                         AppConstants.KeepRecentSeven();
-                        is_seven_FolderCreated = AppConstants.NumberOfFolder();
-                        if (is_seven_FolderCreated >= 7)
+                        backupFolderCount = AppConstants.NumberOfFolder();
+                        if (backupFolderCount >= 7)
                         {
                             var directory = new DirectoryInfo(pathToNewFolder);
                             var myFile = (from f in directory.GetFileSystemInfos()
@@ -521,7 +521,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Activities
 
                             CreateBackUP();
                         }
-                        else if (is_seven_FolderCreated <= 6)
+                        else if (backupFolderCount <= 6)
                         {
                             CreateBackUP();
                         }

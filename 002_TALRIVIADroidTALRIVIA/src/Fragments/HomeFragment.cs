@@ -53,7 +53,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         string fragment = string.Empty;
         LinearLayout dynamic_ll, normal_ll;
         int is24HourCompleted;
-        int is_seven_FolderCreated;
+        int backupFolderCount;
         string destExact;
         string pathToSubFolder;
         string destPath;
@@ -856,9 +856,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                         {
                             //Delete the folder if the created time duration has more than 7 days
                             AppConstants.KeepRecentSeven();
-                            is_seven_FolderCreated = AppConstants.NumberOfFolder();
+                            backupFolderCount = AppConstants.NumberOfFolder();
                             //Keeping the database as 7 days only
-                            if (is_seven_FolderCreated >= 7)
+                            if (backupFolderCount >= 7)
                             {
                                 var dir = new DirectoryInfo(pathToNewFolder);
                                 FileSystemInfo oldestFile = dir.GetFileSystemInfos().Where(fi => Path.GetExtension(fi.Extension) == ".zip").OrderBy(
@@ -867,7 +867,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                                 System.IO.File.Delete(oldestFile.FullName);
                                 CreateBackUP();
                             }
-                            else if (is_seven_FolderCreated <= 6)
+                            else if (backupFolderCount <= 6)
                             {
                                 CreateBackUP();
                             }

@@ -35,7 +35,7 @@ namespace TALRIVIA.Droid.Resources.layout
         private string pathToSubFolder;
         private string destExact;
         private string _retensionDaysSelected;
-        private int is_seven_FolderCreated = 0;
+        private int backupFolderCount = 0;
 
         public System.Threading.ThreadStart settingThreadDelegate;
         public System.Threading.Thread settingThread;
@@ -195,15 +195,15 @@ namespace TALRIVIA.Droid.Resources.layout
                     {
                         // If there are already 7 backups, ask before deleting the oldest one; otherwise create a new backup.
                         AppConstants.KeepRecentSeven();
-                        is_seven_FolderCreated = AppConstants.NumberOfFolder();
+                        backupFolderCount = AppConstants.NumberOfFolder();
                         // The count is an int, so ">= 7" and "<= 6" together cover every value and
                         // exactly one branch runs.
-                        if (is_seven_FolderCreated >= 7)
+                        if (backupFolderCount >= 7)
                         {
                             // show a dialog
                             ShowPopUP("Only 7 Backups are allowed.This will delete your Previous Backup.", AppConstants.RETENSION_PERIOD);
                         }
-                        else if (is_seven_FolderCreated <= 6)
+                        else if (backupFolderCount <= 6)
                         {
                             CreateBackUP();
                         }
