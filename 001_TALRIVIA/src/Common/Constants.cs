@@ -165,7 +165,7 @@ namespace TALRIVIA.Common
         /// <summary>
         /// Hours until a work order of this priority is due: the priority's close time.
         /// </summary>
-        public static int getDueDate(int priorityId)
+        public static int GetPriorityCloseHours(int priorityId)
         {
             var priority = new SettingManager().GetPrioritySettings(priorityId);
             return priority == null ? 0 : (int)priority.CloseTime;

@@ -146,7 +146,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         bool isTimer;
         bool isTimerDate;
         bool isScreenOff;
-        public static UpdateWorkOrderFragment objContext;
+        public static UpdateWorkOrderFragment activeInstance;
         public bool ISEnableWoRequiredFields = false;
         #endregion
         List<RequiredSettings> lstFields;
@@ -184,7 +184,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             RetainInstance = true;
             // A static reference to the latest instance, so other classes can reach this screen.
             // Each new instance replaces the previous one.
-            objContext = this;
+            activeInstance = this;
         }
         public override void OnResume()
         {

@@ -2435,13 +2435,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             else if (strField == AppConstants.PRIORITY)
             {
                 // Unless the work order type is SCHEDULED, picking a priority resets the due date
-                // to now plus the hours that Constants.getDueDate returns for that priority id.
+                // to now plus the hours that Constants.GetPriorityCloseHours returns for that priority id.
                 // For example, 24 hours picked at 10:00 on the 3rd gives 10:00 on the 4th.
                 if (!((TextView)txtWOType).Text.Trim().Equals("SCHEDULED"))
                 {
                     ((TextView)txtPriority).Text = data;
                     woprior_id = id;
-                    int hrs = Constants.getDueDate(id);
+                    int hrs = Constants.GetPriorityCloseHours(id);
                     DateTime currentDate = DateTime.Now;
                     DateTime dueDate = currentDate.AddHours(hrs);
                     ((TextView)etDueDate).Text = dueDate.Date.ToString(Constants.DATE_FORMAT);

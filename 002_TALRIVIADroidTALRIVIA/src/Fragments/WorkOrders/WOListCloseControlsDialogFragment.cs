@@ -283,10 +283,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             workOrderManager.UpdateWorkOrderDetails(workOrderRequest,action);
             // The open update screen is asked to quick-save once, and its static reference is then
             // cleared so a later close does not trigger it again.
-            if (UpdateWorkOrderFragment.objContext!=null)
+            if (UpdateWorkOrderFragment.activeInstance!=null)
             {
-                UpdateWorkOrderFragment.objContext.UpdateWorkOrderSaveAsync(AppConstants.ACTION_QUICK_SAVE, base64signature, AppConstants.CLOSE_PENDING_ORDER);
-                UpdateWorkOrderFragment.objContext = null;
+                UpdateWorkOrderFragment.activeInstance.UpdateWorkOrderSaveAsync(AppConstants.ACTION_QUICK_SAVE, base64signature, AppConstants.CLOSE_PENDING_ORDER);
+                UpdateWorkOrderFragment.activeInstance = null;
             }
              Dismiss();
          }
