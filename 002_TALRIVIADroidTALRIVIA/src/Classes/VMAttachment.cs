@@ -10,15 +10,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
     /// </summary>
     public class VMAttachment : Java.Lang.Object, IParcelable
     {
-        private int v1;
-        private string v2;
+        private int eqAttachmentId;
+        private string attachmentPath;
 
-        public VMAttachment(int v1, string v2)
+        public VMAttachment(int eqAttachmentId, string attachmentPath)
         {
-            this.v1 = v1;
-            this.v2 = v2;
-            this.EQAttachmentId = v1;
-            this.Path = v2;
+            this.eqAttachmentId = eqAttachmentId;
+            this.attachmentPath = attachmentPath;
+            this.EQAttachmentId = eqAttachmentId;
+            this.Path = attachmentPath;
         }
         public VMAttachment()
         {
@@ -64,7 +64,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Classes
 
             public Java.Lang.Object CreateFromParcel(Parcel source)
             {
-                // The values land in v1 and v2, and in EQAttachmentId and Path.
+                // The values land in EQAttachmentId and Path.
                 return new VMAttachment(source.ReadInt(), source.ReadString());
             }
 
