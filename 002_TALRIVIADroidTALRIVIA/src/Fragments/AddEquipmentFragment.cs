@@ -118,7 +118,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
 
         TextView txtFrontImgName, txtBackImgName;
         ImageView imgFrontClose, imgBackClose;
-        string SerialGUI;
+        string scanKind;
         Spinner spinnerServiceAreas;
         List<Models.Areas> lstAreas;
         SettingManager settingsManager;
@@ -355,17 +355,17 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                         // The scanned value and the scan type are read after the parcel is
                         // applied, so a scan here overrides the UDI or serial it carried.
                         strBarcode = Arguments.GetString(AppCommonData.AppConstants.KEY_BARCODE, string.Empty);
-                        SerialGUI = Arguments.GetString(AppCommonData.AppConstants.BARCODE_UDI_SERAIL, string.Empty);
+                        scanKind = Arguments.GetString(AppCommonData.AppConstants.BARCODE_UDI_SERAIL, string.Empty);
 
                         ControlId = Arguments.GetString(AppCommonData.AppConstants.CONTROL_ID, string.Empty);
 
                         // The scan type decides the target: a UDI scan fills the UDI field with no
                         // checks, a serial scan is validated first.
-                        if (SerialGUI.Trim().Equals(AppCommonData.AppConstants.UDISCAN))
+                        if (scanKind.Trim().Equals(AppCommonData.AppConstants.UDISCAN))
                         {
                             etUDI.Text = strBarcode;
                         }
-                        else if (SerialGUI.Trim().Equals(AppCommonData.AppConstants.SERIALSCAN) && !string.IsNullOrWhiteSpace(strBarcode))
+                        else if (scanKind.Trim().Equals(AppCommonData.AppConstants.SERIALSCAN) && !string.IsNullOrWhiteSpace(strBarcode))
                         {
                             EquipmentManager equipmentManager = new EquipmentManager();
                             // An empty message means the serial was accepted for this control id.

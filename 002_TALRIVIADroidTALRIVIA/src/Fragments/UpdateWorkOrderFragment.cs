@@ -552,10 +552,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 etFailureSubCode.Tag = workOrderResponse.Subcode != null ? workOrderResponse.Subcode.SubcodeId : 0;
                 // The saved action text is restored into the field. An empty preference clears the
                 // field.
-                var security = AppPreferences.getInstance().getString(AppConstants.PRE_ACTION_VALUE);
-                if (!string.IsNullOrEmpty(security))
+                var savedActionText = AppPreferences.getInstance().getString(AppConstants.PRE_ACTION_VALUE);
+                if (!string.IsNullOrEmpty(savedActionText))
                 {
-                    etAction.Text = security.Trim();
+                    etAction.Text = savedActionText.Trim();
                 }
                 else
                 {

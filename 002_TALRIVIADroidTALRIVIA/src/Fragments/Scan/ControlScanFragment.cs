@@ -226,13 +226,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Scan
                 {
                     if (IsValidate())
                     {
-                        var wom = new WorkOrderManager();
+                        var workOrderManager = new WorkOrderManager();
 
                         // The response is converted with Convert.ToInt32; a value that is not
                         // numeric throws, and zero means no work order was created, in which case
                         // this path shows nothing.
-                        var Dresp = await wom.CreatWorkOrder(control_id, wo_type_id, mproc_id, empID, loginToken, 0, 0, "test");
-                        var wo_no = Convert.ToInt32(Dresp);
+                        var createReply = await workOrderManager.CreatWorkOrder(control_id, wo_type_id, mproc_id, empID, loginToken, 0, 0, "test");
+                        var wo_no = Convert.ToInt32(createReply);
                         if (wo_no != 0)
                         {
                             var bundle = new Bundle();
@@ -258,10 +258,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Scan
             {
                 // No settings for this employee skips validation, so a work order can be requested
                 // with control_id still 0.
-                var wom = new WorkOrderManager();
+                var workOrderManager = new WorkOrderManager();
 
-                var Dresp = await wom.CreatWorkOrder(control_id, wo_type_id, mproc_id, empID, loginToken, 0, 0, "test");
-                var wo_no = Convert.ToInt32(Dresp);
+                var createReply = await workOrderManager.CreatWorkOrder(control_id, wo_type_id, mproc_id, empID, loginToken, 0, 0, "test");
+                var wo_no = Convert.ToInt32(createReply);
                 if (wo_no != 0)
                 {
                     var bundle = new Bundle();
@@ -292,15 +292,15 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Scan
                 StartLoader();
             });
             //create work order 
-            var wom = new WorkOrderManager();
+            var workOrderManager = new WorkOrderManager();
             var device_id = AppPreferences.getInstance().getString(AppConstants.DEVICE_ID);
             var token = AppPreferences.getInstance().getString(AppConstants.LOGIN_TOKEN);
             // Zero from the conversion, or a failed call, is treated as failure and reported with an alert.
             int wo_no;
             try
             {
-                var Dresp = await wom.CreatWorkOrder(control_id, wo_type_id, mproc_id, empID, token,0, 0,device_id);
-                wo_no = Convert.ToInt32(Dresp);
+                var createReply = await workOrderManager.CreatWorkOrder(control_id, wo_type_id, mproc_id, empID, token,0, 0,device_id);
+                wo_no = Convert.ToInt32(createReply);
             }
             catch (System.Exception)
             {
@@ -394,12 +394,12 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Scan
         }
         private void GetControlDetails(string received_value)
         {
-            var wom = new WorkOrderManager();
+            var workOrderManager = new WorkOrderManager();
             lstkeyValPair = new JavaList<KeyValData>();
             // Every returned row whose first pipe segment, trimmed, differs from the trimmed
             // scanned value shows a mismatch toast; a matching row fills the field. An empty
             // response changes nothing and shows nothing.
-            var response = wom.GetControlNoDetails(1, received_value);
+            var response = workOrderManager.GetControlNoDetails(1, received_value);
            
             foreach (var item in response)
             {

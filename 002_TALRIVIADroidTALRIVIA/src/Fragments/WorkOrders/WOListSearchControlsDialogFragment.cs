@@ -247,11 +247,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         {
             // The end-date picker gets the start date as its lower limit. When no start is set
             // this is the formatted MinValue.
-            string dateee = due_start.ToString(Common.Constants.DATE_FORMAT);
+            string startDateText = due_start.ToString(Common.Constants.DATE_FORMAT);
             var _bundle = new Bundle();
             _bundle.PutBoolean(AppConstants.IS_MINVALUE_SELECTED, true);
             _bundle.PutString(AppConstants.FRAGMENT, AppConstants.SEARCH_WORK_ORDER);
-            _bundle.PutString(AppConstants.DATE, dateee);
+            _bundle.PutString(AppConstants.DATE, startDateText);
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
             // The picker hands the chosen date back through this callback. The transaction made
             // above is not used because Show is given the FragmentManager.
@@ -337,10 +337,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         void BtnStatusEndDate_Click(object sender, EventArgs e)
         {
             var _bundle = new Bundle();
-            string dateee = status_start.ToString(Common.Constants.DATE_FORMAT);
+            string startDateText = status_start.ToString(Common.Constants.DATE_FORMAT);
             _bundle.PutBoolean(AppConstants.IS_MINVALUE_SELECTED, true);
             _bundle.PutString(AppConstants.FRAGMENT, AppConstants.SEARCH_WORK_ORDER);
-            _bundle.PutString(AppConstants.DATE, dateee);
+            _bundle.PutString(AppConstants.DATE, startDateText);
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
             DatePickerFragment frag = DatePickerFragment.NewInstance(delegate (DateTime time)
             {
@@ -375,10 +375,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
         void BtnIssueEndDate_Click(object sender, EventArgs e)
         {
             var _bundle = new Bundle();
-            string dateee = issue_start.ToString(Common.Constants.DATE_FORMAT);
+            string startDateText = issue_start.ToString(Common.Constants.DATE_FORMAT);
             _bundle.PutBoolean(AppConstants.IS_MINVALUE_SELECTED, true);
             _bundle.PutString(AppConstants.FRAGMENT, AppConstants.SEARCH_WORK_ORDER);
-            _bundle.PutString(AppConstants.DATE, dateee);
+            _bundle.PutString(AppConstants.DATE, startDateText);
             FragmentTransaction transaction = FragmentManager.BeginTransaction();
             DatePickerFragment frag = DatePickerFragment.NewInstance(delegate (DateTime time)
             {
