@@ -545,7 +545,7 @@ namespace TALRIVIA.Droid.TALRIVIA
         {
             try
             {
-                var subFolderName = AppCommonData.AppConstants.ReturnFilePath();
+                var subFolderName = AppCommonData.AppConstants.NewBackupName();
                 bool IsCopied = copyAppDbToDownloadFolder("TALRIVIA_Database.sqlite", subFolderName);
                 if (IsCopied == true)
                 {

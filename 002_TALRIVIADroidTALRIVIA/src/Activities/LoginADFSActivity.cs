@@ -544,7 +544,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Activities
         {
             try
             {
-                string dateandtime = AppConstants.ReturnFilePath();
+                string dateandtime = AppConstants.NewBackupName();
                 bool isChecked = copyAppDbToDownloadFolder("TALRIVIA_Database.sqlite", dateandtime);
                 if (isChecked)
                 {

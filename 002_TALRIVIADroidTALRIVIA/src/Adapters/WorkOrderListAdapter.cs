@@ -966,10 +966,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         private void Txt01_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_01);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
             
         }
@@ -977,130 +977,130 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         private void Txt20_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_20);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt30_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_30);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt40_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_40);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt50_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_50);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt60_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_60);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt70_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_70);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt80_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_80);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt90_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_90);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt100_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_100);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt110_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_110);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt120_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_120);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt130_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_130);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt140_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_140);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
@@ -1108,110 +1108,110 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_150);
             // The text is passed on untrimmed, unlike the other field handlers.
-            string text1 = workOrderListings[postion].RequestText;
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = workOrderListings[postion].RequestText;
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt160_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_160);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt170_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_170);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt180_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_180);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt190_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_190);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt200_Click(object sender, EventArgs e)
         {
             var position = (int)((TextView)sender).GetTag(Resource.Id.txt_200);
-            string text1 = string.IsNullOrEmpty(workOrderListings[position].RequestText) ? string.Empty : workOrderListings[position].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[position].RequestText) ? string.Empty : workOrderListings[position].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt220_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_220);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt240_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_240);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt250_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_250);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt260_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_260);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
 
         private void Txt270_Click(object sender, EventArgs e)
         {
             var postion = (int)((TextView)sender).GetTag(Resource.Id.txt_270);
-            string text1 = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
-            if (!string.IsNullOrEmpty(text1))
+            string requestText = string.IsNullOrEmpty(workOrderListings[postion].RequestText) ? string.Empty : workOrderListings[postion].RequestText.Trim();
+            if (!string.IsNullOrEmpty(requestText))
             {
-                WorkOrdersListFragment.ShowRequestText(text1);
+                WorkOrdersListFragment.ShowRequestText(requestText);
             }
         }
         /// <summary>

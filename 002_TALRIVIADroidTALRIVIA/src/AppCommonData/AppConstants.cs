@@ -523,7 +523,7 @@ namespace TALRIVIA.Droid.TALRIVIA.AppCommonData
         /// <summary>
         /// Name of a new backup: app version code and the current date and time.
         /// </summary>
-        public static string ReturnFilePath()
+        public static string NewBackupName()
         {
             return "TALRIVIA_" + GetAndroidVersionCode() + "_" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss", CultureInfo.InvariantCulture);
         }

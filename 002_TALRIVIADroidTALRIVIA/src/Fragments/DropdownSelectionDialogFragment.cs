@@ -66,7 +66,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         List<KeyValData> lstPreList = new List<KeyValData>();
         List<KeyValData> lstPostList = new List<KeyValData>();
 
-        private List<Campus> campusID = new List<Campus>();
+        private List<Campus> campuses = new List<Campus>();
         private List<Building> ListBuilding = new List<Building>();
         private List<Floor> ListFloor = new List<Floor>();
         private List<Room> ListRoom = new List<Room>();
@@ -1352,7 +1352,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                     {
                         Activity.RunOnUiThread(() => searchview.Visibility = ViewStates.Gone);
                         IsCampus = true;
-                        campusID.Clear();
+                        campuses.Clear();
                         GetCampusInitial(orderManager,corp_id);
                     }
                     else if (strField == "Building")
@@ -1497,9 +1497,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         private void GetCampusInitial(object orderManger,int corpid)
         {
             var objCampusList = new SettingManager().GetCampus(corpid);
-            campusID.AddRange(objCampusList);
+            campuses.AddRange(objCampusList);
             lstkeyValPair = new JavaList<KeyValData>();
-            foreach (Campus objCompssus in campusID)
+            foreach (Campus objCompssus in campuses)
             {
                 var objData = new KeyValData
                 {

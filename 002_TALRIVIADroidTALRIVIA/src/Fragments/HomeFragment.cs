@@ -896,7 +896,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             try
             {
 
-                string strDateTime = AppConstants.ReturnFilePath();
+                string strDateTime = AppConstants.NewBackupName();
 
                 bool isAppDbCopiedToDownload = copyAppDbToDownloadFolder("TALRIVIA_Database.sqlite", strDateTime);
                 if (isAppDbCopiedToDownload)

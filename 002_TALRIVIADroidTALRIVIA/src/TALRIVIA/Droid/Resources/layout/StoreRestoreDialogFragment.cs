@@ -235,7 +235,7 @@ namespace TALRIVIA.Droid.Resources.layout
         {
             try
             {
-                string currentDate = AppConstants.ReturnFilePath();
+                string currentDate = AppConstants.NewBackupName();
                 // The second argument becomes the file name inside the subfolder, so the copied
                 // database is saved under the timestamp string rather than under the source file
                 // name.
