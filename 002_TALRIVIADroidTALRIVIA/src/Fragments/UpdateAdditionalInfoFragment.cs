@@ -129,22 +129,25 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 // to updateResult or AdditionalInfo would dereference the null response.
                 if (workOrderResponse != null)
                 {
-                    updateAddWOListAdapter = new UpdateAdditionalListAdapter(this, Activity, workOrderResponse, rvUpdateWOSummary, empID);
-                    rvUpdateWOSummary.SetLayoutManager(new LinearLayoutManager(rvUpdateWOSummary.Context));
-                    rvUpdateWOSummary.SetItemAnimator(new DefaultItemAnimator());
-                    rvUpdateWOSummary.SetAdapter(updateAddWOListAdapter);
+                    BindSummaryList();
                 }
                 BindUIFields();
             }
             else if (workOrderResponse != null)
             {
-                updateAddWOListAdapter = new UpdateAdditionalListAdapter(this, Activity, workOrderResponse, rvUpdateWOSummary, empID);
-                rvUpdateWOSummary.SetLayoutManager(new LinearLayoutManager(rvUpdateWOSummary.Context));
-                rvUpdateWOSummary.SetItemAnimator(new DefaultItemAnimator());
-                rvUpdateWOSummary.SetAdapter(updateAddWOListAdapter);
+                BindSummaryList();
                 GroupWO(AppPreferences.getInstance().getInt("GroupPosition"));
             }
             return view;
+        }
+
+        /// <summary>The related-orders cards of the loaded work order.</summary>
+        private void BindSummaryList()
+        {
+            updateAddWOListAdapter = new UpdateAdditionalListAdapter(this, Activity, workOrderResponse, rvUpdateWOSummary, empID);
+            rvUpdateWOSummary.SetLayoutManager(new LinearLayoutManager(rvUpdateWOSummary.Context));
+            rvUpdateWOSummary.SetItemAnimator(new DefaultItemAnimator());
+            rvUpdateWOSummary.SetAdapter(updateAddWOListAdapter);
         }
 
         /// <summary>
