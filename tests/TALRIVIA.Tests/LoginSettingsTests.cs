@@ -55,6 +55,14 @@ namespace TALRIVIA.Tests
         }
 
         [Fact]
+        public async Task APasswordWithQueryCharactersReachesTheServerAsTyped()
+        {
+            server.Records.FindEmployee("demo")["password"] = "d&mo#1+2%";
+            new GlobalManager().InsertOrUpdateWebServiceURL(new SettingsInfo { Id = 1, URL = url });
+            Assert.Equal("success", (await loginManager.AuthenticateLogin("demo", "d&mo#1+2%", "dev1", "local")).ErrorMessage);
+        }
+
+        [Fact]
         public async Task SettingsAndTheSelectedServiceAreaRoundTrip()
         {
             await LoginAndDownload();

@@ -191,8 +191,8 @@ namespace TALRIVIA.Service_Access_Layer
                     {
                         // Post http request
                         StringBuilder webServiceURL = new StringBuilder();
-                        webServiceURL.Append(loginWebURL.Trim()).Append("/api/login/?").Append("username=").Append(loginParameter.UserName).Append
-                            ("&password=").Append(loginParameter.Password).Append("&devicemac=").Append(loginParameter.DeviceMac).Append
+                        webServiceURL.Append(loginWebURL.Trim()).Append("/api/login/?").Append("username=").Append(Uri.EscapeDataString(loginParameter.UserName)).Append
+                            ("&password=").Append(Uri.EscapeDataString(loginParameter.Password)).Append("&devicemac=").Append(loginParameter.DeviceMac).Append
                             ("&UserHostAddress=").Append(loginParameter.UserHostAddress);
 
                         HttpContent content = null;
@@ -521,7 +521,7 @@ namespace TALRIVIA.Service_Access_Layer
                                     }
                                     catch (Exception)
                                     {
-                                        continue;
+                                        return Tuple.Create(lstPart, "Internal server error.");
                                     }
                                 }
                             }
@@ -580,6 +580,10 @@ namespace TALRIVIA.Service_Access_Layer
                             Append(loginParameter.DeviceMac).Append("&syncuser=").Append(loginParameter.UserName).Append("&sendfull=").Append(sendFull).Append("&nmode=").Append(0);
 
                         Tuple<List<Parts>, string> lstPartsContents = await getPartData(loginRes, loginParameter, empID, sendFull);
+                        if (!string.IsNullOrEmpty(lstPartsContents.Item2))
+                        {
+                            return lstPartsContents.Item2;
+                        }
                         HttpContent content = null;
                         using (HttpClient client = new HttpClient())
                         {
