@@ -141,6 +141,9 @@ namespace TALRIVIA.Tests
             stored.AddPartList.Add(new VMAddPart { PartNo = 41, PartNumber = "P-41", Quantity = 1 });
             Assert.Equal(1, partRequests.UpdatePartRequestOrder(stored));
             Assert.Equal(new[] { 5.0, 1.0 }, partRequests.GetPartRequestList(801, eq).AddPartList.Select(c => c.Quantity));
+            Assert.True(partRequests.AddPart(new VMAddPart { PartNo = 42, Quantity = 3 }, 801));
+            using (var db = new SQLiteConnection(path))
+                Assert.Equal(801, db.Table<PartWorkOrder>().Single(p => p.PartsId == 42).WorkOrderId);
 
             var requisition = new VMIssueRequisition
             {

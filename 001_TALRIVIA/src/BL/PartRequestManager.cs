@@ -26,7 +26,7 @@ namespace TALRIVIA.BL
         /// <summary>
         /// Add Parts Info
         /// </summary>
-        public bool AddPart(VMAddPart vMAddPart)
+        public bool AddPart(VMAddPart vMAddPart, int workOrderId)
         {
             // Maps the view model onto a PartWorkOrder row and returns whatever the helper's
             // insert reports.
@@ -35,8 +35,7 @@ namespace TALRIVIA.BL
             objPartWorkOrder.PartsId = vMAddPart.PartNo;
             objPartWorkOrder.QuantiyPartWorkOrder = vMAddPart.Quantity;
             objPartWorkOrder.CNotes = vMAddPart.Notes;
-            // The work order id is fixed at 2 here and is not taken from the view model.
-            objPartWorkOrder.WorkOrderId = 2;
+            objPartWorkOrder.WorkOrderId = workOrderId;
             var result = objPartRequestHelper.InsertAddPart(objPartWorkOrder);
             return result;
         }
