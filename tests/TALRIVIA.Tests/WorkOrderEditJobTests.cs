@@ -72,6 +72,8 @@ namespace TALRIVIA.Tests
             app.Run("tap menu_scan_location");
             Assert.Contains("message: Please fill all the mandatory fields.", app.Run("tap btnGoToControlScan"));
             app.Run("dialog negative");
+            app.Run("tap btnbarcode");
+            Assert.Contains("#etSelectLocation EditText \"ICU-2\"", app.Run("scan ICU-2"));
             app.Run("tap etSelectLocation");
             app.Run("item recycler_view 0");
             var control = app.Run("tap btnGoToControlScan");

@@ -51,12 +51,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.LocationScan
             InitView(view);
             Clickevnts();
             GetIntentData();
-            // The saved location is read after GetIntentData, so a stored location overwrites a
-            // scanned barcode shown in the field; with nothing stored the field keeps the barcode
-            // value.
+            // The saved location is read after GetIntentData; the field shows a scanned barcode
+            // when one came back, else the stored location.
             receivedLocation = AppPreferences.getInstance().getString("scan_location");
             locationId = AppPreferences.getInstance().getInt("scan_location_id");
-            etSelectLocation.Text = receivedLocation;
+            etSelectLocation.Text = barcode_value ?? receivedLocation;
             return view;
         }
 
