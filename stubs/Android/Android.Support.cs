@@ -83,6 +83,7 @@ namespace Android.Support.V7.Widget
         public void SetAdapter(Adapter adapter)
         {
             this.adapter?.attached.Remove(this);
+            this.adapter?.OnDetachedFromRecyclerView(this);
             this.adapter = adapter;
             adapter?.attached.Add(this);
             Bind();
@@ -136,6 +137,7 @@ namespace Android.Support.V7.Widget
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public virtual int GetItemViewType(int position) => 0;
+            public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
             void Rebind() { foreach (var r in attached.ToList()) r.Bind(); }
             public void NotifyDataSetChanged() => Rebind();
             public void NotifyItemChanged(int position) => Rebind();

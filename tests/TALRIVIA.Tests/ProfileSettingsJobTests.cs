@@ -190,10 +190,14 @@ namespace TALRIVIA.Tests
             app.Run("select spinner_time 1");
             app.Run("tap btn_settings_save");
             app.Run("dialog OK");
+            // 24508, not accepted, expires too and sits right after the expired 24501.
+            using (var db = new SQLite.SQLiteConnection(TALRIVIA.Common.Constants.DatabasePath))
+                db.Execute("UPDATE workord SET isaccept = 0 WHERE workord_id = 508");
             app.Run("tap menu_work_orders");
             System.Threading.Thread.Sleep(1000);
             var screen = app.Run("screen");
             Assert.DoesNotContain("\"24511\"", screen);
+            Assert.DoesNotContain("\"24508\"", screen);
             Assert.Contains("\"24502\"", screen);
             using (var db = new SQLite.SQLiteConnection(TALRIVIA.Common.Constants.DatabasePath))
                 Assert.Equal(1, db.ExecuteScalar<int>("SELECT isescalated FROM workord WHERE workord_id = 511"));

@@ -42,6 +42,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         RecyclerView mRecyclerViewWOList;
         List<string> sortWorkOrderListItem;
         System.Timers.Timer timerObj;
+        System.Threading.Timer escalationTimer;
         List<WOPriority> priorityList;
         List<int> lstItemsPriorId;
         VMFilterCriteriaParselable vmFilterCriteriaParselable;
@@ -87,18 +88,29 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         }
 
         /// <summary>
-        /// Starts a System.Threading.Timer that fires immediately and then every 3 seconds, calling
-        /// RemoveItemFromList off the UI thread.
+        /// Starts a System.Threading.Timer that fires immediately and then every 3 seconds, running
+        /// RemoveItemFromList on the UI thread, where the list is read.
         /// </summary>
         public void ContinueTimerForGivenTime()
         {
             TimeSpan startTimeSpan = TimeSpan.Zero;
             // Create a TimeSpan object that represents the period of time between I.E notifications.
             TimeSpan periodTimeSpan = TimeSpan.FromSeconds(3);
-            var timer = new System.Threading.Timer((e) =>
+            escalationTimer = new System.Threading.Timer((e) =>
             {
-                RemoveItemFromList();
+                activity.RunOnUiThread(RemoveItemFromList);
             }, null, startTimeSpan, periodTimeSpan);
+        }
+
+        /// <summary>
+        /// A new adapter replaces this one on every reload, and the list screen drops it when its
+        /// view goes; both timers stop with it.
+        /// </summary>
+        public override void OnDetachedFromRecyclerView(RecyclerView recyclerView)
+        {
+            base.OnDetachedFromRecyclerView(recyclerView);
+            timerObj?.Dispose();
+            escalationTimer?.Dispose();
         }
 
         /// <summary>
@@ -1351,7 +1363,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
         }
 
         /// <summary>
-        /// Runs every 3 seconds on a thread-pool thread, started by ContinueTimerForGivenTime. It
+        /// Runs every 3 seconds on the UI thread, started by ContinueTimerForGivenTime. It
         /// only acts when the employee's app settings have ISLCallEscelation set. Each order not in
         /// state 2 or 3 whose remaining time has run out is dropped from the list, and its
         /// PriorityId is collected for EscalateWO.
@@ -1379,6 +1391,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                             {
                                 lstItemsPriorId.Add(workOrderListings[i].PriorityId);
                                 workOrderListings.Remove(workOrderListings[i]);
+                                i--;
                                 isLstUpdate = true;
                             }
                         }
@@ -1401,8 +1414,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
                         lstItemsPriorId.Clear();
 
                         // NotifyDataSetChanged touches the RecyclerView and must run on the UI
-                        // thread. This method runs on a timer thread, so the call is posted
-                        // through the activity.
+                        // thread, so the call is posted through the activity.
                         activity.RunOnUiThread(() => {
                             NotifyData();
                         });

@@ -96,6 +96,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             // Cleared here and set in OnCreateView, so the static flag is true only while this
             // fragment has a view.
             ActiveWOlistingFragment = false;
+            mRecyclerViewWOList?.SetAdapter(null);
             if (mReceiver != null)
             {
                 Activity.UnregisterReceiver(mReceiver);
