@@ -986,7 +986,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 {
                     ShowProgressBar(false);
                     IS_CANCLE_BUTTON_SELECTED = false;
-                    ShowPopUP("Settings saved successfully.", AppConstants.NONE_ACTION, IS_CANCLE_BUTTON_SELECTED);
+                    this.Activity.RunOnUiThread(() => ShowPopUP("Settings saved successfully.", AppConstants.NONE_ACTION, IS_CANCLE_BUTTON_SELECTED));
                 }
                 else if (!objSettingInfo.URL.ToString().Trim().Equals(etUrl.Text.ToString().Trim()))
                 {
@@ -1001,7 +1001,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             IS_CANCLE_BUTTON_SELECTED = true;
                             SingleSignOn = false;
                             ShowProgressBar(false);
-                            ShowPopUP("Changing web service url will flush login user data.", AppConstants.Change_URL, IS_CANCLE_BUTTON_SELECTED);
+                            this.Activity.RunOnUiThread(() => ShowPopUP("Changing web service url will flush login user data.", AppConstants.Change_URL, IS_CANCLE_BUTTON_SELECTED));
                         }
                         else if (response.ErrorMessage == "No internet connection to Re-sync the data.")
                         {
@@ -1018,7 +1018,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                             SingleSignOn = true;
                             ShowProgressBar(false);
                             IS_CANCLE_BUTTON_SELECTED = true;
-                            changeURL();
+                            this.Activity.RunOnUiThread(() => changeURL());
                         }
                         else
                         {

@@ -330,7 +330,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             {
                 if (isAddlabour == true)
                 {
-                    ShowAlertMessage1("Labor added successfully.");
+                    Activity.RunOnUiThread(() => ShowAlertMessage1("Labor added successfully."));
                 }
                 else if (apiEmpID == 0)
                 {
