@@ -88,25 +88,25 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                             .Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY,
                                                 Snackbar.LengthShort)
                                             .Show();
-                                        // A failed pick clears both panel images, even in the
-                                        // inspection-result and attachment flows.
-                                        imgFrontPanel = null;
-                                        imgBackPanel = null;
                                     }
                                 }
                             });
                         }
-                        else if (data?.Data == null)
+                        else
                         {
+                            // A single gallery pick returns Data; a camera capture leaves the
+                            // photo at the path field.
+                            if (data?.Data != null)
+                                path = GetActualPathFromFile(data.Data);
                             await Task.Run(async () =>
                             {
                                 Activity.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Visible;
                                 });
-                                // The path field must still hold the capture location at this
-                                // point. Any other flow that resets it first would make this
-                                // upload the wrong file.
+                                // For a capture, the path field must still hold the capture
+                                // location at this point. Any other flow that resets it first
+                                // would make this upload the wrong file.
                                 await Photo_InspectionResult(path);
                                 Activity.RunOnUiThread(() =>
                                 {
@@ -160,21 +160,27 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                             .Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY,
                                                 Snackbar.LengthShort)
                                             .Show();
-                                        imgFrontPanel = null;
-                                        imgBackPanel = null;
                                     }
                                 }
                             });
                         }
-                        else if (data?.Data == null)
+                        else
                         {
+                            // A single gallery pick returns Data and is uploaded as the picked
+                            // items above are; a camera capture is at the path field.
+                            Uri picked = data?.Data;
+                            if (picked != null)
+                            {
+                                objAttachment = new EQImage();
+                                path = GetActualPathFromFile(picked);
+                            }
                             await Task.Run(async () =>
                             {
                                 Activity.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Visible;
                                 });
-                                await Camera_multiple(path);
+                                await (picked != null ? Photo_multiple(path) : Camera_multiple(path));
                                 Activity.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Gone;
@@ -224,7 +230,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                     Snackbar
                                         .Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort)
                                         .Show();
-                                    imgBackPanel = null;
                                     imgFrontPanel = null;
                                 }
                             });
@@ -284,7 +289,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                     Snackbar
                                         .Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort)
                                         .Show();
-                                    imgFrontPanel = null;
                                     imgBackPanel = null;
                                 }
                             });

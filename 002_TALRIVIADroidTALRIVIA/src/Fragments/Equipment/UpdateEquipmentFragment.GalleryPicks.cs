@@ -41,8 +41,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         }
 
         /// <summary>
-        /// Front panel image picked in the gallery. A file that is not on the device clears both
-        /// panel images, as the other picks do.
+        /// Front panel image picked in the gallery. A file that is not on the device clears the
+        /// front panel image.
         /// </summary>
         async Task Single_front(Android.Net.Uri uri)
         {
@@ -56,7 +56,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             {
                 Activity.RunOnUiThread(() => { Snackbar.Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show(); });
                 imgFrontPanel = null;
-                imgBackPanel = null;
             }
         }
 
@@ -74,7 +73,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             else
             {
                 Activity.RunOnUiThread(() => { Snackbar.Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show(); });
-                imgFrontPanel = null;
                 imgBackPanel = null;
             }
         }

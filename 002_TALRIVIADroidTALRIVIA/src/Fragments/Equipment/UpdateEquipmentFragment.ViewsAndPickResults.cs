@@ -332,15 +332,14 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 imgFrontPanel = new EQImage();
                                 path = GetActualPathFromFile(uri);
                                 // When the path cannot be resolved, the picked file is treated as
-                                // not local. A message is shown and both panel images are cleared,
-                                // not just the front one.
+                                // not local. A message is shown and the front panel image is
+                                // cleared.
                                 if (!(string.IsNullOrEmpty(path)))
                                     Task.Run(() => Single_front(uri));
                                 else if (string.IsNullOrEmpty(path))
                                 {
                                     Snackbar.Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
                                     imgFrontPanel = null;
-                                    imgBackPanel = null;
 
                                 }
                             }
@@ -408,7 +407,6 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 {
                                     Snackbar.Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort).Show();
                                     imgBackPanel = null;
-                                    imgFrontPanel = null;
 
                                 }
                             }
