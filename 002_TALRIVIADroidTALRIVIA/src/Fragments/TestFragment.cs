@@ -17,8 +17,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var view = inflater.Inflate(Resource.Layout.fragment_test, container, false);
-            // progress1 is never assigned from the inflated view, so setting it here throws a null
-            // reference.
+            progress1 = view.FindViewById<ProgressBar>(Resource.Id.progress1);
             progress1.Max = 100;
             progress1.Progress = 85;
             return view;
