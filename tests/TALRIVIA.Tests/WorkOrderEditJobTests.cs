@@ -41,6 +41,9 @@ namespace TALRIVIA.Tests
             app.Run("tap lblAction");
             Assert.Contains("all checks passed.", app.Run("item recyclerViewActionTestList 0 tv_Title"));
             app.Run("tap btnStopTimer");
+            app.Run("type etHours 1.2.3");
+            Assert.Contains("message: Something went wrong please try again..", app.RunAndSettle("tap imgbtnSave"));
+            app.Run("dialog negative");
             app.Run("type etHours 1.5");
             Assert.Contains("message: Work order updated successfully.", app.RunAndSettle("tap imgbtnSave"));
             Assert.Matches("\"24502\"[^\\[]*txt_31 TextView \"ON HOLD\"", app.Run("dialog negative"));

@@ -24,6 +24,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
+using System.Threading.Tasks;
 using StringBuilder = System.Text.StringBuilder;
 
 namespace TALRIVIA.Droid.TALRIVIA.Fragments
@@ -45,7 +46,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             // Returning a signature always marks the current status as CLOSED before saving,
             // whatever status is shown on the form.
             strCurrentStatus = "CLOSED";
-            UpdateWorkOrderSaveAsync(strSaveActionType, base64signature,string.Empty);
+            UpdateWorkOrderSaveAsync(strSaveActionType, base64signature,string.Empty).ContinueWith(SaveFailed, TaskContinuationOptions.OnlyOnFaulted);
         }
         private void BindUIFields()
         {

@@ -649,7 +649,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
             base64signature = base64sign;
             // A CLOSED status saves as a quick save; every other status saves as a normal save.
             strSaveActionType = status.Equals("CLOSED") ? AppConstants.ACTION_QUICK_SAVE : AppConstants.ACTION_SAVE;
-            UpdateWorkOrderSaveAsync(strSaveActionType, base64signature, string.Empty);
+            UpdateWorkOrderSaveAsync(strSaveActionType, base64signature, string.Empty).ContinueWith(SaveFailed, TaskContinuationOptions.OnlyOnFaulted);
         }
         #endregion
         public void SetRoomDescription(string roomdesc)

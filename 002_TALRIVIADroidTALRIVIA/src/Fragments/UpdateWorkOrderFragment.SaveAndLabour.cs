@@ -205,26 +205,40 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
         private void SaveMethod()
         {
             // When required fields are enabled, validation runs again on the save thread. On
-            // failure the progress bar is hidden on the UI thread before the alert is shown.
+            // failure the progress bar is hidden and the alert shown, both on the UI thread.
             if (ISEnableWoRequiredFields)
             {
                 if (CheckDynamicValidated())
                 {
-                    UpdateWorkOrderSaveAsync(strSaveActionType, string.Empty, string.Empty);
+                    UpdateWorkOrderSaveAsync(strSaveActionType, string.Empty, string.Empty).ContinueWith(SaveFailed, TaskContinuationOptions.OnlyOnFaulted);
                 }
                 else
                 {
                     Activity.RunOnUiThread(() =>
                     {
                         ShowProgressBar(false);
+                        ShowAlertMessage("Please fill all the mandatory fields.");
                     });
-                    ShowAlertMessage("Please fill all the mandatory fields.");
                 }
             }
             else
             {
-                UpdateWorkOrderSaveAsync(strSaveActionType, string.Empty, string.Empty);
+                UpdateWorkOrderSaveAsync(strSaveActionType, string.Empty, string.Empty).ContinueWith(SaveFailed, TaskContinuationOptions.OnlyOnFaulted);
             }
+        }
+
+        /// <summary>
+        /// A save that its caller does not await ends here when it throws: the progress bar is
+        /// hidden and the user is told that the save did not go through.
+        /// </summary>
+        internal void SaveFailed(Task save)
+        {
+            save.Exception.PrintErrorMessage();
+            Activity.RunOnUiThread(() =>
+            {
+                ShowProgressBar(false);
+                ShowAlertMessage(AppConstants.SOMETHING_WENT_WRONG);
+            });
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using TALRIVIA.Droid.TALRIVIA.Interfaces;
 using TALRIVIA.ViewModel;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.Support.V7.Widget;
 using TALRIVIA.Droid.TALRIVIA.Adapters;
 using Android.Runtime;
@@ -285,7 +286,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.WorkOrders
             // cleared so a later close does not trigger it again.
             if (UpdateWorkOrderFragment.activeInstance!=null)
             {
-                UpdateWorkOrderFragment.activeInstance.UpdateWorkOrderSaveAsync(AppConstants.ACTION_QUICK_SAVE, base64signature, AppConstants.CLOSE_PENDING_ORDER);
+                UpdateWorkOrderFragment.activeInstance.UpdateWorkOrderSaveAsync(AppConstants.ACTION_QUICK_SAVE, base64signature, AppConstants.CLOSE_PENDING_ORDER).ContinueWith(UpdateWorkOrderFragment.activeInstance.SaveFailed, TaskContinuationOptions.OnlyOnFaulted);
                 UpdateWorkOrderFragment.activeInstance = null;
             }
              Dismiss();
