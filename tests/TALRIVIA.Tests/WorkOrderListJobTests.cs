@@ -167,7 +167,9 @@ namespace TALRIVIA.Tests
             Assert.Contains("?id=history&corp_id=1&CONTROLNO=C-1004", sent);
 
             int id = await new WorkOrderManager().CreatWorkOrder(101, 1, 0, 12, string.Empty);
+            int withoutControl = await new WorkOrderManager().CreatWorkOrder(0, 1, 0, 12, string.Empty);
             list = app.RunAndSettle("tap menu_work_orders");
+            Assert.DoesNotContain("CRASH", TapCard(list, -withoutControl, "txt_11"));
             Assert.Contains("#tvWorkorder TextView \"" + -id + "\"", list);
             Assert.Contains("message: Do you want to delete the Work order?", TapCard(list, -id, "btnDelete"));
             list = app.RunAndSettle("dialog OK");

@@ -1243,9 +1243,9 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             int serviceAreaId = workOrderListings[position].SAId;
             string controlNo = workOrderListings[position].ControlNumber;
 
-            // Control numbers equal to AppConstants.Group or AppConstants.NONE have no device
-            // history, so the tap is ignored. Declined orders also ignore it.
-            if (!controlNo.Equals(AppConstants.Group) && !controlNo.Equals(AppConstants.NONE) && workOrderListings[position].IsDecline == 0)
+            // An order without a control number, or with AppConstants.Group or AppConstants.NONE,
+            // has no device history, so the tap is ignored. Declined orders also ignore it.
+            if (controlNo != null && !controlNo.Equals(AppConstants.Group) && !controlNo.Equals(AppConstants.NONE) && workOrderListings[position].IsDecline == 0)
             {
                 WorkOrdersListFragment.GetControlIdHistory(serviceAreaId, controlNo);
             }
@@ -1700,6 +1700,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Adapters
             objVMWorkOrderList.WorkOrderId = vMWorkOrderListing.WorkOrderId;
             objVMWorkOrderList.RequestText = vMWorkOrderListing.RequestText;
             objVMWorkOrderList.AssignEngID = vMWorkOrderListing.AssignEngineerId;
+            serviceAreaId = vMWorkOrderListing.SAId;
 
             objVMWorkOrderList.SpecificId = vMWorkOrderListing.SpecificId;
             objVMWorkOrderList.SpecificName = vMWorkOrderListing.SpecificName;
