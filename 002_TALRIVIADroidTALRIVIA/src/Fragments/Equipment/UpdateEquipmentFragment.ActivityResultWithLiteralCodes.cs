@@ -37,8 +37,8 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             base.OnActivityResult(requestCode, resultCode, data);
             if (resultCode == Android.App.Result.Ok)
             {
-                // Activity is null once the fragment is detached. Every later step marshals work
-                // through Activity.RunOnUiThread, so nothing is done without it.
+                // Activity is null once the fragment is detached, so nothing starts without it. A
+                // step that ends after the user has left drops its view change (Activity?.).
                 if (Activity != null)
                 {
                     // A multi-select gallery pick returns its items in ClipData. A single pick
@@ -66,28 +66,28 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                     // the next item.
                                     if (!string.IsNullOrEmpty(path))
                                     {
-                                        Activity.RunOnUiThread(() =>
+                                        Activity?.RunOnUiThread(() =>
                                         {
                                             pbImages.Visibility = ViewStates.Visible;
                                         });
                                         await Photo_InspectionResult(path);
-                                        Activity.RunOnUiThread(() =>
+                                        Activity?.RunOnUiThread(() =>
                                         {
                                             adapterInspectionResult.NotifyDataSetChanged();
                                         });
-                                        Activity.RunOnUiThread(() =>
+                                        Activity?.RunOnUiThread(() =>
                                         {
                                             pbImages.Visibility = ViewStates.Gone;
                                         });
                                     }
                                     else
                                     {
-                                        // This Snackbar is shown from the background task, not
-                                        // through RunOnUiThread like the other view updates.
-                                        Snackbar
+                                        // The Snackbar is shown through RunOnUiThread like the
+                                        // other view updates.
+                                        Activity?.RunOnUiThread(() => Snackbar
                                             .Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY,
                                                 Snackbar.LengthShort)
-                                            .Show();
+                                            .Show());
                                     }
                                 }
                             });
@@ -100,7 +100,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 path = GetActualPathFromFile(data.Data);
                             await Task.Run(async () =>
                             {
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Visible;
                                 });
@@ -108,13 +108,13 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 // location at this point. Any other flow that resets it first
                                 // would make this upload the wrong file.
                                 await Photo_InspectionResult(path);
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     // The inspection-result list is refreshed after each upload
                                     // completes, so it reflects what was added.
                                     adapterInspectionResult.NotifyDataSetChanged();
                                 });
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Gone;
                                 });
@@ -136,18 +136,18 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                     path = GetActualPathFromFile(uriImage.Uri);
                                     if (!string.IsNullOrEmpty(path))
                                     {
-                                        Activity.RunOnUiThread(() =>
+                                        Activity?.RunOnUiThread(() =>
                                         {
                                             pbImages.Visibility = ViewStates.Visible;
                                         });
                                         // Attachments are uploaded through Photo_multiple, but
                                         // camera captures use Camera_multiple below.
                                         await Photo_multiple(path);
-                                        Activity.RunOnUiThread(() =>
+                                        Activity?.RunOnUiThread(() =>
                                         {
                                             pbImages.Visibility = ViewStates.Gone;
                                         });
-                                        Activity.RunOnUiThread(() =>
+                                        Activity?.RunOnUiThread(() =>
                                         {
                                             // The layout is requested again so that newly added
                                             // attachment views are measured and shown.
@@ -156,10 +156,10 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                     }
                                     else
                                     {
-                                        Snackbar
+                                        Activity?.RunOnUiThread(() => Snackbar
                                             .Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY,
                                                 Snackbar.LengthShort)
-                                            .Show();
+                                            .Show());
                                     }
                                 }
                             });
@@ -176,16 +176,16 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                             }
                             await Task.Run(async () =>
                             {
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Visible;
                                 });
                                 await (picked != null ? Photo_multiple(path) : Camera_multiple(path));
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Gone;
                                 });
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     rlMain.RequestLayout();
                                 });
@@ -209,27 +209,27 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 path = GetActualPathFromFile(uri);
                                 if (!string.IsNullOrEmpty(path))
                                 {
-                                    Activity.RunOnUiThread(() =>
+                                    Activity?.RunOnUiThread(() =>
                                     {
                                         pbImages.Visibility = ViewStates.Visible;
                                     });
                                     await Photo_single_front(path);
-                                    Activity.RunOnUiThread(() =>
+                                    Activity?.RunOnUiThread(() =>
                                     {
                                         // The preview uses the content Uri from the picker rather
                                         // than the resolved file path.
                                         imgFront.SetImageURI(data.Data);
                                     });
-                                    Activity.RunOnUiThread(() =>
+                                    Activity?.RunOnUiThread(() =>
                                     {
                                         pbImages.Visibility = ViewStates.Gone;
                                     });
                                 }
                                 else
                                 {
-                                    Snackbar
+                                    Activity?.RunOnUiThread(() => Snackbar
                                         .Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort)
-                                        .Show();
+                                        .Show());
                                     imgFrontPanel = null;
                                 }
                             });
@@ -241,16 +241,16 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                             // stays empty.
                             await Task.Run(async () =>
                             {
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Visible;
                                 });
                                 await Photo_single_front(path);
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     imgFront.SetImageURI(Uri.FromFile(new Java.IO.File(path)));
                                 });
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Gone;
                                 });
@@ -270,25 +270,25 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                                 path = GetActualPathFromFile(uri);
                                 if (!string.IsNullOrEmpty(path))
                                 {
-                                    Activity.RunOnUiThread(() =>
+                                    Activity?.RunOnUiThread(() =>
                                     {
                                         pbImages.Visibility = ViewStates.Visible;
                                     });
                                     await Photo_single_back(path);
-                                    Activity.RunOnUiThread(() =>
+                                    Activity?.RunOnUiThread(() =>
                                     {
                                         imgBack.SetImageURI(data.Data);
                                     });
-                                    Activity.RunOnUiThread(() =>
+                                    Activity?.RunOnUiThread(() =>
                                     {
                                         pbImages.Visibility = ViewStates.Gone;
                                     });
                                 }
                                 else
                                 {
-                                    Snackbar
+                                    Activity?.RunOnUiThread(() => Snackbar
                                         .Make(rlMain, AppConstants.SELECT_FILE_FROM_LOCA_STORAGE_ONLY, Snackbar.LengthShort)
-                                        .Show();
+                                        .Show());
                                     imgBackPanel = null;
                                 }
                             });
@@ -297,16 +297,16 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
                         {
                             await Task.Run(async () =>
                             {
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Visible;
                                 });
                                 await Photo_single_back(path);
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     imgBack.SetImageURI(Uri.FromFile(new Java.IO.File(path)));
                                 });
-                                Activity.RunOnUiThread(() =>
+                                Activity?.RunOnUiThread(() =>
                                 {
                                     pbImages.Visibility = ViewStates.Gone;
                                 });

@@ -458,7 +458,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             objAttachment.EquipmentImage = AppConstants.resizeImage(path);
             // The item is added from a worker thread, so the recycler is refreshed on the UI thread.
             listInspectionAttachment.Add(objAttachment);
-            Activity.RunOnUiThread(() => adapterInspectionResult.NotifyDataSetChanged());
+            Activity?.RunOnUiThread(() => adapterInspectionResult.NotifyDataSetChanged());
         }
         /// <summary>
         /// This method is to choose back side image from camera
@@ -550,7 +550,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             {
                 ImglstAttachment = new List<EQImage>();
             }
-            Activity.RunOnUiThread(() => DisplayRecylerView());
+            Activity?.RunOnUiThread(() => DisplayRecylerView());
         }
 
         async Task Photo_multiple(string path)
@@ -580,19 +580,19 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             imgFrontPanel.IsFront = true;
             imgFrontPanel.EquipmentName = Path.GetFileName(path);
 
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
             {
                 txtFrontImgName.Text = AppConstants.FRONT_PANEL;
 
             });
 
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
             {
                 txtFrontImgName.Visibility = ViewStates.Visible;
 
             });
 
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
             {
                 imgFrontClose.Visibility = ViewStates.Visible;
 
@@ -609,19 +609,19 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
             isBack = false;
             imgBackPanel.EquipmentName = Path.GetFileName(path);
 
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
             {
                 txtBackImgName.Visibility = ViewStates.Visible;
 
             });
 
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
             {
                 imgBackClose.Visibility = ViewStates.Visible;
 
             });
 
-            Activity.RunOnUiThread(() =>
+            Activity?.RunOnUiThread(() =>
             {
                 txtBackImgName.Text = AppConstants.BACK_PANEL;
 
