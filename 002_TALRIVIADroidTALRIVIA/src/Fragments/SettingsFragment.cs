@@ -724,7 +724,7 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments
                 ZipFile.CreateFromDirectory(pathToOldFolder, startPath);
 
 
-                var directory = new DirectoryInfo(pathToNewFolder);
+                var directory = new DirectoryInfo(pathToNewFolder + "/EQ2AndroidLog");
 
                 var latestZipFile = directory.GetFileSystemInfos()
                     .Where(fi => System.IO.Path.GetExtension(fi.Extension) == ".zip")
