@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using TALRIVIA.BL;
 using TALRIVIA.Models;
@@ -198,11 +199,17 @@ namespace TALRIVIA.Tests
             Assert.True(update.Contains("#recycler_images RecyclerView (2 items)") && !update.Contains("\"old\""), update);
             app.Run("item recycler_images 0");
             app.Run("tap btnSaveImg");
+            app.Run("tap et_btn_select_back_img");
+            app.Run("tap opt_two");
+            var photo = Directory.GetFiles(app.DeviceDir, "Attachment_*.jpg", SearchOption.AllDirectories).First();
+            app.Run("pick " + photo);
+            app.Run("wait #txt_back_img_name TextView \"Back Panel\"");
             app.Run("tap btnEquipmentSave");
             app.Run("wait message: Equipment updated successfully.");
             app.Run("dialog negative");
-            var names = new EquipmentManager().GetEquipmentByControlno("LOC-2").EQAttachment.Select(a => a.EquipmentName).ToList();
-            Assert.True(names.Count == 2 && names.Contains("keep.jpg") && names.Any(n => n.StartsWith("Attachment_")), string.Join(",", names));
+            var saved = new EquipmentManager().GetEquipmentByControlno("LOC-2").EQAttachment;
+            var names = saved.Select(a => a.EquipmentName).ToList();
+            Assert.True(names.Count == 3 && names.Contains("keep.jpg") && names.Count(n => n.StartsWith("Attachment_")) == 2 && saved.Count(a => a.IsBack) == 1, string.Join(",", names));
 
             app.RunAndSettle("menu action_refresh");
             Assert.Equal(new[] { 2, 1 }, new[] { (int)OnServer("C-1001")["costcen_id"], (int)OnServer("C-1001")["corp_id"] });

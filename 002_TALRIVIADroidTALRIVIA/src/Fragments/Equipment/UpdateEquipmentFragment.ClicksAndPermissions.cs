@@ -49,11 +49,11 @@ namespace TALRIVIA.Droid.TALRIVIA.Fragments.Equipment
         private static readonly int REQUEST_CAMERA_MULTIPLE = 10;
         private static readonly int REQUEST_CAMERA_SINGLE_FRONT = 20;
         private static readonly int REQUEST_CAMERA_SINGLE_BACK = 30;
-        private static readonly int SELECT_FILE_MULTIPLE = 1;
-        private static readonly int SELECT_FILE_SINGLE_FRONT = 11;
-        private static readonly int SELECT_FILE_SINGLE_BACK = 111;
+        private static readonly int SELECT_FILE_MULTIPLE = AppConstants.SELECT_FILE_MULTIPLE;
+        private static readonly int SELECT_FILE_SINGLE_FRONT = AppConstants.SELECT_FILE_SINGLE_FRONT;
+        private static readonly int SELECT_FILE_SINGLE_BACK = AppConstants.SELECT_FILE_SINGLE_BACK;
         private static readonly int REQUEST_CAMERA_MULTIPLE_INSPECTION_RESULT = 10000;
-        private static readonly int SELECT_FILE_INSPECTION_RESULT = 4365346;
+        private static readonly int SELECT_FILE_INSPECTION_RESULT = AppConstants.SELECT_FILE_INSPECTION_RESULT;
         public string saArea = string.Empty;
         public string IsSync = string.Empty;
 
